@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+
+namespace KindEnums
+{ 
+    enum ListKind
+    {
+        Primary,
+        Secondary,
+        Tertiary
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace ModeEnums
+{
+    enum ModeKind
+    {
+        Primary,
+        Secondary,
+        Tertiary,
+        Quaternary,
+        Quinary
+    }
+
+   
+}

@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+
+namespace Enumerations
+{
+    enum Option
+    {
+        Primary = 1,
+        Secondary = 2
+    }
+}

@@ -1,0 +1,601 @@
+using Autodesk.REX.Framework;
+
+namespace HostApi
+{
+    internal sealed class StudFramingExtension : REX.Common.REXExtension
+    {
+        public global::UdHWLmxter6wI0K9V5.FramingLayoutPanel LayoutPanel;
+        public global::Panels.RexPanelDialog OpeningsPanel;
+        public global::REX.ATimberFraming.Resources.Dialogs.StudDialog StudDialog;
+        public global::TxEnsxedhZJXGyhuKM.HardwarePanel HardwareLayoutPanel;
+        public global::FreePositionPanels.FreePositionDialog ReportLayoutPanel;
+        public global::ConnectionUI.ConnectionDialog SettingsLayoutPanel;
+
+        private REX.ATimberFraming.Data data;
+        private REX.ATimberFraming.Data previousData;
+        private global::SBQEpp5CRsTlvtmL0H.ResultStore results;
+        private REX.ATimberFraming.Resources.Dialogs.MainForm mainForm;
+        private global::REX.ATimberFraming.Resources.Dialogs.MainControl mainControl;
+        private global::Settings.ExtensionSettings settings;
+        private global::WallAssemblyControls.SubWallAssemblyControl wallAssemblyControl;
+        private global::OpeningEditors.SubOpeningControl openingControl;
+        private global::WallOpeningInfo.SubInfoControl infoControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubPreferencesControl preferencesControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubStudLeftControl studLeftControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubStudRightControl studRightControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubStudTopControl studTopControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubStudBottomControl studBottomControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubOpeningHeaderControl openingHeaderControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubOpeningKingStudsControl openingKingStudsControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubOpeningStudSillControl openingStudSillControl;
+        private global::StudPlacement.FreePositionControl freePositionControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubConnectionControl connectionControl;
+        private global::xSVwm74vTl8cOgPtOs.HardwareControl hardwareControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubPanelBlocking panelBlockingControl;
+        private global::REX.ATimberFraming.Resources.Dialogs.SubPanelStuds panelStudsControl;
+        private global::TimberFramingView.FramingView framingView;
+        private global::rBwjoIpF1VW5a73aSK.CoreEngine coreEngine;
+
+        public StudFramingExtension(REX.Common.REXApplication App) : base(App) 
+        {
+            data = new REX.ATimberFraming.Data(this);
+            results = new global::SBQEpp5CRsTlvtmL0H.ResultStore(this);
+        }
+        public override void OnCreate() 
+        {
+            if (base.ThisApplication.Context2.Product.Type == Autodesk.REX.Framework.REXInterfaceType.ExternalAnalytical) 
+            {
+                base.Revit.AutoSelectionRestore = true;
+            }
+            base.OnCreate();
+            SetCoreEngine(new global::rBwjoIpF1VW5a73aSK.CoreEngine(this));
+            if (GetCoreEngine().J6PILZwgk() && base.System.SystemBase.Errors.Is) 
+            {
+                base.System.SystemBase.Errors.Show(true, GetWindowForParent());
+                base.System.SystemBase.Errors.Clear();
+            }
+        }
+        public override void OnCreateDialogs() 
+        {
+            base.OnCreateDialogs();
+            SetFramingView(new global::TimberFramingView.FramingView(this));
+            GetMainDialog().SetFloor(GetCoreEngine().iQ5nNqep7());
+            SetWallAssemblyControl(new global::WallAssemblyControls.SubWallAssemblyControl(this));
+            SetInfoControl(new global::WallOpeningInfo.SubInfoControl(this));
+            SetPreferencesControl(new REX.ATimberFraming.Resources.Dialogs.SubPreferencesControl(this));
+            SetOpeningControl(new global::OpeningEditors.SubOpeningControl(this));
+            SetOpeningKingStudsControl(new REX.ATimberFraming.Resources.Dialogs.SubOpeningKingStudsControl(this));
+            SetOpeningHeaderControl(new REX.ATimberFraming.Resources.Dialogs.SubOpeningHeaderControl(this));
+            SetOpeningStudSillControl(new REX.ATimberFraming.Resources.Dialogs.SubOpeningStudSillControl(this));
+            SetStudLeftControl(new REX.ATimberFraming.Resources.Dialogs.SubStudLeftControl(this));
+            SetStudRightControl(new REX.ATimberFraming.Resources.Dialogs.SubStudRightControl(this));
+            SetStudTopControl(new REX.ATimberFraming.Resources.Dialogs.SubStudTopControl(this));
+            SetStudBottomControl(new REX.ATimberFraming.Resources.Dialogs.SubStudBottomControl(this));
+            SetFreePositionControl(new global::StudPlacement.FreePositionControl(this));
+            SetConnectionControl(new REX.ATimberFraming.Resources.Dialogs.SubConnectionControl(this));
+            SetHardwareControl(new global::xSVwm74vTl8cOgPtOs.HardwareControl(this));
+            SetPanelStudsControl(new REX.ATimberFraming.Resources.Dialogs.SubPanelStuds(this));
+            SetPanelBlockingControl(new global::REX.ATimberFraming.Resources.Dialogs.SubPanelBlocking(this));
+            LayoutPanel = new global::UdHWLmxter6wI0K9V5.FramingLayoutPanel(this);
+            OpeningsPanel = new global::Panels.RexPanelDialog(this);
+            StudDialog = new REX.ATimberFraming.Resources.Dialogs.StudDialog(this);
+            HardwareLayoutPanel = new global::TxEnsxedhZJXGyhuKM.HardwarePanel(this);
+            ReportLayoutPanel = new global::FreePositionPanels.FreePositionDialog(this);
+            SettingsLayoutPanel = new global::ConnectionUI.ConnectionDialog(this);
+
+        }
+        public override void OnCreateLayout() 
+        {
+            base.OnCreateLayout();
+            base.System.SetCaption();
+            base.UI.HideCommand("ToolStripSeparatorBPrint");
+            base.UI.HideCommand("ToolStripMenuItemPrint");
+            base.UI.HideCommand("toolStripSeparator7");
+            base.UI.HideCommand("MenuItemPrint");
+            base.UI.HideCommand("MenuItemCalculations");
+            base.Layout.ConstOptions = 2048L;
+            base.Layout.ConstOptions |= 12288L;
+            base.Layout.ConstOptions |= 1L;
+            base.Layout.ConstOptions |= 4L;
+            base.Layout.ConstOptions |= 16L;
+            base.Layout.ConstOptions |= 64L;
+            base.Layout.ConstOptions |= 32768L;
+            base.Layout.ConstOptions |= 16384L;
+            base.Layout.AddLayout(new REX.Common.REXLayoutItem(
+                REX.Common.REXLayoutItem.LayoutType.Form, 
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutGeometryText(), 
+                null, 
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutGeometryText(), 
+                REX.Common.REXUI.SetupOptions.TabPage, 
+                LayoutPanel, 
+                GetMainDialog(), 
+                global::REX.ATimberFraming.Resources.Other.Images.ListGeom()));
+            base.Layout.AddLayout(new REX.Common.REXLayoutItem(
+                REX.Common.REXLayoutItem.LayoutType.Form,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutStudsAndBlockingText(),
+                null,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutStudsAndBlockingText(),
+                REX.Common.REXUI.SetupOptions.TabPage,
+                OpeningsPanel,
+                GetMainDialog(),
+                global::REX.ATimberFraming.Resources.Other.Images.IgxI8uSivf()));
+            base.Layout.AddLayout(new REX.Common.REXLayoutItem(
+                REX.Common.REXLayoutItem.LayoutType.Form,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutExternalFramingText(),
+                null,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutExternalFramingText(),
+                REX.Common.REXUI.SetupOptions.TabPage,
+                StudDialog,
+                GetMainDialog(),
+                global::REX.ATimberFraming.Resources.Other.Images.ListL()));
+            base.Layout.AddLayout(new REX.Common.REXLayoutItem(
+                REX.Common.REXLayoutItem.LayoutType.Form,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutConnectionText(),
+                null,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutConnectionText(),
+                REX.Common.REXUI.SetupOptions.TabPage,
+                SettingsLayoutPanel,
+                GetMainDialog(),
+                global::REX.ATimberFraming.Resources.Other.Images.ListT()));
+            base.Layout.AddLayout(new REX.Common.REXLayoutItem(
+                REX.Common.REXLayoutItem.LayoutType.Form,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutOpeningText(),
+                null,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutOpeningText(),
+                REX.Common.REXUI.SetupOptions.TabPage,
+                HardwareLayoutPanel,
+                GetMainDialog(),
+                global::REX.ATimberFraming.Resources.Other.Images.ListOpen()));
+            base.Layout.AddLayout(new REX.Common.REXLayoutItem(
+                REX.Common.REXLayoutItem.LayoutType.Form,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutFreePositionText(),
+                null,
+                REX.ATimberFraming.Resources.Strings.Texts.LayoutFreePositionText(),
+                REX.Common.REXUI.SetupOptions.TabPage,
+                ReportLayoutPanel,
+                GetMainDialog(),
+                global::REX.ATimberFraming.Resources.Other.Images.ListFree()));
+        }
+        public override void OnSetDialogs() 
+        {
+            base.OnSetDialogs();
+            GetMainDialog().GetSelectedWalls().Clear();
+            GetCoreEngine().laxOrODM6(null);
+            GetMainDialog().UpdateHighlights();
+            if (LayoutPanel != null) 
+            {
+                LayoutPanel.Hwp3EGvkV();
+            }
+            if (GetPricingPanel() != null) 
+            { 
+                GetPricingPanel().UpdateOpeningCount(); 
+            }
+            if (GetPreferencesControl() != null) 
+            {
+                GetPreferencesControl().InitializeSelection();
+            }
+            if (GetReportHost() != null) 
+            {
+                GetReportHost().RefreshWallAssemblyList();
+            }
+        }
+        public override void OnSetData()
+        {
+            base.OnSetData();
+        }
+        public override bool OnCanRun() 
+        {
+            return RunQuestion(REX.ATimberFraming.Resources.Strings.Texts.MessageBoxCaptionQuestionText(), REX.ATimberFraming.Resources.Strings.Texts.cpJoolORS());
+        }
+        public override void OnRun() 
+        {
+            base.OnRun();
+            if (base.ExtensionContext.Control.RunContext == "OperationClear")
+            {
+                return;
+            }
+            GetCoreEngine().Hwp3EGvkV();
+        }
+        public override void OnShowResults() 
+        {
+            base.OnShowResults();
+        }
+        public override bool OnCanClose(REX.Common.REXCanCloseType a)
+        {
+            if (!base.OnCanClose(a))
+            {
+                return false;
+            }
+            return true;
+        }
+        public override void OnClose()
+        {
+            base.OnClose();
+        }
+        public override void OnActivateLayout(REX.Common.REXLayoutItem a, bool b)
+        {
+            base.OnActivateLayout(a, b);
+        }
+        public override void OnErrorSelected(REXErrorsEventArgs a)
+        {
+            base.OnErrorSelected(a);
+        }
+        public override string OnGetText(string a)
+        {
+            if (a == "REX_ModuleDescription")
+            {
+                return REX.ATimberFraming.Resources.Strings.Texts.RexModuleDescriptionText();
+            }
+            else if (a == "REX_VersionInfo")
+            {
+                return REX.ATimberFraming.Resources.Strings.Texts.RexVersionInfoText();
+            }
+            else
+            {
+                return REX.ATimberFraming.Resources.Strings.Texts.StringStore.GetString(a);
+            }
+        }
+        public override bool OnClear(out bool a)
+        {
+            a = true;
+            return GetCoreEngine().iKDyi8SfD();
+        }
+        public override bool Create()
+        {
+            bool a = base.Create();
+            return a;
+        }
+        public override void Setup()
+        {
+            base.Setup();
+        }
+        public override object Command(ref REXCommand a)
+        {
+            if (a.Command == Autodesk.REX.Framework.REXCommandType.User && a.CommandObject.GetType().Equals(typeof(string)) && ((string)a.CommandObject) == "UserInterface")
+            {
+                if (base.ThisApplication.Context2.Product.Type == Autodesk.REX.Framework.REXInterfaceType.Dialog)
+                {
+                    if (base.ExtensionContext.Control.RunContext == "ASDCreate" || base.ExtensionContext.Control.RunContext == "ASDModify")
+                    {
+                        return true;
+                    }
+                    return false;
+                }
+                return null;
+            }
+            return base.Command(ref a);
+        }
+        public override object Event(ref REXEvent a)
+        {
+            return base.Event(ref a);
+        }
+        public REX.ATimberFraming.Resources.Dialogs.MainControl GetMainControl()
+        {
+            if (object.ReferenceEquals(mainControl, null))
+            {
+                mainControl = new REX.ATimberFraming.Resources.Dialogs.MainControl(this);
+            }
+            return mainControl;
+        }
+        public override REX.Common.REXExtensionForm GetForm()
+        {
+            if (object.ReferenceEquals(mainForm, null))
+            {
+                mainForm = new global::REX.ATimberFraming.Resources.Dialogs.MainForm(this);
+            }
+            return mainForm;
+        }
+        public override REX.Common.REXExtensionControl GetControl()
+        {
+            return GetMainControl();
+        }
+        public void SetEnabledRecursive(global::System.Windows.Forms.Control a, bool b)
+        {
+            if (a.Controls.Count > 0)
+            {
+                foreach (global::System.Windows.Forms.Control c in a.Controls)
+                {
+                    SetEnabledRecursive(c, b);
+                }
+            }
+            a.Enabled = b;
+            if (a is REX.Controls.Forms.REXEditBox)
+            {
+                ((REX.Controls.Forms.REXEditBox)a).OnDisableAction = REX.Controls.Common.EOnDisable.Gray;
+            }
+            else if (a is REX.Controls.Forms.REXComboBox)
+            {
+                ((REX.Controls.Forms.REXComboBox)a).OnDisableAction = b ? REX.Controls.Common.EOnDisable.Gray : REX.Controls.Common.EOnDisable.Clear;
+            }
+        }
+        public void ClearControlsRecursive(global::System.Windows.Forms.Control a)
+        {
+            if (a.Controls.Count > 0)
+            {
+                foreach (global::System.Windows.Forms.Control c in a.Controls)
+                {
+                    ClearControlsRecursive(c);
+                }
+                return;
+            }
+            if (a is global::System.Windows.Forms.TextBox)
+            {
+                ((global::System.Windows.Forms.TextBox)a).Clear();
+                return;
+            }
+            else if (a is global::System.Windows.Forms.ComboBox)
+            {
+                ((global::System.Windows.Forms.ComboBox)a).SelectedIndex = -1;
+                return;
+            } 
+            else if (a is global::System.Windows.Forms.CheckBox)
+            {
+                ((global::System.Windows.Forms.CheckBox)a).Checked = false;
+                return;
+            }
+            else if (a is global::System.Windows.Forms.ListBox)
+            {
+                ((global::System.Windows.Forms.ListBox)a).Items.Clear();
+                return;
+            } 
+            else if (a is global::System.Windows.Forms.RadioButton)
+            {
+                ((global::System.Windows.Forms.RadioButton)a).Checked = false;
+                return;
+            }
+        }
+        public void ResetDialogState()
+        {
+            GetMainDialog().UpdateHighlights();
+            GetMainDialog().UpdateCamera();
+            GetMainDialog().Redraw();
+        }
+        public void ResetSubControls()
+        {
+            GetPanelStudsControl().Reload();
+            GetPanelBlockingControl().RefreshControls();
+            GetStudBottomControl().RefreshFromWall();
+            GetStudTopControl().LoadWallAssembly();
+            GetStudLeftControl().LoadSelection();
+            GetStudRightControl().LoadSelectedWall();
+            GetDetailsPanel().RefreshView();
+            GetJoinerPanel().Reload();
+            GetConnectionControl().LoadConnection();
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::WallAssemblyControls.SubWallAssemblyControl GetReportHost()
+        {
+            return wallAssemblyControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetWallAssemblyControl(global::WallAssemblyControls.SubWallAssemblyControl a)
+        {
+            wallAssemblyControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::OpeningEditors.SubOpeningControl GetDetailsPanel()
+        {
+            return openingControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetOpeningControl(global::OpeningEditors.SubOpeningControl a)
+        {
+            openingControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::WallOpeningInfo.SubInfoControl GetPricingPanel()
+        {
+            return infoControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetInfoControl(global::WallOpeningInfo.SubInfoControl a)
+        {
+            infoControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubPreferencesControl GetPreferencesControl()
+        {
+            return preferencesControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetPreferencesControl(global::REX.ATimberFraming.Resources.Dialogs.SubPreferencesControl a)
+        {
+            preferencesControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubStudLeftControl GetStudLeftControl()
+        {
+            return studLeftControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetStudLeftControl(global::REX.ATimberFraming.Resources.Dialogs.SubStudLeftControl a)
+        {
+            studLeftControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubStudRightControl GetStudRightControl()
+        {
+            return studRightControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetStudRightControl(global::REX.ATimberFraming.Resources.Dialogs.SubStudRightControl a)
+        {
+            studRightControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubStudTopControl GetStudTopControl()
+        {
+            return studTopControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetStudTopControl(global::REX.ATimberFraming.Resources.Dialogs.SubStudTopControl a)
+        {
+            studTopControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubStudBottomControl GetStudBottomControl()
+        {
+            return studBottomControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetStudBottomControl(global::REX.ATimberFraming.Resources.Dialogs.SubStudBottomControl a)
+        {
+            studBottomControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubOpeningHeaderControl GetOpeningHeaderControl()
+        {
+            return openingHeaderControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetOpeningHeaderControl(global::REX.ATimberFraming.Resources.Dialogs.SubOpeningHeaderControl a)
+        {
+            openingHeaderControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubOpeningKingStudsControl GetOpeningKingStudsControl()
+        {
+            return openingKingStudsControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetOpeningKingStudsControl(global::REX.ATimberFraming.Resources.Dialogs.SubOpeningKingStudsControl a)
+        {
+            openingKingStudsControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubOpeningStudSillControl GetOpeningStudSillControl()
+        {
+            return openingStudSillControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetOpeningStudSillControl(global::REX.ATimberFraming.Resources.Dialogs.SubOpeningStudSillControl a)
+        {
+            openingStudSillControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::StudPlacement.FreePositionControl GetJoinerPanel()
+        {
+            return freePositionControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetFreePositionControl(global::StudPlacement.FreePositionControl a)
+        {
+            freePositionControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubConnectionControl GetConnectionControl()
+        {
+            return connectionControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetConnectionControl(global::REX.ATimberFraming.Resources.Dialogs.SubConnectionControl a)
+        {
+            connectionControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::xSVwm74vTl8cOgPtOs.HardwareControl GetHardwareControl()
+        {
+            return hardwareControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetHardwareControl(global::xSVwm74vTl8cOgPtOs.HardwareControl a)
+        {
+            hardwareControl = a;
+        }
+
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubPanelBlocking GetPanelBlockingControl()
+        {
+            return panelBlockingControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetPanelBlockingControl(global::REX.ATimberFraming.Resources.Dialogs.SubPanelBlocking a)
+        {
+            panelBlockingControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::REX.ATimberFraming.Resources.Dialogs.SubPanelStuds GetPanelStudsControl()
+        {
+            return panelStudsControl;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetPanelStudsControl(global::REX.ATimberFraming.Resources.Dialogs.SubPanelStuds a)
+        {
+            panelStudsControl = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::TimberFramingView.FramingView GetMainDialog()
+        {
+            return framingView;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetFramingView(global::TimberFramingView.FramingView a)
+        {
+            framingView = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::rBwjoIpF1VW5a73aSK.CoreEngine GetCoreEngine()
+        {
+            return coreEngine;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        private void SetCoreEngine(global::rBwjoIpF1VW5a73aSK.CoreEngine a)
+        {
+            coreEngine = a;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public REX.ATimberFraming.Data GetDataStore()
+        {
+            return data;
+        }
+        [global::System.Runtime.CompilerServices.SpecialName]
+        public global::SBQEpp5CRsTlvtmL0H.ResultStore GetResultStore()
+        {
+            return results;
+        }
+        public override REX.Common.REXResults GetResults()
+        {
+            return results;
+        }
+        public override REX.Common.REXData GetData()
+        {
+            return data;
+        }
+        public override bool OnDataLoad()
+        {
+            previousData = data;
+            data = new REX.ATimberFraming.Data(this);
+            data.SetDefaults();
+            return base.OnDataLoad();
+        }
+        public override void OnDataLoaded(bool a)
+        {
+            if (a)
+            {
+                data = previousData;
+            }
+            else
+            {
+                data = previousData;
+                global::System.Windows.Forms.MessageBox.Show(GetWindowForParent(), REX.ATimberFraming.Resources.Strings.Texts.RexNotSupportedGeometryText(), REX.ATimberFraming.Resources.Strings.Texts.RexModuleDescriptionText());
+            }
+            base.OnDataLoaded(a);
+        }
+        public override bool OnDataSave()
+        {
+            return base.OnDataSave();
+        }
+        public override void OnDataSaved(bool a)
+        {
+            base.OnDataSaved(a);
+        }
+        public override REX.Common.REXExtensionSettings GetSettings()
+        {
+            if (settings == null)
+            {
+                settings = new global::Settings.ExtensionSettings(this);
+            }
+            return settings;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using REX.Geometry;
+using REX.Geometry.Curves;
+namespace REX.ATimberFraming.Model.XStuds
+{
+    public enum ELongetudInterpPrslnbyVerif
+    {
+        PerElements,
+        PerDistances
+    }    
+}

@@ -1,0 +1,1409 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CountLimiting;
+using Exceptions;
+using Geometry.Segments;
+using KindEnums;
+using ModeEnums;
+using REX.Common.Geometry;
+
+namespace PolygonOperations
+{
+    class ContourPolygon
+    {
+        private List<REXxyz> points;
+        private List<LineSegment> edges;
+        private int currentIndex;
+
+        public ContourPolygon(List<REXxyz> in_ptlist)
+        {
+            points = in_ptlist;
+            edges = new List<LineSegment>();
+            BuildEdges();
+        }
+
+        #region attributes
+
+        public List<REXxyz> GetPoints()
+        {
+            return points;
+        }
+
+        public void SetPoints(List<REXxyz> a)
+        {
+            points = a;
+        }
+
+        public List<LineSegment> GetEdges()
+        {
+            return edges;
+        }
+
+        public void SetEdges(List<LineSegment> a)
+        {
+            edges = a;
+        }
+
+        public int GetCurrentIndex()
+        {
+            if (currentIndex > 0 && currentIndex < GetEdges().Count)
+            {
+                return currentIndex;
+            }
+            currentIndex = 0;
+            return currentIndex;
+        }
+
+        public void SetCurrentIndex(int a)
+        {
+            if (a > 0 && a < GetEdges().Count)
+            {
+                currentIndex = a;
+                return;
+            }
+            currentIndex = 0;
+        }
+
+        private static double GetOffsetDistance()
+        {
+            return REXGeometry.EpsilonLength * 10;
+        }
+
+        #region current edge methods
+
+        public LineSegment CurrentEdge()
+        {
+            return GetEdges()[GetCurrentIndex()];
+        }
+
+        public void ResetCurrentEdge()
+        {
+            SetCurrentIndex(0);
+        }
+
+        public void AdvanceCurrentEdge()
+        {
+            SetCurrentIndex(GetCurrentIndex() + 1);
+        }
+
+        #endregion current edge methods
+
+        public bool SelectEdgeWithPoint(REXxyz a)
+        {
+            int b;
+            int d = -1;
+            for (b = 0; b < GetEdges().Count; b++)
+            {
+                if (GetEdges()[b].ContainsPoint(a))
+                {
+                    if (GetEdges()[b].IsStartPoint(a))
+                    {
+                        d = b;
+                    }
+                    else
+                    {
+                        SetCurrentIndex(b);
+                        return true;
+                    }
+                }
+            }
+            if (d > 0)
+            {
+                SetCurrentIndex(d);
+            }
+            return false;
+        }
+
+        public bool SelectNonAdjacentEdge(REXxyz a, LineSegment b)
+        {
+            int d;
+            int e = -1;
+            int i = GetEdges().IndexOf(b);
+            for (d = 0; d < GetEdges().Count; d++)
+            {
+                if (d == i || d == i + 1 || d == i - 1)
+                {
+                    continue;
+                }
+                if (i == 0 && d == GetEdges().Count - 1)
+                {
+                    continue;
+                }
+                if (d == 0 && i == GetEdges().Count - 1)
+                {
+                    continue;
+                }
+                if (GetEdges()[d].ContainsPoint(a))
+                {
+                    if (GetEdges()[d].IsStartPoint(a))
+                    {
+                        e = d;
+                    }
+                    else
+                    {
+                        SetCurrentIndex(d);
+                        return true;
+                    }
+                }
+            }
+            if (e > 0)
+            {
+                SetCurrentIndex(e);
+            }
+            return false;
+        }
+
+        public bool SelectEdgeAtVertex(REXxyz a)
+        {
+            for (int b = 0; b < GetEdges().Count; b++)
+            {
+                if (GetEdges()[b].IsEndPoint(a))
+                {
+                    SetCurrentIndex(b);
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public LineSegment GetEdgeAt(int a)
+        {
+            if (a >= GetEdges().Count || a < 0)
+            {
+                return GetEdges()[0];
+            }
+            return GetEdges()[a];
+        }
+
+        public List<REXxyz> CopyPoints()
+        {
+            List<REXxyz> a = new List<REXxyz>();
+            foreach (REXxyz b in GetPoints())
+            {
+                a.Add(new REXxyz(b));
+            }
+            return a;
+        }
+
+        public bool IsClockwise()
+        {
+            return REXGeometry.IsClockwiseOrientation(ToCoordinateArray());
+        }
+
+        public double[] ToCoordinateArray()
+        {
+            double[] a = new double[GetPoints().Count * 3];
+            int b = 0;
+            foreach (REXxyz d in GetPoints())
+            {
+                a[b] = d.x;
+                b++;
+                a[b] = d.y;
+                b++;
+                a[b] = 0;
+                b++;
+            }
+            return a;
+        }
+
+        public double ComputeArea()
+        {
+            double a;
+            double b;
+            double d;
+            double e;
+            double i;
+            double k;
+            double l;
+            double m;
+            double n;
+            REXGeometry.CalculateParamGeometry(this.ToCoordinateArray(), out a, out b, out d, out i, out e, out k, out l, out m, out n);
+            return a;
+        }
+
+        public bool GetBoundingBox(ref REXxyz a, ref REXxyz b)
+        {
+            if (this.GetPoints().Count > 0)
+            {
+                double i = this.GetPoints()[0].y;
+                double k = this.GetPoints()[0].y;
+                double l = this.GetPoints()[0].x;
+                double m = this.GetPoints()[0].x;
+                foreach (REXxyz n in this.GetPoints())
+                {
+                    if (n.y > k)
+                    {
+                        k = n.y;
+                    }
+                    else if (n.y < i)
+                    {
+                        i = n.y;
+                    }
+                    if (n.x > m)
+                    {
+                        m = n.x;
+                    }
+                    else if (n.x < l)
+                    {
+                        l = n.x;
+                    }
+                }
+                b = new REXxyz(m, k);
+                a = new REXxyz(l, i);
+                return true;
+            }
+            return false;
+        }
+
+        public int CountIntersections()
+        {
+            int a = 0;
+            foreach (LineSegment b in GetEdges())
+            {
+                a += b.GetPoints().Count;
+            }
+            return a;
+        }
+        #endregion attributes
+
+        #region methods
+
+        public void ReversePoints()
+        {
+            GetPoints().Reverse();
+            BuildEdges();
+        }
+
+        private void BuildEdges()
+        {
+            GetEdges().Clear();
+            for (int a = 0; a < GetPoints().Count - 1; a++)
+            {
+                GetEdges().Add(new LineSegment(GetPoints()[a], GetPoints()[a + 1]));
+            }
+            GetEdges().Add(new LineSegment(GetPoints()[GetPoints().Count - 1], GetPoints()[0]));
+            ResetCurrentEdge();
+        }
+
+        public bool ContainsPoint(REXxyz a)
+        {
+            return REXGeometry.InsideObjectXY(this.ToCoordinateArray(), a.getDblArray());
+        }
+
+        public bool IsOnBoundary(REXxyz a)
+        {
+            foreach (LineSegment b in this.GetEdges())
+            {
+                if (b.IsPointOnSegment(a))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public LineSegment FindEdgeContaining(REXxyz a)
+        {
+            foreach (LineSegment b in this.GetEdges())
+            {
+                if (b.IsPointOnSegment(a))
+                {
+                    return b;
+                }
+            }
+            return null;
+        }
+
+        public bool IsInside(ContourPolygon a)
+        {
+            foreach (REXxyz b in a.GetPoints())
+            {
+                if (!(this.ContainsPoint(b)))
+                {
+                    return false;
+                }
+            }
+            foreach (LineSegment d in this.GetEdges())
+            {
+                foreach (LineSegment e in a.GetEdges())
+                {
+                    REXxyz i = new REXxyz();
+                    if (d.TryIntersectWith(e, out i))
+                    {
+                        if (!(e.IsEndPoint(i) || e.IsStartPoint(i) || d.IsEndPoint(i) || d.IsStartPoint(i)))
+                        {
+                            return false;
+                        }
+                        i = e.GetMidpoint();
+                        if (!(this.ContainsPoint(i)))
+                        {
+                            return false;
+                        }
+                    }
+                }
+            }
+            return true;
+        }
+
+        public void AdvanceAllEdges()
+        {
+            foreach (LineSegment a in GetEdges())
+            {
+                a.SortPoints();
+            }
+        }
+
+        #endregion methods
+
+        #region static methods
+
+        static public ModeKind Union(ContourPolygon a, ContourPolygon
+                                                                           b, out List<ContourPolygon> d)
+        {
+            d = new List<ContourPolygon>();
+            try
+            {
+                d = ComputeUnion(a, b);
+            }
+            catch (ExtensionException e)
+            {
+                switch (e.Error)
+                {
+                    case ModeKind.Primary:
+                        d.Add(b);
+                        break;
+                    case ModeKind.Secondary:
+                        d.Add(a);
+                        break;
+                    case ModeKind.Tertiary:
+                        d.Add(a);
+                        d.Add(b);
+                        break;
+                }
+                return e.Error;
+            }
+            return ModeKind.Quinary;
+        }
+
+        static public ModeKind Intersection(ContourPolygon a, ContourPolygon b, out
+                                                                    List<ContourPolygon> d)
+        {
+            d = new List<ContourPolygon>();
+
+            try
+            {
+                d = ComputeIntersection(a, b);
+            }
+            catch (ExtensionException e)
+            {
+                switch (e.Error)
+                {
+                    case ModeKind.Secondary:
+                        d.Add(a);
+                        d.Add(b);
+                        break;
+                    case ModeKind.Tertiary:
+                        d.Add(a);
+                        break;
+                }
+                return e.Error;
+            }
+            return ModeKind.Quinary;
+        }
+
+        static public ModeKind SymmetricDifference(ContourPolygon a, ContourPolygon
+                                                                            b, out List<ContourPolygon> d)
+        {
+            d = new List<ContourPolygon>();
+            try
+            {
+                d = ComputeSymmetricDifference(a, b);
+            }
+            catch (ExtensionException e)
+            {
+                switch (e.Error)
+                {
+                    case ModeKind.Primary:
+                        d.Add(a);
+                        break;
+                    case ModeKind.Secondary:
+                        d.Add(b);
+                        break;
+                }
+                return e.Error;
+            }
+            return ModeKind.Quinary;
+        }
+
+        static public ModeKind Difference(ContourPolygon a, ContourPolygon
+                                                                            b, out List<ContourPolygon> d)
+        {
+            d = new List<ContourPolygon>();
+            try
+            {
+                d = ComputeDifference(a, b);
+            }
+            catch (ExtensionException e)
+            {
+                switch (e.Error)
+                {
+                    case ModeKind.Primary:
+                        d.Add(a);
+                        break;
+                    case ModeKind.Secondary:
+                        d.Add(b);
+                        break;
+                }
+                return e.Error;
+            }
+            return ModeKind.Quinary;
+        }
+
+        static public List<ContourPolygon> Decompose(ContourPolygon a)
+        {
+            List<ContourPolygon> b = new List<ContourPolygon>();
+            List<REXxyz> d = FindSelfIntersections(a);
+            List<REXxyz> e = new List<REXxyz>();
+            List<REXxyz> i = new List<REXxyz>();
+            if (d.Count == 0)
+            {
+                b.Add(a);
+                return b;
+            }
+            a.AdvanceAllEdges();
+            a.ResetCurrentEdge();
+            foreach (REXxyz k in a.GetPoints())
+            {
+                if (!LineSegment.PointExistsIn(k, d))
+                {
+                    e.Add(new REXxyz(k));
+                }
+            }
+            for (;;)
+            {
+                int m = -1;
+                REXxyz p = FindUnvisitedPoint(e, i); //obtain a point not yet visited.
+                if (p == null)
+                {
+                    break;
+                }
+                List<REXxyz> q = new List<REXxyz>();
+                a.SelectEdgeAtVertex(p);
+                q.Add(new REXxyz(p));
+                i.Add(new REXxyz(p));
+                double[] w = p.getDblArray(); //obtain coords of the main point
+
+                for (;;)
+                {
+                    if (a.CurrentEdge().GetPoints().Count - 1 <= m)
+                    {
+                        if (REXGeometry.PointsAreAlmostEqual(a.CurrentEdge().GetEnd().getDblArray(), w))
+                        {
+                            break;
+                        }
+                        if (!LineSegment.PointExistsIn(a.CurrentEdge().GetEnd(), q))
+                        {
+                            i.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            q.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                        }
+                        a.AdvanceCurrentEdge();
+                        m = -1;
+                    }
+                    else
+                    {
+                        REXxyz x = a.CurrentEdge().GetPoints()[m + 1];
+                        a.SelectNonAdjacentEdge(x, a.CurrentEdge());
+                        m = a.CurrentEdge().IndexOfPoint(x);
+                        if (!LineSegment.PointExistsIn(x, q))
+                        {
+                            q.Add(new REXxyz(x));
+                            i.Add(new REXxyz(x));
+                        }
+                    }
+                }
+
+                if (q.Count > 2)
+                {
+                    b.Add(new ContourPolygon(q));
+                }
+            }
+            return b;
+        }
+
+        static private List<ContourPolygon> ComputeUnion(ContourPolygon a, ContourPolygon b)
+        {
+            MatchOrientation(a, b);
+            List<REXxyz> d = new List<REXxyz>();
+            List<REXxyz> e = new List<REXxyz>();
+            List<REXxyz> i = new List<REXxyz>();
+            e = CollectVertices(a, b, true); //vertices of a outside b
+            i = CollectVertices(b, a, true); //vertices of b outside a
+            a.BuildEdges();
+            b.BuildEdges();
+            List<REXxyz> k = FindIntersectionPoints(a, b, ListKind.Primary, d);
+            //throw exception if some polyline is inside another.
+            if (a.IsInside(b))
+            {
+                throw new ExtensionException(ModeKind.Secondary);
+            }
+            if (b.IsInside(a))
+            {
+                throw new ExtensionException(ModeKind.Primary);
+            }
+            if (k.Count == 0)
+            {
+                throw new ExtensionException(ModeKind.Tertiary);
+            }
+            a.AdvanceAllEdges();
+            b.AdvanceAllEdges();
+            a.ResetCurrentEdge();
+            b.ResetCurrentEdge();
+            List<REXxyz> l = new List<REXxyz>();
+            ContourPolygon m = a;
+            ContourPolygon p = b;
+            List<ContourPolygon> q = new List<ContourPolygon>();
+            TraceOutline(m, p, l, e, q);
+            TraceOutline(p, m, l, i, q);
+            return q;
+        }
+
+        static private List<ContourPolygon> ComputeIntersection(ContourPolygon a, ContourPolygon b)
+        {
+            OpposeOrientation(a, b);
+            List<REXxyz> d = new List<REXxyz>();
+            List<REXxyz> e = new List<REXxyz>();
+            e = CollectVertices(a, b, true);
+            a.BuildEdges();
+            b.BuildEdges();
+            List<REXxyz> i = FindIntersectionPoints(a, b, ListKind.Secondary, d);
+            //throw exception if some polyline is inside another.
+            //discover what figure is contained in another
+            if (i.Count == 0)
+            {
+                if (a.IsInside(b))
+                {
+                    throw new ExtensionException(ModeKind.Secondary);
+                }
+                else if (b.IsInside(a))
+                {
+                    throw new ExtensionException(ModeKind.Primary);
+                }
+                else
+                {
+                    throw new ExtensionException(ModeKind.Tertiary);
+                }
+            }
+            a.AdvanceAllEdges();
+            b.AdvanceAllEdges();
+            a.ResetCurrentEdge();
+            b.ResetCurrentEdge();
+            List<REXxyz> k = new List<REXxyz>();
+            ContourPolygon l = a;
+            ContourPolygon m = b;
+            List<ContourPolygon> p = new List<ContourPolygon>();
+            TraceInside(l, m, k, d, p);
+            TraceOutline(l, m, k, e, p);
+            return p;
+        }
+
+        static private List<ContourPolygon> ComputeSymmetricDifference(ContourPolygon a, ContourPolygon b)
+        {
+            if (a.IsInside(b))
+            {
+                throw new ExtensionException(ModeKind.Secondary);
+            }
+            else if (b.IsInside(a))
+            {
+                throw new ExtensionException(ModeKind.Primary);
+            }
+            MatchOrientation(a, b); //direction is equalized.
+            List<REXxyz> d = new List<REXxyz>();
+            List<REXxyz> e = new List<REXxyz>();
+            a.BuildEdges();
+            b.BuildEdges();
+            List<REXxyz> i = FindIntersectionPoints(a, b, ListKind.Tertiary, d);
+            List<REXxyz> k = FindIntersectionPoints(b, a, ListKind.Tertiary, e);
+            if (i.Count == 0 && k.Count == 0)
+            {
+                throw new ExtensionException(ModeKind.Tertiary);
+            }
+            a.AdvanceAllEdges();
+            b.AdvanceAllEdges();
+            a.ResetCurrentEdge();
+            b.ResetCurrentEdge();
+            List<REXxyz> l = new List<REXxyz>();
+            ContourPolygon m = a; //Difference form with lines outside another.
+            ContourPolygon p = b;
+            List<ContourPolygon> q = new List<ContourPolygon>();
+            TraceOutside(m, p, l, d, q);
+            TraceOutside(p, m, l, e, q);
+            return q;
+        }
+
+        static private List<ContourPolygon> ComputeDifference(ContourPolygon a, ContourPolygon b)
+        {
+            List<ContourPolygon> c = ComputeIntersection(a, b);
+            List<ContourPolygon> d = new List<ContourPolygon>();
+            d.Add(a);
+            foreach (ContourPolygon e in c)
+            {
+                d = SubtractFromAll(d, e);
+            }
+            return d;
+        }
+
+        static private List<REXxyz> FindIntersectionPoints(ContourPolygon a, ContourPolygon b, ListKind d,
+                                              List<REXxyz> e)
+        {
+            List<REXxyz> f = new List<REXxyz>();
+            int g = -1;
+            foreach (LineSegment h in a.GetEdges())
+            {
+                int i = -1;
+                g++;
+                foreach (LineSegment k in b.GetEdges())
+                {
+                    i++;
+                    REXxyz l = new REXxyz();
+                    if (h.TryIntersectWith(k, out l))
+                    {
+                        bool m = k.IsStartPoint(l);
+                        bool n = k.IsEndPoint(l);
+                        REXxyz w = null;
+                        int x = 0;
+                        REXxyz y;
+                        if (!m)
+                        {
+                            y = k.GetPointOffsetFrom(GetOffsetDistance(), l);
+                        }
+                        else
+                        {
+                            y = k.GetPointOffsetFrom(-GetOffsetDistance(), l);
+                        }
+                        bool z = a.ContainsPoint(y);
+                        bool other = !z;
+                        if (n || m)
+                        {
+                            if (i < b.GetEdges().Count)
+                            {
+                                if (n)
+                                {
+                                    x = i - 1;
+                                }
+                                else
+                                {
+                                    x = i + 1;
+                                }
+                                if (x >= b.GetEdges().Count)
+                                {
+                                    x = 0;
+                                }
+                                if (x < 0)
+                                {
+                                    x = b.GetEdges().Count - 1;
+                                }
+                                w = b.GetEdges()[x].GetPointAtDistance(GetOffsetDistance(), !n);
+                                other = a.ContainsPoint(w);
+                                if (a.IsOnBoundary(w))
+                                {
+                                    other = false;
+                                }
+                            }
+                        }
+                        if (other != z)
+                        {
+                            h.AddUniquePoint(l);
+                            k.AddUniquePoint(l);
+                            if (!LineSegment.PointExistsIn(l, f))
+                            {
+                                f.Add(new REXxyz(l));
+                            }
+                            if (!LineSegment.PointExistsIn(l, e))
+                            {
+                                if ((z && (d == ListKind.Secondary ||
+                                           d == ListKind.Tertiary)) ||
+                                    (!z && d == ListKind.Primary))
+                                {
+                                    if (!a.IsOnBoundary(y) && !m)
+                                    {
+                                        e.Add(new REXxyz(l));
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            return f;
+        }
+
+        static private List<REXxyz> FindSelfIntersections(ContourPolygon a)
+        {
+            List<REXxyz> b = new List<REXxyz>();
+            int d = -1;
+            foreach (LineSegment e in a.GetEdges())
+            {
+                int i = -1;
+                d++;
+                foreach (LineSegment k in a.GetEdges())
+                {
+                    i++;
+                    if (!ReferenceEquals(e, k) && i != d + 1 && i != d - 1)
+                    {
+                        if (d == 0 && i == a.GetEdges().Count - 1)
+                        {
+                            continue;
+                        }
+                        if (i == 0 && d == a.GetEdges().Count - 1)
+                        {
+                            continue;
+                        }
+                        REXxyz l = new REXxyz();
+                        if (e.TryIntersectWith(k, out l))
+                        {
+                            e.AddUniquePoint(l);
+                            k.AddUniquePoint(l);
+                            if (!LineSegment.PointExistsIn(l, b))
+                            {
+                                b.Add(new REXxyz(l));
+                            }
+                        }
+                    }
+                }
+            }
+            return b;
+        }
+
+        static private void MatchOrientation(ContourPolygon a, ContourPolygon b)
+        {
+            if (a.IsClockwise() != b.IsClockwise())
+            {
+                b.ReversePoints();
+            }
+        }
+
+        static private void OpposeOrientation(ContourPolygon a, ContourPolygon b)
+        {
+            if (a.IsClockwise() == b.IsClockwise())
+            {
+                b.ReversePoints();
+            }
+        }
+
+        static private List<REXxyz> CollectVertices(ContourPolygon a, ContourPolygon
+                                                                                          b, bool d)
+        {
+            int e = 0;
+            List<REXxyz> f = new List<REXxyz>();
+            foreach (REXxyz g in a.GetPoints())
+            {
+                bool h = b.ContainsPoint(g);
+                if (!h)
+                {
+                    if (d)
+                    {
+                        f.Add(new REXxyz(g));
+                    }
+                }
+                if (h && !d)
+                {
+                    f.Add(new REXxyz(g));
+                }
+                e++;
+            }
+            return f;
+        }
+
+        static private void TraceOutline(ContourPolygon a, ContourPolygon b, List<REXxyz> d,
+                                      List<REXxyz> e, List<ContourPolygon> f)
+        {
+            if (e.Count == 0)
+            {
+                return;
+            }
+            int g = 0;
+            try
+            {
+                g = e.Count * (a.GetPoints().Count + b.GetPoints().Count + a.CountIntersections() + b.CountIntersections());
+            }
+            catch
+            {
+                g = int.MaxValue - 100;
+            }
+            CountLimiter limiter = new CountLimiter(g);
+            while (true)
+            {
+                limiter.Increment();
+                int startPosition = -1; //position of the beginning of algorithm
+                int endPosition = -1; //position of the end of algorithm
+                REXxyz p1 = FindUnvisitedPoint(e, d); //obtain a point not yet visited.
+                if (p1 == null)
+                {
+                    break;
+                }
+                List<REXxyz> labs = new List<REXxyz>();
+                a.SelectEdgeAtVertex(p1);
+                labs.Add(new REXxyz(p1));
+                d.Add(new REXxyz(p1));
+                double[] mainPointCoords = p1.getDblArray(); //obtain coordinates of the main point
+                while (true)
+                {
+                    limiter.Increment();
+                    if (a.CurrentEdge().GetPoints().Count - 1 <= startPosition)
+                    {
+                        if (REXGeometry.PointsAreAlmostEqual(a.CurrentEdge().GetEnd().getDblArray(),
+                                                             mainPointCoords))
+                        {
+                            break;
+                        }
+                        if (!LineSegment.PointExistsIn(a.CurrentEdge().GetEnd(), labs))
+                        {
+                            d.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            labs.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                        }
+                        a.AdvanceCurrentEdge();
+                        startPosition = -1;
+                    }
+                    else
+                    {
+                        REXxyz p2 = a.CurrentEdge().GetPoints()[startPosition + 1];
+                        b.SelectEdgeWithPoint(p2);
+                        if (!LineSegment.PointExistsIn(p2, labs))
+                        {
+                            labs.Add(new REXxyz(p2));
+                            d.Add(new REXxyz(p2));
+                        }
+                        endPosition = b.CurrentEdge().IndexOfPoint(p2);
+                        bool countEndedTime = false;
+                        while (true)
+                        {
+                            limiter.Increment();
+                            if (b.CurrentEdge().GetPoints().Count - 1 > endPosition)
+                            {
+                                REXxyz p3 = b.CurrentEdge().GetPoints()[endPosition + 1];
+                                if (!REXGeometry.PointsAreAlmostEqual(b.CurrentEdge().GetEnd().getDblArray(),
+                                                                      mainPointCoords))
+                                {
+                                    if (!LineSegment.PointExistsIn(p3, labs))
+                                    {
+                                        d.Add(new REXxyz(p3));
+                                        labs.Add(new REXxyz(p3));
+                                    }
+                                    a.SelectEdgeWithPoint(p3);
+                                    startPosition = a.CurrentEdge().IndexOfPoint(p3);
+                                }
+                                else
+                                {
+                                    countEndedTime = true;
+                                }
+                                break;
+                            }
+                            if (REXGeometry.PointsAreAlmostEqual(b.CurrentEdge().GetEnd().getDblArray(),
+                                                                 mainPointCoords))
+                            {
+                                countEndedTime = true;
+                                break;
+                            }
+                            if (!LineSegment.PointExistsIn(b.CurrentEdge().GetEnd(), labs))
+                            {
+                                labs.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                d.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                            }
+                            b.AdvanceCurrentEdge();
+                            endPosition = -1;
+                        }
+                        if (countEndedTime)
+                        {
+                            break;
+                        }
+                    }
+                }
+                if (labs.Count > 2)
+                {
+                    f.Add(new ContourPolygon(labs));
+                }
+            }
+        }
+
+        static private void TraceInside(ContourPolygon a, ContourPolygon b, List<REXxyz> d,
+                               List<REXxyz> e, List<ContourPolygon> f)
+        {
+            if (e.Count == 0)
+            {
+                return;
+            }
+
+            int g = 0;
+            try
+            {
+                g = e.Count * (a.GetPoints().Count + b.GetPoints().Count + a.CountIntersections() + b.CountIntersections());
+            }
+            catch
+            {
+                g = int.MaxValue - 100;
+            }
+            CountLimiter limiter = new CountLimiter(g);
+            while (true)
+            {
+                limiter.Increment();
+                int startPosition = -1; //position of the beginning of algorithm
+                int endPosition = -1;
+                REXxyz p1 = FindUnvisitedPoint(e, d); //obtain a point not yet visited.
+                if (p1 == null)
+                {
+                    return;
+                }
+                List<REXxyz> labs = new List<REXxyz>();
+                a.SelectEdgeWithPoint(p1);
+                startPosition = a.CurrentEdge().IndexOfPoint(p1);
+                startPosition--;
+                if (startPosition < -1)
+                {
+                    startPosition = -1;
+                }
+                labs.Add(new REXxyz(p1));
+                d.Add(new REXxyz(p1));
+                double[] mainPointCoords = p1.getDblArray(); //obtain coordinates of the main point
+                bool countEndedTime = false;
+                while (true)
+                {
+                    limiter.Increment();
+                    if (a.CurrentEdge().GetPoints().Count - 1 <= startPosition)
+                    {
+                        if (!LineSegment.PointExistsIn(a.CurrentEdge().GetEnd(), labs))
+                        {
+                            d.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            labs.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                        }
+                        a.AdvanceCurrentEdge();
+                        startPosition = -1;
+                    }
+                    else
+                    {
+                        REXxyz p2 = a.CurrentEdge().GetPoints()[startPosition + 1];
+                        if (REXGeometry.PointsAreAlmostEqual(p2.getDblArray(), mainPointCoords) && labs.Count != 1)
+                        {
+                            break;
+                        }
+                        b.SelectEdgeWithPoint(p2);
+                        if (!LineSegment.PointExistsIn(p2, labs))
+                        {
+                            labs.Add(new REXxyz(p2));
+                            d.Add(new REXxyz(p2));
+                        }
+                        endPosition = b.CurrentEdge().IndexOfPoint(p2);
+                        while (true)
+                        {
+                            limiter.Increment();
+                            if (b.CurrentEdge().GetPoints().Count - 1 <= endPosition)
+                            {
+                                if (!LineSegment.PointExistsIn(b.CurrentEdge().GetEnd(), labs))
+                                {
+                                    labs.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                    d.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                }
+                                b.AdvanceCurrentEdge();
+                                endPosition = -1;
+                            }
+                            else
+                            {
+                                break;
+                            }
+                        }
+                        REXxyz p3 = b.CurrentEdge().GetPoints()[endPosition + 1];
+                        if (!REXGeometry.PointsAreAlmostEqual(p3.getDblArray(), mainPointCoords))
+                        {
+                            if (!LineSegment.PointExistsIn(p3, labs))
+                            {
+                                d.Add(new REXxyz(p3));
+                                labs.Add(new REXxyz(p3));
+                            }
+                            a.SelectEdgeWithPoint(p3);
+                            startPosition = a.CurrentEdge().IndexOfPoint(p3);
+                        }
+                        else
+                        {
+                            countEndedTime = true;
+                        }
+                        if (countEndedTime)
+                        {
+                            break;
+                        }
+                    }
+                }
+                if (labs.Count > 2)
+                {
+                    f.Add(new ContourPolygon(labs));
+                }
+            }
+        }
+
+        static private void TraceOutside(ContourPolygon a, ContourPolygon b, List<REXxyz> d,
+                                      List<REXxyz> e, List<ContourPolygon> f)
+        {
+            if (e.Count == 0)
+            {
+                return;
+            }
+
+            int g = 0;
+            try
+            {
+                g = e.Count * (a.GetPoints().Count + b.GetPoints().Count + a.CountIntersections() + b.CountIntersections());
+            }
+            catch
+            {
+                g = int.MaxValue - 100;
+            }
+            CountLimiter limiter = new CountLimiter(g);
+            while (true)
+            {
+                limiter.Increment();
+                int posInicio = -1; //position of the beginning of algorithm
+                int posFim = -1;
+                REXxyz p1 = FindUnvisitedPoint(e, d); //obtain a point not yet visited.
+                if (p1 == null)
+                {
+                    return;
+                }
+                List<REXxyz> labs = new List<REXxyz>();
+                a.SelectEdgeWithPoint(p1);
+                posInicio = a.CurrentEdge().IndexOfPoint(p1);
+                posInicio--;
+                if (posInicio < -1)
+                {
+                    posInicio = -1;
+                }
+                labs.Add(new REXxyz(p1));
+                d.Add(new REXxyz(p1));
+                double[] mainPointCoords = p1.getDblArray(); //obtain coordinates of the main point
+                while (true)
+                {
+                    limiter.Increment();
+                    if (a.CurrentEdge().GetPoints().Count - 1 <= posInicio)
+                    {
+                        if (
+                            !LineSegment.LastPointEquals(a.CurrentEdge().GetEnd(), labs) &&
+                            !REXGeometry.PointsAreAlmostEqual(mainPointCoords, a.CurrentEdge().GetEnd().getDblArray()))
+                        {
+                            d.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            labs.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                        }
+                        a.AdvanceCurrentEdge();
+                        posInicio = -1;
+                    }
+                    else
+                    {
+                        REXxyz p2 = a.CurrentEdge().GetPoints()[posInicio + 1];
+                        if (REXGeometry.PointsAreAlmostEqual(p2.getDblArray(), mainPointCoords) && labs.Count != 1)
+                        {
+                            break;
+                        }
+                        LineSegment edgeA;
+                        if (a.CurrentEdge().IsStartPoint(p2))
+                        {
+                            edgeA = a.GetEdgeAt(a.GetCurrentIndex() + 1);
+                        }
+                        else
+                        {
+                            edgeA = a.CurrentEdge();
+                        }
+                        REXxyz p3 = edgeA.GetPointOffsetFrom(GetOffsetDistance(), p2);
+                        if (b.ContainsPoint(p3) && !b.IsOnBoundary(p3))
+                        {
+                            if (!LineSegment.LastPointEquals(p2, labs))
+                            {
+                                labs.Add(new REXxyz(p2));
+                                d.Add(new REXxyz(p2));
+                            }
+                            posInicio++;
+                        }
+                        else
+                        {
+                            b.SelectEdgeWithPoint(p2);
+                            if (!LineSegment.LastPointEquals(p2, labs))
+                            {
+                                labs.Add(new REXxyz(p2));
+                                d.Add(new REXxyz(p2));
+                            }
+                            posFim = b.CurrentEdge().IndexOfPoint(p2);
+                            bool finished = false;
+                            REXxyz nextPoint;
+                            while (true)
+                            {
+                                limiter.Increment();
+                                if (b.CurrentEdge().GetPoints().Count - 1 <= posFim)
+                                {
+                                    if (
+                                        !LineSegment.LastPointEquals(b.CurrentEdge().GetEnd(), labs) &&
+                                        !REXGeometry.PointsAreAlmostEqual(mainPointCoords, b.CurrentEdge().GetEnd().getDblArray()))
+                                    {
+                                        labs.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                        d.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                    }
+                                    b.AdvanceCurrentEdge();
+                                    posFim = -1;
+                                }
+                                else
+                                {
+                                    nextPoint = b.CurrentEdge().GetPoints()[posFim + 1];
+                                    if (REXGeometry.PointsAreAlmostEqual(nextPoint.getDblArray(), mainPointCoords))
+                                    {
+                                        finished = true;
+                                        break;
+                                    }
+                                    if (!LineSegment.LastPointEquals(nextPoint, labs))
+                                    {
+                                        d.Add(new REXxyz(nextPoint));
+                                        labs.Add(new REXxyz(nextPoint));
+                                    }
+                                    LineSegment edgeB;
+                                    if (b.CurrentEdge().IsStartPoint(p2))
+                                    {
+                                        edgeB = b.GetEdgeAt(b.GetCurrentIndex() + 1);
+                                    }
+                                    else
+                                    {
+                                        edgeB = b.CurrentEdge();
+                                    }
+                                    REXxyz p4 = edgeB.GetPointOffsetFrom(GetOffsetDistance(), nextPoint);
+                                    if (!a.ContainsPoint(p4) || a.IsOnBoundary(p4))
+                                    {
+                                        break;
+                                    }
+                                    posFim++;
+                                }
+                            }
+                            if (finished)
+                            {
+                                break;
+                            }
+                            a.SelectEdgeWithPoint(nextPoint);
+                            posInicio = a.CurrentEdge().IndexOfPoint(nextPoint);
+                        }
+                    }
+                }
+                if (labs.Count > 2)
+                {
+                    f.Add(new ContourPolygon(labs));
+                }
+            }
+        }
+
+        static private List<ContourPolygon> SubtractFromAll(List<ContourPolygon> a, ContourPolygon b)
+        {
+            List<ContourPolygon> c = new List<ContourPolygon>();
+            List<ContourPolygon> d;
+            foreach (ContourPolygon e in a)
+            {
+                try
+                {
+                    d = ComputeIntersection(e, b);
+                    c.AddRange(d);
+                }
+                catch (ExtensionException f)
+                {
+                    switch (f.Error)
+                    {
+                        case ModeKind.Secondary:
+                        case ModeKind.Tertiary:
+                            c.Add(new ContourPolygon(e.GetPoints()));
+                            break;
+                        case ModeKind.Primary:
+                            break;
+                    }
+                }
+            }
+            return c;
+        }
+
+        static private REXxyz FindUnvisitedPoint(List<REXxyz> a, List<REXxyz> b)
+        {
+            foreach (REXxyz c in a)
+            {
+                if (!LineSegment.PointExistsIn(c, b))
+                {
+                    return new REXxyz(c);
+                }
+            }
+            return null;
+        }
+
+        static public bool OverlapsPolygon(ContourPolygon a, ContourPolygon b)
+        {
+            return ConvexIntersects(a.GetPoints(), b.GetPoints());
+        }
+
+        static public bool ConvexIntersects(IList<REXxyz> a, IList<REXxyz> b)
+        {
+            REXxyz d = a[0] - b[0];
+            REXxyz e = Support(a, b, d);
+            REXxyz i = new REXxyz(-e.x, -e.y, -e.z);
+            var k = new List<REXxyz>();
+            k.Add(e);
+            int l = a.Count + b.Count;
+
+            for (int m = 0; m < l; m++)
+            {
+                var n = Support(a, b, i);
+                if (REXGeometry.DotProduct(n, i) < 0)
+                {
+                    return false;
+                }
+
+                k.Add(n);
+                if (UpdateSimplex(k, ref i))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        static private bool UpdateSimplex(List<REXxyz> a, ref REXxyz b)
+        {
+            if (a.Count == 2)
+            {
+                REXxyz d = a[1];
+                REXxyz e = a[0];
+                REXxyz i = e - d;
+                REXxyz k = new REXxyz() - d;
+                if (i.DotProduct(k) > 0)
+                {
+                    b = i.CrossProduct(k).CrossProduct(i);
+                }
+                else
+                {
+                    b = k;
+                }
+            }
+            else if (a.Count == 3)
+            {
+                REXxyz l = a[2];
+                REXxyz m = a[1];
+                REXxyz n = a[0];
+                REXxyz p = new REXxyz(-l.x, -l.y, -l.z);
+                REXxyz q = m - l;
+                REXxyz w = n - l;
+                REXxyz x = q.CrossProduct(w);
+
+                if (x.CrossProduct(w).DotProduct(p) > 0)
+                {
+                    if (w.DotProduct(p) > 0)
+                    {
+                        a.Clear();
+                        a.Add(n);
+                        a.Add(l);
+                        b = w.CrossProduct(p).CrossProduct(w);
+                    }
+                    else if (q.DotProduct(p) > 0)
+                    {
+                        a.Clear();
+                        a.Add(m);
+                        a.Add(l);
+                        b = q.CrossProduct(p).CrossProduct(q);
+                    }
+                    else
+                    {
+                        a.Clear();
+                        a.Add(l);
+                        b = p;
+                    }
+                }
+                else if (q.CrossProduct(x).DotProduct(p) > 0)
+                {
+                    if (q.DotProduct(p) > 0)
+                    {
+                        a.Clear();
+                        a.Add(m);
+                        a.Add(l);
+                        b = q.CrossProduct(p).CrossProduct(q);
+                    }
+                    else
+                    {
+                        a.Clear();
+                        a.Add(l);
+                        b = p;
+                    }
+                }
+                else if (x.DotProduct(p) > 0)
+                {
+                    b = x;
+                }
+                else
+                {
+                    a.Clear();
+                    a.Add(m);
+                    a.Add(n);
+                    a.Add(l);
+                    b = new REXxyz(-x.x, -x.y, -x.z);
+                }
+            }
+            else
+            {
+                REXxyz z = a[3];
+                REXxyz aa = a[2];
+                REXxyz bb = a[1];
+                REXxyz cc = a[0];
+                REXxyz dd = new REXxyz(-z.x, -z.y, -z.z);
+                REXxyz ee = aa - z;
+                REXxyz ff = bb - z;
+                REXxyz gg = cc - z;
+                REXxyz hh = ee.CrossProduct(ff);
+                REXxyz ii = ff.CrossProduct(gg);
+                REXxyz jj = gg.CrossProduct(ee);
+
+                int Mr = System.Math.Sign(ii.DotProduct(ee));
+                int Ms = System.Math.Sign(jj.DotProduct(ff));
+                int Mt = System.Math.Sign(hh.DotProduct(gg));
+
+                bool Mu = System.Math.Sign(ii.DotProduct(dd)) == Mr;
+                bool Mv = System.Math.Sign(jj.DotProduct(dd)) == Ms;
+                bool Mw = System.Math.Sign(hh.DotProduct(dd)) == Mt;
+
+                if (Mu && Mv && Mw)
+                {
+                    return true;
+                }
+
+                if (!Mu)
+                {
+                    a.Remove(aa);
+                    b = ii * -Mr;
+                }
+                else if (!Mv)
+                {
+                    a.Remove(bb);
+                    b = jj * -Ms;
+                }
+                else
+                {
+                    a.Remove(cc);
+                    b = hh * -Mt;
+                }
+                return UpdateSimplex(a, ref b);
+            }
+            return false;
+        }
+
+        static private REXxyz Support(IList<REXxyz> a, IList<REXxyz> b, REXxyz d)
+        {
+            return FarthestPoint(a, d) - FarthestPoint(b, new REXxyz(-d.x, -d.y, -d.z));
+        }
+
+        static private REXxyz FarthestPoint(IList<REXxyz> a, REXxyz b)
+        {
+            REXxyz maximumPoint = a[0];
+            foreach (REXxyz currentPoint in a)
+            {
+                if (maximumPoint.DotProduct(b) < currentPoint.DotProduct(b))
+                {
+                    maximumPoint = currentPoint;
+                }
+            }
+            return maximumPoint;
+        }
+        #endregion static methods
+    }
+}

@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using HostApi;
+using REX.ATimberFraming.Resources.Strings;
+using REX.Common;
+
+namespace REX.ATimberFraming.Resources.Dialogs
+{
+	public class SubPreferencesControl : REXExtensionControl
+	{
+		private System.ComponentModel.IContainer components;
+		private GroupBox groupBoxPreferences;
+		private RadioButton radioButtonProject;
+		private RadioButton radioButtonParametric;
+
+		public SubPreferencesControl()
+		{
+			this.InitializeComponent();
+		}
+
+		public SubPreferencesControl(REXExtension Ext)
+			: base(Ext)
+		{
+			this.InitializeComponent();
+			this.Dock = DockStyle.Fill;
+			radioButtonParametric.CheckedChanged += new EventHandler(OnParametricModeChanged);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing && (this.components != null))
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+#region DECLARATIVE UI CODE (DO NOT TOUCH)
+		private void InitializeComponent()
+		{
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SubPreferencesControl));
+			this.groupBoxPreferences = new System.Windows.Forms.GroupBox();
+			this.radioButtonProject = new System.Windows.Forms.RadioButton();
+			this.radioButtonParametric = new System.Windows.Forms.RadioButton();
+			this.groupBoxPreferences.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// groupBoxPreferences
+			// 
+			this.groupBoxPreferences.Controls.Add(this.radioButtonProject);
+			this.groupBoxPreferences.Controls.Add(this.radioButtonParametric);
+			resources.ApplyResources(this.groupBoxPreferences, "groupBoxPreferences");
+			this.groupBoxPreferences.Name = "groupBoxPreferences";
+			this.groupBoxPreferences.TabStop = false;
+			this.groupBoxPreferences.Tag = Texts.NullText();
+			// 
+			// radioButtonProject
+			// 
+			resources.ApplyResources(this.radioButtonProject, "radioButtonProject");
+			this.radioButtonProject.Name = "radioButtonProject";
+			this.radioButtonProject.TabStop = true;
+			this.radioButtonProject.UseVisualStyleBackColor = true;
+			// 
+			// radioButtonParametric
+			// 
+			resources.ApplyResources(this.radioButtonParametric, "radioButtonParametric");
+			this.radioButtonParametric.Checked = true;
+			this.radioButtonParametric.Name = "radioButtonParametric";
+			this.radioButtonParametric.TabStop = true;
+			this.radioButtonParametric.UseVisualStyleBackColor = true;
+			// 
+			// SubPreferencesControl
+			// 
+			resources.ApplyResources(this, "$this");
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Controls.Add(this.groupBoxPreferences);
+			this.Name = "SubPreferencesControl";
+			this.groupBoxPreferences.ResumeLayout(false);
+			this.groupBoxPreferences.PerformLayout();
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		#region INITIALIZER MEMBER (DO NOT TOUCH)
+		internal StudFramingExtension thisCommand
+		{
+			get
+			{
+				return (StudFramingExtension) this.ThisExtension;
+			}
+		}
+
+		internal void InitializeSelection()
+		{
+			radioButtonParametric.Checked = true;
+			radioButtonProject.Enabled = this.thisCommand.GetCoreEngine().UserSection.Count > 0 ? true : false;
+			RefreshSelection();
+		}
+
+		internal void RefreshSelection()
+		{
+			radioButtonParametric.CheckedChanged -= new EventHandler(OnParametricModeChanged);
+			radioButtonParametric.Checked = thisCommand.GetCoreEngine().isParametricMode();
+			radioButtonProject.Checked = !thisCommand.GetCoreEngine().isParametricMode();
+            radioButtonParametric.CheckedChanged += new EventHandler(OnParametricModeChanged);
+			UpdateSectionWithPreferences(null);
+			thisCommand.ResetDialogState();
+		}
+
+        void OnParametricModeChanged(object sender, EventArgs e)
+        {
+			thisCommand.GetCoreEngine().SetProjectMode(radioButtonParametric.Checked);
+			UpdateSectionWithPreferences(sender);
+			thisCommand.ResetSubControls();
+			thisCommand.ResetDialogState();
+		}
+
+        private void UpdateSectionWithPreferences(object sender)
+        {
+            REX.ATimberFraming.Model.Section section = null; ;
+            int defaultIndexSection = -1;
+            List<REX.ATimberFraming.Model.WallLayer> sizelist;
+            double thickness;
+            foreach (REX.ATimberFraming.Model.WallAssembly wall in thisCommand.GetCoreEngine().DocWall.WallAssemblies)
+            {
+                if (thisCommand.GetCoreEngine().isParametricMode())
+                {
+                    if (sender == null)
+                    {
+                        foreach (REX.ATimberFraming.Model.Opening opening in wall.Openings)
+                        {
+                            opening.UpdateHeaderSection();
+                            opening.UpdateSillSection();
+                            opening.UpdateHeaderAndSillLength();
+                        }
+                        wall.UpdateBottomSection();
+                        wall.UpdateTopSection();
+                        wall.Generate();
+                    }
+                    else
+                    {
+                        if (thisCommand.GetCoreEngine().SectionIndex.TryGetValue(wall.TypeName, out defaultIndexSection) && defaultIndexSection >= 0 &&
+                            thisCommand.GetCoreEngine().StudSizeList.TryGetValue(wall.TypeName, out sizelist) && sizelist.Count > defaultIndexSection)
+                        {
+                            thickness = thisCommand.GetCoreEngine().SectionList.ReturnThicknessFromList(sizelist[defaultIndexSection].GetThickness());
+                            wall.UpdateSectionsSize(thickness);
+                        }
+                    }
+                }
+                else
+                {
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.IntSection.Index]);
+                    section.IsRotated = wall.IntSection.IsRotated;
+                    wall.IntSection = section;
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.LeftSection.Index]);
+                    section.IsRotated = wall.LeftSection.IsRotated;
+                    wall.LeftSection = section;
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.RightSection.Index]);
+                    section.IsRotated = wall.RightSection.IsRotated;
+                    wall.RightSection = section;
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.TopSection.First.Index]);
+                    section.IsRotated = wall.TopSection.First.IsRotated;
+                    wall.TopSection.First = section;
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.TopSection.Second.Index]);
+                    section.IsRotated = wall.TopSection.Second.IsRotated;
+                    wall.TopSection.Second = section;
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.BottomSection.First.Index]);
+                    section.IsRotated = wall.BottomSection.First.IsRotated;
+                    wall.BottomSection.First = section;
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.BottomSection.Second.Index]);
+                    section.IsRotated = wall.BottomSection.Second.IsRotated;
+                    wall.BottomSection.Second = section;
+                    foreach (REX.ATimberFraming.Model.Opening opening in wall.Openings)
+                    {
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.HeaderSection.First.Index]);
+                        section.IsRotated = opening.HeaderSection.First.IsRotated;
+                        opening.HeaderSection.First = section;
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.HeaderSection.Second.Index]);
+                        section.IsRotated = opening.HeaderSection.Second.IsRotated;
+                        opening.HeaderSection.Second = section;
+
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.SillSection.First.Index]);
+                        section.IsRotated = opening.SillSection.First.IsRotated;
+                        opening.SillSection.First = section;
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.SillSection.Second.Index]);
+                        section.IsRotated = opening.SillSection.Second.IsRotated;
+                        opening.SillSection.Second = section;
+
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.KingSection.Index]);
+                        section.IsRotated = opening.KingSection.IsRotated;
+                        opening.KingSection = section;
+                        opening.UpdateHeaderSection();
+                        opening.UpdateSillSection();
+                        opening.UpdateHeaderAndSillLength();
+                    }
+                    wall.UpdateBottomSection();
+                    wall.UpdateTopSection();
+                    wall.Generate();
+                }
+            }
+        }
+		#endregion
+	}
+}

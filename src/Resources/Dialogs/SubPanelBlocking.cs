@@ -1,0 +1,581 @@
+using System;
+using System.ComponentModel;
+using Autodesk.REX.Framework;
+using REX.ATimberFraming.Model;
+using REX.Common;
+using REX.Common.Geometry;
+using REX.Controls.Common;
+using REX.Controls.Forms;
+using REX.ATimberFraming.Resources.Strings;
+using HostApi;
+
+
+namespace REX.ATimberFraming.Resources.Dialogs
+{
+	
+	public class SubPanelBlocking : REXExtensionControl
+	{
+		
+		public SubPanelBlocking()
+		{
+			InitializeComponent();
+		}
+
+		
+		public SubPanelBlocking(REXExtension Ext) : base(Ext)
+		{
+			heightKey += GetHashCode();
+			widthKey += GetHashCode();
+			blockingHeightKey += GetHashCode();
+			InitializeComponent();
+			Dock = System.Windows.Forms.DockStyle.Fill;
+			GetExtension().SetEnabledRecursive(this, false);
+			FillLists();
+			GetExtension().DFM.AddUnitObject(rexEditBoxHeight, heightKey, EUnitType.LENGTH, 1);
+			GetExtension().DFM.AddUnitObject(rexEditBoxWidth, widthKey, EUnitType.LENGTH, 1);
+			GetExtension().DFM.AddUnitObject(rexEditBoxBlockingHeight, blockingHeightKey, EUnitType.LENGTH, 1);
+			GetExtension().DFM.SetBaseMinValue(heightKey, true, 0.001);
+			GetExtension().DFM.SetBaseMinValue(widthKey, true, 0.001);
+			GetExtension().DFM.SetUserValidFunction(rexEditBoxBlockingHeight, ValidateBlockingHeight);
+			AttachEvents();
+		}
+
+		
+		internal StudFramingExtension GetExtension()
+		{
+			return (StudFramingExtension) ThisExtension;
+		}
+
+		
+		internal void RefreshControls()
+		{
+			DetachEvents();
+			WallAssembly currentAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
+			bool flag =  currentAssembly != null  &&  ! currentAssembly.IsReadOnly;
+			GetExtension().SetEnabledRecursive(this, flag);
+			if (! flag)
+			{
+				GetExtension().ClearControlsRecursive(this);
+			}
+			else
+			{
+				checkBoxApplyToAll.Checked = false;
+				checkBoxGenerateHInt.Checked = currentAssembly.IntHStudsExist;
+				GetExtension().DFM.SetDataBase(blockingHeightKey, currentAssembly.PanelHeight);
+				GetExtension().ClearControlsRecursive(comboBoxProfile);
+				GetExtension().SetEnabledRecursive(comboBoxProfile, ! GetExtension().GetCoreEngine().IsUserDefinedSection());
+				GetExtension().SetEnabledRecursive(rexEditBoxHeight, GetExtension().GetCoreEngine().IsUserDefinedSection());
+				GetExtension().SetEnabledRecursive(rexEditBoxWidth, GetExtension().GetCoreEngine().IsUserDefinedSection());
+				checkBoxRotate.Checked = currentAssembly.IntSection.IsRotated;
+				if (! GetExtension().GetCoreEngine().IsUserDefinedSection())
+				{
+					Section section = GetExtension().GetCoreEngine().GetSections()[currentAssembly.IntSection.Index];
+					currentAssembly.IntSection = new Section(section)
+					{
+						IsRotated = currentAssembly.IntSection.IsRotated
+					};
+					comboBoxProfile.SelectedIndex = currentAssembly.IntSection.Index;
+				}
+				GetExtension().DFM.SetDataBase(heightKey, currentAssembly.IntSection.rHeight);
+				GetExtension().DFM.SetDataBase(widthKey, currentAssembly.IntSection.rWidth);
+				comboBoxMaterial.SelectedItem = currentAssembly.IntMaterial.Name;
+			}
+			AttachEvents();
+		}
+
+		
+		private void OnRotateChanged(object a, EventArgs b)
+		{
+			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
+			{
+				return;
+			}
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			{
+				wallAssembly.IntSection.IsRotated = checkBoxRotate.Checked;
+				RegenerateAssembly(wallAssembly);
+			}
+			if (checkBoxApplyToAll.Checked)
+			{
+				ApplyToAll(a);
+				return;
+			}
+			RefreshDialog();
+		}
+
+		
+		private void OnMaterialChanged(object a, EventArgs b)
+		{
+			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
+			{
+				return;
+			}
+			if (comboBoxMaterial.SelectedIndex < 0)
+			{
+				return;
+			}
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			{
+				wallAssembly.IntMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
+			}
+		}
+
+		
+		private void OnProfileChanged(object a, EventArgs b)
+		{
+			int selectedIndex = comboBoxProfile.SelectedIndex;
+			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null  ||  selectedIndex < 0  ||  selectedIndex >= GetExtension().GetCoreEngine().GetSections().Count)
+			{
+				return;
+			}
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			{
+				wallAssembly.IntSection = new Section(GetExtension().GetCoreEngine().GetSections()[comboBoxProfile.SelectedIndex])
+				{
+					IsRotated = checkBoxRotate.Checked
+				};
+				GetExtension().DFM.SetDataBase(heightKey, wallAssembly.IntSection.rHeight);
+				GetExtension().DFM.SetDataBase(widthKey, wallAssembly.IntSection.rWidth);
+				RegenerateAssembly(wallAssembly);
+			}
+			if (checkBoxApplyToAll.Checked)
+			{
+				ApplyToAll(a);
+				return;
+			}
+			RefreshDialog();
+		}
+
+		
+		private void OnGenerateHIntChanged(object a, EventArgs b)
+		{
+			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
+			{
+				return;
+			}
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			{
+				wallAssembly.IntHStudsExist = checkBoxGenerateHInt.Checked;
+				RegenerateAssembly(wallAssembly);
+			}
+			if (checkBoxApplyToAll.Checked)
+			{
+				ApplyToAll(a);
+				return;
+			}
+			RefreshDialog();
+		}
+
+		
+		private void ApplyToAll(object a, EventArgs b = null)
+		{
+			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null  ||  ! checkBoxApplyToAll.Checked)
+			{
+				return;
+			}
+			foreach (WallAssembly wallAssembly in GetExtension().GetCoreEngine().GetProject().WallAssemblies)
+			{
+				if (!GetExtension().GetCoreEngine().GetCurrentWallAssembly().Name.Equals(wallAssembly.Name))
+				{
+					wallAssembly.IntHStudsExist = GetExtension().GetCoreEngine().GetCurrentWallAssembly().IntHStudsExist;
+					wallAssembly.PanelHeight = GetExtension().GetCoreEngine().GetCurrentWallAssembly().PanelHeight;
+					wallAssembly.IntSection = new Section(GetExtension().GetCoreEngine().GetCurrentWallAssembly().IntSection);
+					wallAssembly.IntMaterial = new Material(GetExtension().GetCoreEngine().GetCurrentWallAssembly().IntMaterial);
+					RegenerateAssembly(wallAssembly);
+				}
+			}
+			RefreshDialog();
+		}
+
+		
+		private bool ValidateBlockingHeight(double a, IUnitObject b)
+		{
+			WallAssembly currentAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
+			if (currentAssembly == null)
+			{
+				return false;
+			}
+			double num = (currentAssembly.IntSection.Height + currentAssembly.IntSection.Width) * 2.0;
+			double height = currentAssembly.Height;
+			return  a > num  &&  a <= height;
+		}
+
+		
+		private void OnUnitObjectOk(IUnitObject a)
+		{
+			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null  ||  ! Visible)
+			{
+				return;
+			}
+			REXEditBox rexeditBox = a as REXEditBox;
+			if (rexeditBox == null)
+			{
+				return;
+			}
+			bool flag = false;
+			bool flag2 = false;
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			{
+				if (rexEditBoxHeight == rexeditBox)
+				{
+					double dataBase = GetExtension().DFM.GetDataBase(heightKey);
+					flag = !REXGeometry.IsEqual(dataBase, wallAssembly.IntSection.rHeight);
+					if (flag)
+					{
+						wallAssembly.IntSection.rHeight = dataBase;
+					}
+					flag2 |= flag;
+				}
+				else if (rexEditBoxWidth == rexeditBox)
+				{
+					double dataBase = GetExtension().DFM.GetDataBase(widthKey);
+					flag = !REXGeometry.IsEqual(dataBase, wallAssembly.IntSection.rWidth);
+					if (flag)
+					{
+						wallAssembly.IntSection.rWidth = dataBase;
+					}
+					flag2 |= flag;
+				}
+				else if (rexEditBoxBlockingHeight == rexeditBox)
+				{
+					double dataBase = GetExtension().DFM.GetDataBase(blockingHeightKey);
+					flag = !REXGeometry.IsEqual(dataBase, wallAssembly.PanelHeight);
+					if (flag)
+					{
+						wallAssembly.PanelHeight = dataBase;
+					}
+					flag2 |= flag;
+					wallAssembly.GenerateWallPanels();
+				}
+				if (flag)
+				{
+					RegenerateAssembly(wallAssembly);
+				}
+			}
+			if (flag2)
+			{
+				if (checkBoxApplyToAll.Checked)
+				{
+					ApplyToAll(a);
+					return;
+				}
+				RefreshDialog();
+			}
+		}
+
+		
+		private void AttachEvents()
+		{
+			comboBoxProfile.SelectedIndexChanged += OnProfileChanged;
+			comboBoxMaterial.SelectedIndexChanged += OnMaterialChanged;
+			checkBoxRotate.CheckedChanged += OnRotateChanged;
+			checkBoxApplyToAll.CheckedChanged += ApplyToAll;
+			checkBoxGenerateHInt.CheckedChanged += OnGenerateHIntChanged;
+			GetExtension().DFM.ControlUnitObjectOk += OnUnitObjectOk;
+		}
+
+		
+		private void DetachEvents()
+		{
+			comboBoxProfile.SelectedIndexChanged -= OnProfileChanged;
+			comboBoxMaterial.SelectedIndexChanged -= OnMaterialChanged;
+			checkBoxRotate.CheckedChanged -= OnRotateChanged;
+			checkBoxApplyToAll.CheckedChanged -= ApplyToAll;
+			checkBoxGenerateHInt.CheckedChanged -= OnGenerateHIntChanged;
+			GetExtension().DFM.ControlUnitObjectOk -= OnUnitObjectOk;
+		}
+
+		
+		private void RegenerateAssembly(WallAssembly a)
+		{
+			a.Generate();
+		}
+
+		
+		private void RefreshDialog()
+		{
+			GetExtension().GetMainDialog().RefreshAssemblies();
+			GetExtension().GetMainDialog().RefreshDrawing();
+			GetExtension().GetMainDialog().RefreshStatus();
+		}
+
+		
+		private void FillLists()
+		{
+			comboBoxProfile.Items.AddRange(GetExtension().GetCoreEngine().GetSectionNames().ToArray());
+			comboBoxMaterial.Items.AddRange(GetExtension().GetCoreEngine().GetMaterialNames().ToArray());
+		}
+
+		
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing  &&  components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		
+		private void InitializeComponent()
+		{
+			ComponentResourceManager resources = new ComponentResourceManager(typeof(SubPanelBlocking));
+			groupBoxBlocking = new System.Windows.Forms.GroupBox();
+			label1 = new System.Windows.Forms.Label();
+			labelBlockingHeight = new System.Windows.Forms.Label();
+			rexEditBoxBlockingHeight = new REXEditBox();
+			checkBoxGenerateHInt = new System.Windows.Forms.CheckBox();
+			checkBoxApplyToAll = new System.Windows.Forms.CheckBox();
+			groupBoxProfile = new System.Windows.Forms.GroupBox();
+			comboBoxProfile = new REXComboBox();
+			label2 = new System.Windows.Forms.Label();
+			checkBoxRotate = new System.Windows.Forms.CheckBox();
+			label3 = new System.Windows.Forms.Label();
+			labelHeight = new System.Windows.Forms.Label();
+			rexEditBoxHeight = new REXEditBox();
+			labelProfile = new System.Windows.Forms.Label();
+			labelInteriorMaterial = new System.Windows.Forms.Label();
+			labelWidth = new System.Windows.Forms.Label();
+			rexEditBoxWidth = new REXEditBox();
+			comboBoxMaterial = new REXComboBox();
+			groupBoxBlocking.SuspendLayout();
+			groupBoxProfile.SuspendLayout();
+			SuspendLayout();
+			groupBoxBlocking.Controls.Add(label1);
+			groupBoxBlocking.Controls.Add(labelBlockingHeight);
+			groupBoxBlocking.Controls.Add(rexEditBoxBlockingHeight);
+			groupBoxBlocking.Controls.Add(checkBoxGenerateHInt);
+			groupBoxBlocking.Controls.Add(checkBoxApplyToAll);
+			resources.ApplyResources(groupBoxBlocking, "groupBoxBlocking");
+			groupBoxBlocking.Name = "groupBoxBlocking";
+			groupBoxBlocking.TabStop = false;
+			resources.ApplyResources(label1, "label1");
+			label1.Name = "label1";
+			resources.ApplyResources(labelBlockingHeight, "labelBlockingHeight");
+			labelBlockingHeight.Name = "labelBlockingHeight";
+			rexEditBoxBlockingHeight.BackColor = System.Drawing.SystemColors.Window;
+			rexEditBoxBlockingHeight.ColorBackgroundDisabled = System.Drawing.Color.LightGray;
+			rexEditBoxBlockingHeight.ColorBackgroundNeutral = System.Drawing.SystemColors.Window;
+			rexEditBoxBlockingHeight.ColorBackgroundStandard = System.Drawing.Color.LightGray;
+			rexEditBoxBlockingHeight.Complex = false;
+			rexEditBoxBlockingHeight.ComplexSpaceSeparator = false;
+			rexEditBoxBlockingHeight.ComplexUnitOnEnd = false;
+			rexEditBoxBlockingHeight.CorrectValue = Texts.NullText();
+			rexEditBoxBlockingHeight.DataType = EControlType.NUMERIC;
+			rexEditBoxBlockingHeight.Epsilon = 0.0;
+			rexEditBoxBlockingHeight.InvalidCharacters = Texts.NullText();
+			resources.ApplyResources(rexEditBoxBlockingHeight, "rexEditBoxBlockingHeight");
+			rexEditBoxBlockingHeight.MaxTokens = 0;
+			rexEditBoxBlockingHeight.MinTokens = 0;
+			rexEditBoxBlockingHeight.Name = "rexEditBoxBlockingHeight";
+			rexEditBoxBlockingHeight.OnDisableAction = EOnDisable.CLEAN;
+			rexEditBoxBlockingHeight.OriginalTextOnEnter = false;
+			rexEditBoxBlockingHeight.RangeMax = 1e+08;
+			rexEditBoxBlockingHeight.RangeMin = 1e-08;
+			rexEditBoxBlockingHeight.RangeMinCheck = true;
+			rexEditBoxBlockingHeight.RememberCorrect = true;
+			rexEditBoxBlockingHeight.RoundingFractional = EFractialRound.QUARTER;
+			rexEditBoxBlockingHeight.RoundingIncrement = 1e-08;
+			rexEditBoxBlockingHeight.Separator = ".";
+			resources.ApplyResources(checkBoxGenerateHInt, "checkBoxGenerateHInt");
+			checkBoxGenerateHInt.Checked = true;
+			checkBoxGenerateHInt.CheckState = System.Windows.Forms.CheckState.Checked;
+			checkBoxGenerateHInt.Name = "checkBoxGenerateHInt";
+			checkBoxGenerateHInt.UseVisualStyleBackColor = true;
+			resources.ApplyResources(checkBoxApplyToAll, "checkBoxApplyToAll");
+			checkBoxApplyToAll.Name = "checkBoxApplyToAll";
+			checkBoxApplyToAll.UseVisualStyleBackColor = true;
+			groupBoxProfile.Controls.Add(comboBoxMaterial);
+			groupBoxProfile.Controls.Add(comboBoxProfile);
+			groupBoxProfile.Controls.Add(label2);
+			groupBoxProfile.Controls.Add(checkBoxRotate);
+			groupBoxProfile.Controls.Add(label3);
+			groupBoxProfile.Controls.Add(labelHeight);
+			groupBoxProfile.Controls.Add(rexEditBoxHeight);
+			groupBoxProfile.Controls.Add(labelProfile);
+			groupBoxProfile.Controls.Add(labelInteriorMaterial);
+			groupBoxProfile.Controls.Add(labelWidth);
+			groupBoxProfile.Controls.Add(rexEditBoxWidth);
+			resources.ApplyResources(groupBoxProfile, "groupBoxProfile");
+			groupBoxProfile.Name = "groupBoxProfile";
+			groupBoxProfile.TabStop = false;
+			comboBoxMaterial.BackColor = System.Drawing.SystemColors.Window;
+			comboBoxMaterial.ColorBackgroundDisabled = System.Drawing.Color.LightGray;
+			comboBoxMaterial.ColorBackgroundNeutral = System.Drawing.SystemColors.Window;
+			comboBoxMaterial.ColorBackgroundOK = System.Drawing.SystemColors.Window;
+			comboBoxMaterial.ColorBackgroundStandard = System.Drawing.Color.LightGray;
+			comboBoxMaterial.Complex = false;
+			comboBoxMaterial.ComplexSpaceSeparator = false;
+			comboBoxMaterial.ComplexUnitOnEnd = false;
+			comboBoxMaterial.CorrectValue = Texts.NullText();
+			comboBoxMaterial.DataType = EControlType.COMBOBOX;
+			comboBoxMaterial.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+			comboBoxMaterial.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			comboBoxMaterial.DropDownWidthLimit = 400;
+			comboBoxMaterial.Epsilon = 0.0;
+			comboBoxMaterial.FormattingEnabled = true;
+			comboBoxMaterial.InvalidCharacters = Texts.NullText();
+			comboBoxMaterial.ListValidation = false;
+			resources.ApplyResources(comboBoxMaterial, "comboBoxMaterial");
+			comboBoxMaterial.MaxTokens = 0;
+			comboBoxMaterial.MinTokens = 0;
+			comboBoxMaterial.Name = "comboBoxMaterial";
+			comboBoxMaterial.OnDisableAction = EOnDisable.CLEAN;
+			comboBoxMaterial.OriginalTextOnEnter = false;
+			comboBoxMaterial.RangeMax = 0.0;
+			comboBoxMaterial.RangeMin = 0.0;
+			comboBoxMaterial.RememberCorrect = false;
+			comboBoxMaterial.RoundingFractional = EFractialRound.QUARTER;
+			comboBoxMaterial.RoundingIncrement = 1e-08;
+			comboBoxMaterial.Separator = ".";
+			comboBoxMaterial.TextBoxMode = false;
+			comboBoxProfile.BackColor = System.Drawing.SystemColors.Window;
+			comboBoxProfile.ColorBackgroundDisabled = System.Drawing.Color.LightGray;
+			comboBoxProfile.ColorBackgroundNeutral = System.Drawing.SystemColors.Window;
+			comboBoxProfile.ColorBackgroundOK = System.Drawing.SystemColors.Window;
+			comboBoxProfile.ColorBackgroundStandard = System.Drawing.Color.LightGray;
+			comboBoxProfile.Complex = false;
+			comboBoxProfile.ComplexSpaceSeparator = false;
+			comboBoxProfile.ComplexUnitOnEnd = false;
+			comboBoxProfile.CorrectValue = Texts.NullText();
+			comboBoxProfile.DataType = EControlType.COMBOBOX;
+			comboBoxProfile.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+			comboBoxProfile.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			comboBoxProfile.DropDownWidthLimit = 400;
+			comboBoxProfile.Epsilon = 0.0;
+			comboBoxProfile.FormattingEnabled = true;
+			comboBoxProfile.InvalidCharacters = Texts.NullText();
+			comboBoxProfile.ListValidation = false;
+			resources.ApplyResources(comboBoxProfile, "comboBoxProfile");
+			comboBoxProfile.MaxTokens = 0;
+			comboBoxProfile.MinTokens = 0;
+			comboBoxProfile.Name = "comboBoxProfile";
+			comboBoxProfile.OnDisableAction = EOnDisable.CLEAN;
+			comboBoxProfile.OriginalTextOnEnter = false;
+			comboBoxProfile.RangeMax = 0.0;
+			comboBoxProfile.RangeMin = 0.0;
+			comboBoxProfile.RememberCorrect = false;
+			comboBoxProfile.RoundingFractional = EFractialRound.QUARTER;
+			comboBoxProfile.RoundingIncrement = 1e-08;
+			comboBoxProfile.Separator = ".";
+			comboBoxProfile.TextBoxMode = false;
+			resources.ApplyResources(label2, "label2");
+			label2.Name = "label2";
+			resources.ApplyResources(checkBoxRotate, "checkBoxRotate");
+			checkBoxRotate.Name = "checkBoxRotate";
+			checkBoxRotate.UseVisualStyleBackColor = true;
+			resources.ApplyResources(label3, "label3");
+			label3.Name = "label3";
+			resources.ApplyResources(labelHeight, "labelHeight");
+			labelHeight.Name = "labelHeight";
+			rexEditBoxHeight.BackColor = System.Drawing.SystemColors.Window;
+			rexEditBoxHeight.ColorBackgroundDisabled = System.Drawing.Color.LightGray;
+			rexEditBoxHeight.ColorBackgroundNeutral = System.Drawing.SystemColors.Window;
+			rexEditBoxHeight.ColorBackgroundStandard = System.Drawing.Color.LightGray;
+			rexEditBoxHeight.Complex = false;
+			rexEditBoxHeight.ComplexSpaceSeparator = false;
+			rexEditBoxHeight.ComplexUnitOnEnd = false;
+			rexEditBoxHeight.CorrectValue = Texts.NullText();
+			rexEditBoxHeight.DataType = EControlType.NUMERIC;
+			rexEditBoxHeight.Epsilon = 0.0;
+			rexEditBoxHeight.InvalidCharacters = Texts.NullText();
+			resources.ApplyResources(rexEditBoxHeight, "rexEditBoxHeight");
+			rexEditBoxHeight.MaxTokens = 0;
+			rexEditBoxHeight.MinTokens = 0;
+			rexEditBoxHeight.Name = "rexEditBoxHeight";
+			rexEditBoxHeight.OnDisableAction = EOnDisable.CLEAN;
+			rexEditBoxHeight.OriginalTextOnEnter = false;
+			rexEditBoxHeight.RangeMax = 1e+08;
+			rexEditBoxHeight.RangeMin = 1e-08;
+			rexEditBoxHeight.RangeMinCheck = true;
+			rexEditBoxHeight.RememberCorrect = true;
+			rexEditBoxHeight.RoundingFractional = EFractialRound.QUARTER;
+			rexEditBoxHeight.RoundingIncrement = 1e-08;
+			rexEditBoxHeight.Separator = ".";
+			resources.ApplyResources(labelProfile, "labelProfile");
+			labelProfile.Name = "labelProfile";
+			resources.ApplyResources(labelInteriorMaterial, "labelInteriorMaterial");
+			labelInteriorMaterial.Name = "labelInteriorMaterial";
+			resources.ApplyResources(labelWidth, "labelWidth");
+			labelWidth.Name = "labelWidth";
+			rexEditBoxWidth.BackColor = System.Drawing.SystemColors.Window;
+			rexEditBoxWidth.ColorBackgroundDisabled = System.Drawing.Color.LightGray;
+			rexEditBoxWidth.ColorBackgroundNeutral = System.Drawing.SystemColors.Window;
+			rexEditBoxWidth.ColorBackgroundStandard = System.Drawing.Color.LightGray;
+			rexEditBoxWidth.Complex = false;
+			rexEditBoxWidth.ComplexSpaceSeparator = false;
+			rexEditBoxWidth.ComplexUnitOnEnd = false;
+			rexEditBoxWidth.CorrectValue = Texts.NullText();
+			rexEditBoxWidth.DataType = EControlType.NUMERIC;
+			rexEditBoxWidth.Epsilon = 0.0;
+			rexEditBoxWidth.InvalidCharacters = Texts.NullText();
+			resources.ApplyResources(rexEditBoxWidth, "rexEditBoxWidth");
+			rexEditBoxWidth.MaxTokens = 0;
+			rexEditBoxWidth.MinTokens = 0;
+			rexEditBoxWidth.Name = "rexEditBoxWidth";
+			rexEditBoxWidth.OnDisableAction = EOnDisable.CLEAN;
+			rexEditBoxWidth.OriginalTextOnEnter = false;
+			rexEditBoxWidth.RangeMax = 1e+08;
+			rexEditBoxWidth.RangeMin = 1e-08;
+			rexEditBoxWidth.RangeMinCheck = true;
+			rexEditBoxWidth.RememberCorrect = true;
+			rexEditBoxWidth.RoundingFractional = EFractialRound.QUARTER;
+			rexEditBoxWidth.RoundingIncrement = 1e-08;
+			rexEditBoxWidth.Separator = ".";
+			resources.ApplyResources(this, "$this");
+			AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			Controls.Add(groupBoxProfile);
+			Controls.Add(groupBoxBlocking);
+			Name = "SubPanelBlocking";
+			groupBoxBlocking.ResumeLayout(false);
+			groupBoxBlocking.PerformLayout();
+			groupBoxProfile.ResumeLayout(false);
+			groupBoxProfile.PerformLayout();
+			ResumeLayout(false);
+		}
+
+		private IContainer components;
+
+		private System.Windows.Forms.GroupBox groupBoxBlocking;
+
+		private System.Windows.Forms.GroupBox groupBoxProfile;
+
+		private REXComboBox comboBoxMaterial;
+
+		private REXComboBox comboBoxProfile;
+
+		private System.Windows.Forms.Label label2;
+
+		private System.Windows.Forms.CheckBox checkBoxRotate;
+
+		private System.Windows.Forms.Label label3;
+
+		private System.Windows.Forms.Label labelHeight;
+
+		private REXEditBox rexEditBoxHeight;
+
+		private System.Windows.Forms.Label labelProfile;
+
+		private System.Windows.Forms.Label labelInteriorMaterial;
+
+		private System.Windows.Forms.Label labelWidth;
+
+		private REXEditBox rexEditBoxWidth;
+
+		private System.Windows.Forms.CheckBox checkBoxApplyToAll;
+
+		private System.Windows.Forms.CheckBox checkBoxGenerateHInt;
+
+		private System.Windows.Forms.Label label1;
+
+		private System.Windows.Forms.Label labelBlockingHeight;
+
+		private REXEditBox rexEditBoxBlockingHeight;
+
+		private string heightKey = "Height";
+
+		private string widthKey = "Width";
+
+		private string blockingHeightKey = "Blocking Height";
+	}
+}
