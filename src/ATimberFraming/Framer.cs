@@ -1,7 +1,5 @@
 using System;
-using REX.ATimberFraming.Controller;
 using REX.ATimberFraming.Model;
-using REX.ATimberFraming.Controller.CommandProcessors;
 
 namespace REX.ATimberFraming
 {

@@ -6,8 +6,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Creation;
 
-using REX.Geometry;
-using REX.Geometry.Unit;
 
 using REX.Common;
 using REX.Common.Revit;

@@ -2,7 +2,7 @@ using Autodesk.REX.Framework;
 
 namespace HostApi
 {
-    internal sealed class StudFramingExtension : REX.Common.REXExtension
+    internal sealed partial class StudFramingExtension : REX.Common.REXExtension
     {
         public global::UdHWLmxter6wI0K9V5.FramingLayoutPanel LayoutPanel;
         public global::Panels.RexPanelDialog OpeningsPanel;
@@ -49,7 +49,7 @@ namespace HostApi
             }
             base.OnCreate();
             SetCoreEngine(new global::rBwjoIpF1VW5a73aSK.CoreEngine(this));
-            if (GetCoreEngine().J6PILZwgk() && base.System.SystemBase.Errors.Is) 
+            if (GetCoreEngine().PrepareData() && base.System.SystemBase.Errors.Is) 
             {
                 base.System.SystemBase.Errors.Show(true, GetWindowForParent());
                 base.System.SystemBase.Errors.Clear();
@@ -59,7 +59,7 @@ namespace HostApi
         {
             base.OnCreateDialogs();
             SetFramingView(new global::TimberFramingView.FramingView(this));
-            GetMainDialog().SetFloor(GetCoreEngine().iQ5nNqep7());
+            GetMainDialog().SetFloor(GetCoreEngine().GetFloor());
             SetWallAssemblyControl(new global::WallAssemblyControls.SubWallAssemblyControl(this));
             SetInfoControl(new global::WallOpeningInfo.SubInfoControl(this));
             SetPreferencesControl(new REX.ATimberFraming.Resources.Dialogs.SubPreferencesControl(this));
@@ -109,7 +109,7 @@ namespace HostApi
                 REX.Common.REXUI.SetupOptions.TabPage, 
                 LayoutPanel, 
                 GetMainDialog(), 
-                global::REX.ATimberFraming.Resources.Other.Images.ListGeom()));
+                global::REX.ATimberFraming.Resources.Other.Images.ListGeom));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutStudsAndBlockingText(),
@@ -118,7 +118,7 @@ namespace HostApi
                 REX.Common.REXUI.SetupOptions.TabPage,
                 OpeningsPanel,
                 GetMainDialog(),
-                global::REX.ATimberFraming.Resources.Other.Images.IgxI8uSivf()));
+                global::REX.ATimberFraming.Resources.Other.Images.ListPanel));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutExternalFramingText(),
@@ -127,7 +127,7 @@ namespace HostApi
                 REX.Common.REXUI.SetupOptions.TabPage,
                 StudDialog,
                 GetMainDialog(),
-                global::REX.ATimberFraming.Resources.Other.Images.ListL()));
+                global::REX.ATimberFraming.Resources.Other.Images.ListL));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutConnectionText(),
@@ -136,7 +136,7 @@ namespace HostApi
                 REX.Common.REXUI.SetupOptions.TabPage,
                 SettingsLayoutPanel,
                 GetMainDialog(),
-                global::REX.ATimberFraming.Resources.Other.Images.ListT()));
+                global::REX.ATimberFraming.Resources.Other.Images.ListT));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutOpeningText(),
@@ -145,7 +145,7 @@ namespace HostApi
                 REX.Common.REXUI.SetupOptions.TabPage,
                 HardwareLayoutPanel,
                 GetMainDialog(),
-                global::REX.ATimberFraming.Resources.Other.Images.ListOpen()));
+                global::REX.ATimberFraming.Resources.Other.Images.ListOpen));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutFreePositionText(),
@@ -154,17 +154,17 @@ namespace HostApi
                 REX.Common.REXUI.SetupOptions.TabPage,
                 ReportLayoutPanel,
                 GetMainDialog(),
-                global::REX.ATimberFraming.Resources.Other.Images.ListFree()));
+                global::REX.ATimberFraming.Resources.Other.Images.ListFree));
         }
         public override void OnSetDialogs() 
         {
             base.OnSetDialogs();
             GetMainDialog().GetSelectedWalls().Clear();
-            GetCoreEngine().laxOrODM6(null);
+            GetCoreEngine().SetCurrentWallAssembly(null);
             GetMainDialog().UpdateHighlights();
             if (LayoutPanel != null) 
             {
-                LayoutPanel.Hwp3EGvkV();
+                LayoutPanel.RefreshContent();
             }
             if (GetPricingPanel() != null) 
             { 
@@ -185,7 +185,7 @@ namespace HostApi
         }
         public override bool OnCanRun() 
         {
-            return RunQuestion(REX.ATimberFraming.Resources.Strings.Texts.MessageBoxCaptionQuestionText(), REX.ATimberFraming.Resources.Strings.Texts.cpJoolORS());
+            return RunQuestion(REX.ATimberFraming.Resources.Strings.Texts.MessageBoxCaptionQuestionText(), REX.ATimberFraming.Resources.Strings.Texts.MessageBoxDataUpdatedText());
         }
         public override void OnRun() 
         {
@@ -194,7 +194,7 @@ namespace HostApi
             {
                 return;
             }
-            GetCoreEngine().Hwp3EGvkV();
+            GetCoreEngine().GenerateFraming();
         }
         public override void OnShowResults() 
         {
@@ -238,7 +238,7 @@ namespace HostApi
         public override bool OnClear(out bool a)
         {
             a = true;
-            return GetCoreEngine().iKDyi8SfD();
+            return GetCoreEngine().RemoveFromHosts();
         }
         public override bool Create()
         {

@@ -158,7 +158,7 @@ namespace PolygonOperations
         {
             for (int b = 0; b < GetEdges().Count; b++)
             {
-                if (GetEdges()[b].IsEndPoint(a))
+                if (GetEdges()[b].EqualsStart(a))
                 {
                     SetCurrentIndex(b);
                     return true;
@@ -331,7 +331,7 @@ namespace PolygonOperations
                     REXxyz i = new REXxyz();
                     if (d.TryIntersectWith(e, out i))
                     {
-                        if (!(e.IsEndPoint(i) || e.IsStartPoint(i) || d.IsEndPoint(i) || d.IsStartPoint(i)))
+                        if (!(e.EqualsStart(i) || e.IsStartPoint(i) || d.EqualsStart(i) || d.IsStartPoint(i)))
                         {
                             return false;
                         }
@@ -669,7 +669,7 @@ namespace PolygonOperations
                     if (h.TryIntersectWith(k, out l))
                     {
                         bool m = k.IsStartPoint(l);
-                        bool n = k.IsEndPoint(l);
+                        bool n = k.EqualsStart(l);
                         REXxyz w = null;
                         int x = 0;
                         REXxyz y;

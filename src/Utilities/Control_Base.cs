@@ -9,6 +9,7 @@ namespace TimberFramingView
 	using REX.Common;
 	using REX.ATimberFraming.Model;
 	using REX.ATimberFraming.View;
+	using Panel = System.Windows.Forms.Panel;
 
 	/// <summary>
 	/// User control for this extension
@@ -459,7 +460,7 @@ namespace TimberFramingView
 							else
 								this.hoveredWall=this.GetSelectedWalls().LastItem;
 							
-							this.GetExtension().GetCoreEngine().SetCurrentWall(this.hoveredWall);
+							this.GetExtension().GetCoreEngine().SetCurrentWallAssembly(this.hoveredWall);
 						}						
 						//SELECT ON MAIN VIEW
 						if (Control.ModifierKeys == Keys.None)
@@ -558,16 +559,16 @@ namespace TimberFramingView
 					this.orbitAngles.Set(this.wallOrbitAngles);
 					this.zoomFactor = this.WallZoom;
 					this.renderer.Projection = this.WallProjection;
-					if (this.GetExtension().GetCoreEngine().GetCurrentWall() != null)
+					if (this.GetExtension().GetCoreEngine().GetCurrentWallAssembly() != null)
 					{
-						this.SetCurrentWall(this.GetExtension().GetCoreEngine().GetCurrentWall());
+						this.SetCurrentWall(this.GetExtension().GetCoreEngine().GetCurrentWallAssembly());
 					}
 					else
 					{
 						var coreEngine = this.GetExtension().GetCoreEngine();
 						REX.ATimberFraming.Model.WallAssembly firstWall = this.GetExtension().GetCoreEngine().GetFloor().WallAssemblies.FirstItem;
 						this.SetCurrentWall(firstWall);
-						coreEngine.SetCurrentWall(firstWall);
+						coreEngine.SetCurrentWallAssembly(firstWall);
 					}
 					this.GetCurrentWall().ModulateColor = Color.FromArgb(0xFF, 0xFF, 0xFF);
 					this.GetCurrentWall().GlobalCoords = false;

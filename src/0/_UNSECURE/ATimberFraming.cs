@@ -49,6 +49,11 @@ namespace REX.ATimberFraming.Resources.Strings
 			return StringStore.GetString("Default", resourceCulture);
 		}
 		
+		internal static string DefaultWallLayer_Name()
+		{
+			return StringStore.GetString("DefaultWallLayer_Name", resourceCulture);
+		}
+		
 		internal static string EmptyText()
 		{
 			return StringStore.GetString("Empty", resourceCulture);
@@ -207,6 +212,11 @@ namespace REX.ATimberFraming.Resources.Strings
 		internal static string RexVersionInfoText()
 		{
 			return StringStore.GetString("REX_VersionInfo", resourceCulture);
+		}
+		
+		internal static string RexFamilyErrorText()
+		{
+			return StringStore.GetString("REX_FamilyError", resourceCulture);
 		}
 		
 		internal static string ConnectionLabel()

@@ -15,6 +15,8 @@ using Floor = REX.ATimberFraming.Model.Floor;
 using Material = REX.ATimberFraming.Model.Material;
 using Opening = REX.ATimberFraming.Model.Opening;
 using Point = REX.ATimberFraming.Model.Point;
+using Wall = Autodesk.Revit.DB.Wall;
+using Strings = REX.ATimberFraming.Resources.Strings;
 
 namespace rBwjoIpF1VW5a73aSK;
 
@@ -22,7 +24,7 @@ namespace rBwjoIpF1VW5a73aSK;
 ///     Generates timber framing for the selected walls.
 /// </summary>
 /// <seealso cref="REX.Common.REXExtensionObject" />
-internal sealed class CoreEngine : REXExtensionObject
+internal sealed partial class CoreEngine : REXExtensionObject
 {
     //  Constants
     public const double RightAngle = 1.5707963267948966;

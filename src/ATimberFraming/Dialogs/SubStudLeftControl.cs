@@ -3,12 +3,8 @@ using REX.Controls;
 using REX.Controls.Common;
 using REX.Controls.Forms;
 using REX.Common;
-using REX.Common.Forms;
 using REX.Common.Geometry;
-using REX.Common.Graphics;
-using REX.Common.Resources;
 using REX.ATimberFraming.Model;
-using REX.ATimberFraming.Resources.Icons;
 using REX.ATimberFraming.Resources.Strings;
 using HostApi;
 using System;
@@ -16,6 +12,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Panel = System.Windows.Forms.Panel;
 using REX.Common.Engine.Controls;
 
 namespace REX.ATimberFraming.Resources.Dialogs
@@ -102,7 +99,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         internal void LoadSelection()
         {
             DetachEvents();
-            WallAssembly wallAssembly = GetHost().GetCoreEngine().GetActiveWallAssembly();
+            WallAssembly wallAssembly = GetHost().GetCoreEngine().GetCurrentWallAssembly();
             FillConfigurationImages(wallAssembly);
             bool enabled = wallAssembly != null && !wallAssembly.IsReadOnly;
             enabled &= HaveSameConnectionType(wallAssembly);
@@ -116,7 +113,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 comboBoxImageConfiguration.SelectedIndex = wallAssembly.LRConnections[0].Index;
                 comboBoxMaterial.SelectedItem = wallAssembly.LeftMaterial.Name;
                 GetHost().DFM.SetDataBase(offsetKey, wallAssembly.LeftOffset);
-                if (GetHost().GetCoreEngine().UsesCustomSections())
+                if (GetHost().GetCoreEngine().GetUseRexFamilies())
                 {
                     GetHost().ClearControlsRecursive(comboBoxProfile);
                     GetHost().SetEnabledRecursive(comboBoxProfile, false);
@@ -147,8 +144,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </returns>
         private void comboBoxImageConfiguration_SelectedIndexChanged(object a, EventArgs b)
         {
-            if (GetHost().GetCoreEngine().GetActiveWallAssembly() == null) return;
-            foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWallAssemblies())
+            if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null) return;
+            foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWalls())
             {
                 w.LRConnections[0].Index = comboBoxImageConfiguration.SelectedIndex;
                 RegenerateWallAssembly(w);
@@ -166,8 +163,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
         private void comboBoxProfile_SelectedIndexChanged(object a,EventArgs b)
         {
             int Index = comboBoxProfile.SelectedIndex;
-            if (GetHost().GetCoreEngine().GetActiveWallAssembly() == null || Index < 0 || Index >= GetHost().GetCoreEngine().GetSections().Count) return;
-            foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWallAssemblies())
+            if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null || Index < 0 || Index >= GetHost().GetCoreEngine().GetSections().Count) return;
+            foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWalls())
             {
                 w.LeftSection = new Section( GetHost().GetCoreEngine().GetSections()[comboBoxProfile.SelectedIndex]);
                 w.LeftSection.IsRotated = checkBoxRotate.Checked;
@@ -187,9 +184,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </returns>
         private void comboBoxMaterial_SelectedIndexChanged(object a,EventArgs b)
         {
-            if (GetHost().GetCoreEngine().GetActiveWallAssembly() == null) return;
+            if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null) return;
             if(comboBoxMaterial.SelectedIndex < 0) return;
-            foreach (WallAssembly w in this.GetHost().GetMainDialog().GetSelectedWallAssemblies())
+            foreach (WallAssembly w in this.GetHost().GetMainDialog().GetSelectedWalls())
             {
                 w.LeftMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
             }
@@ -204,8 +201,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </returns>
         private void checkBoxRotate_CheckedChanged(object a,EventArgs b)
         {
-            if (GetHost().GetCoreEngine().GetActiveWallAssembly() == null) return;
-            foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWallAssemblies())
+            if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null) return;
+            foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWalls())
             {
                 w.LeftSection.IsRotated = checkBoxRotate.Checked;
                 RegenerateWallAssembly(w);
@@ -223,7 +220,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </returns>
         private void unitObject_Ok(IUnitObject a)
         {
-            if (GetHost().GetCoreEngine().GetActiveWallAssembly() == null || !this.Visible) return;
+            if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null || !this.Visible) return;
             REXEditBox rEXEditBox = a as REXEditBox;
             if (rEXEditBox == null)
             {
@@ -231,7 +228,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             }
             bool flag = false;
             bool flag1 = false;
-            foreach (WallAssembly wallAssembly in GetHost().GetMainDialog().GetSelectedWallAssemblies())
+            foreach (WallAssembly wallAssembly in GetHost().GetMainDialog().GetSelectedWalls())
             {
                 if (this.rexEditBoxHeight == rEXEditBox)
                 {
@@ -290,9 +287,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </returns>
         private void RefreshUI()
         {
-            GetHost().GetMainDialog().RefreshModelView();
-            GetHost().GetMainDialog().RefreshPreview();
-            GetHost().GetMainDialog().RefreshResults();
+            GetHost().GetMainDialog().UpdateHighlights();
+            GetHost().GetMainDialog().UpdateCamera();
+            GetHost().GetMainDialog().Redraw();
         }
 
         private bool HaveSameConnectionType(WallAssembly a)
@@ -300,7 +297,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             bool flag = a != null;
             if (flag)
             {
-                foreach (WallAssembly wallAssembly in GetHost().GetMainDialog().GetSelectedWallAssemblies())
+                foreach (WallAssembly wallAssembly in GetHost().GetMainDialog().GetSelectedWalls())
                 {
                     flag &= wallAssembly.LRConnections[0].Type == a.LRConnections[0].Type;
                     if (!flag)
@@ -321,7 +318,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </returns>
         private void SetListData()
         {
-            comboBoxProfile.Items.AddRange(GetHost().GetCoreEngine().GetProfileNames().ToArray());
+            comboBoxProfile.Items.AddRange(GetHost().GetCoreEngine().GetSectionNames().ToArray());
             comboBoxMaterial.Items.AddRange(GetHost().GetCoreEngine().GetMaterialNames().ToArray());
         }
 

@@ -49,10 +49,10 @@ namespace WallOpeningInfo
 			GetExtension().DFM.AddUnitObject( rexEditBoxBaseOffset, m_BaseOffset, EUnitType.Length, (int)Length.ESubType.GeneralFeet );
 			GetExtension().DFM.AddUnitObject( rexEditBoxTopOffset, m_TopOffset, EUnitType.Length, (int)Length.ESubType.GeneralFeet );
 			
-			rexEditBoxNumberOfWallAssemblies.SetValue( GetExtension().GetCoreEngine().GetActiveUIFilter().WallAssemblies.Count );
+			rexEditBoxNumberOfWallAssemblies.SetValue( GetExtension().GetCoreEngine().GetFloor().WallAssemblies.Count );
 			
-			GetExtension().DFM.SetDataInterface( m_BaseOffset, GetExtension().GetCoreEngine().GetLevelOptionBaseOffset() );
-			GetExtension().DFM.SetDataInterface( m_TopOffset, GetExtension().GetCoreEngine().GetLevelOptionTopOffset() );
+			GetExtension().DFM.SetDataInterface( m_BaseOffset, GetExtension().GetCoreEngine().GetMinOffset() );
+			GetExtension().DFM.SetDataInterface( m_TopOffset, GetExtension().GetCoreEngine().GetMaxOffset() );
 		}
 		//-----------------------------------------------
 		#endregion
@@ -68,7 +68,7 @@ namespace WallOpeningInfo
 		internal void UpdateOpeningCount()
 		{
 			int total_openings = 0;
-			foreach( WallAssembly wa in GetExtension().GetCoreEngine().GetActiveUIFilter().WallAssemblies )
+			foreach( WallAssembly wa in GetExtension().GetCoreEngine().GetFloor().WallAssemblies )
 			{
 				total_openings += wa.Openings.Count;
 			}

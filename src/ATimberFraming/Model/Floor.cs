@@ -1,5 +1,4 @@
 using System;
-using REX.ATimberFraming.Controller;
 using REX.ATimberFraming.View;
 
 namespace REX.ATimberFraming.Model

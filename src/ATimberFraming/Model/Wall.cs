@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using REX.Geometry;
 using REX.Common.Geometry;
-using REX.ArchitectureComponent;
-using REX.Common.Extensions;
 
 namespace REX.ATimberFraming.Model
 {

@@ -43,8 +43,8 @@ namespace OpeningEditors
         internal void RefreshView()
         {   
             REX.ATimberFraming.Model.Opening opening =
-                this.GetWallExtension().GetCoreEngine().GetSelectedOpening();
-            WallAssembly wa = opening == null ? this.GetWallExtension().GetCoreEngine().GetSelectedWall() : opening.Owner;
+                this.GetWallExtension().GetCoreEngine().GetCurrentOpening();
+            WallAssembly wa = opening == null ? this.GetWallExtension().GetCoreEngine().GetCurrentWallAssembly() : opening.Owner;
 
             this.comboBoxName.SelectedIndexChanged -= new System.EventHandler(comboBoxName_SelectedIndexChanged);
             this.GetWallExtension().ClearControlsRecursive(this);
@@ -80,16 +80,16 @@ namespace OpeningEditors
 
             this.comboBoxName.SelectedIndexChanged += new System.EventHandler(comboBoxName_SelectedIndexChanged);
 
-            this.GetWallExtension().GetOpeningKingStudsControl().RefreshView();
-            this.GetWallExtension().GetOpeningHeaderControl().RefreshView();
-            this.GetWallExtension().GetOpeningStudSillControl().RefreshView();
+            this.GetWallExtension().GetOpeningKingStudsControl().LoadOpening();
+            this.GetWallExtension().GetOpeningHeaderControl().LoadOpeningData();
+            this.GetWallExtension().GetOpeningStudSillControl().RefreshFromOpening();
         }
 
         private void comboBoxName_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            WallAssembly wa = this.GetWallExtension().GetCoreEngine().GetSelectedOpening() != null
-                ? this.GetWallExtension().GetCoreEngine().GetSelectedOpening().Owner 
-                : this.GetWallExtension().GetCoreEngine().GetSelectedWall();
+            WallAssembly wa = this.GetWallExtension().GetCoreEngine().GetCurrentOpening() != null
+                ? this.GetWallExtension().GetCoreEngine().GetCurrentOpening().Owner 
+                : this.GetWallExtension().GetCoreEngine().GetCurrentWallAssembly();
             if (wa == null)
                 return;
 
@@ -102,14 +102,14 @@ namespace OpeningEditors
 
             this.GetWallExtension().GetMainDialog().GetSelectedWalls().Clear();
             this.GetWallExtension().GetMainDialog().GetSelectedOpenings().Clear();
-            if (this.GetWallExtension().GetCoreEngine().GetSelectedOpening() != null &&
-                !this.GetWallExtension().GetCoreEngine().GetSelectedOpening().Equals(op))
-                this.GetWallExtension().GetCoreEngine().GetSelectedOpening().IsHovered = false;
+            if (this.GetWallExtension().GetCoreEngine().GetCurrentOpening() != null &&
+                !this.GetWallExtension().GetCoreEngine().GetCurrentOpening().Equals(op))
+                this.GetWallExtension().GetCoreEngine().GetCurrentOpening().IsHovered = false;
 
             this.GetWallExtension().GetMainDialog().GetSelectedWalls().Add(wa);
             this.GetWallExtension().GetMainDialog().GetSelectedOpenings().Add(op);
-            this.GetWallExtension().GetCoreEngine().SetNewOpeningInOverview(op);
-            this.GetWallExtension().GetCoreEngine().SetNewWallInOverview(wa);
+            this.GetWallExtension().GetCoreEngine().SetCurrentOpening(op);
+            this.GetWallExtension().GetCoreEngine().SetCurrentWallAssembly(wa);
 
             this.SetControllsDependTo(op);
 
@@ -118,12 +118,12 @@ namespace OpeningEditors
             this.GetWallExtension().DFM.SetDataBase(PositionX, op.Position.X);
             this.GetWallExtension().DFM.SetDataBase(PositionZ, op.Position.Z);
 
-            this.GetWallExtension().GetOpeningKingStudsControl().RefreshView();
-            this.GetWallExtension().GetOpeningHeaderControl().RefreshView();
-            this.GetWallExtension().GetOpeningStudSillControl().RefreshView();
+            this.GetWallExtension().GetOpeningKingStudsControl().LoadOpening();
+            this.GetWallExtension().GetOpeningHeaderControl().LoadOpeningData();
+            this.GetWallExtension().GetOpeningStudSillControl().RefreshFromOpening();
 
-            this.GetWallExtension().GetMainDialog().RefreshActiveView();
-            this.GetWallExtension().GetMainDialog().UpdateActiveView();
+            this.GetWallExtension().GetMainDialog().UpdateHighlights();
+            this.GetWallExtension().GetMainDialog().Redraw();
         }
 
         private void SetControllsDependTo(Opening opening)

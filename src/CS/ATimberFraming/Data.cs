@@ -37,146 +37,146 @@ namespace REX.ATimberFraming
             LeftIcons = new Dictionary<ConnectionType, ImageList>();
             LeftIcons.Add(ConnectionType.None, new ImageList());
             LeftIcons[ConnectionType.None].ImageSize = new Size(80, 50);
-            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo1N());
-            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo2N());
-            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo3N());
-            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo4N());
-            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo5N());
-            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo6N());
-            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo7N());
+            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo1N);
+            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo2N);
+            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo3N);
+            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo4N);
+            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo5N);
+            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo6N);
+            LeftIcons[ConnectionType.None].Images.Add(Resources.Other.Images.LeftCombo7N);
 
             LeftIcons.Add(ConnectionType.LShort, new ImageList());
             LeftIcons[ConnectionType.LShort].ImageSize = new Size(80, 50);
-            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo1S());
-            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo2S());
-            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo3S());
-            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo4S());
-            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo5S());
-            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo6S());
-            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo7S());
-            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo8S());
-            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo9S());
+            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo1S);
+            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo2S);
+            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo3S);
+            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo4S);
+            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo5S);
+            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo6S);
+            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo7S);
+            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo8S);
+            LeftIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.LeftCombo9S);
 
             LeftIcons.Add(ConnectionType.LLong, new ImageList());
             LeftIcons[ConnectionType.LLong].ImageSize = new Size(80, 50);
-            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo1L());
-            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo2L());
-            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo3L());
-            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo4L());
-            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo5L());
-            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo6L());
-            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo7L());
-            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo8L());
-            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo9L());
+            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo1L);
+            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo2L);
+            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo3L);
+            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo4L);
+            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo5L);
+            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo6L);
+            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo7L);
+            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo8L);
+            LeftIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.LeftCombo9L);
 
             LeftIcons.Add(ConnectionType.V, new ImageList());
             LeftIcons[ConnectionType.V].ImageSize = new Size(80, 50);
-            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo1V());
-            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo2V());
-            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo3V());
-            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo4V());
-            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo5V());
-            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo6V());
+            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo1V);
+            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo2V);
+            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo3V);
+            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo4V);
+            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo5V);
+            LeftIcons[ConnectionType.V].Images.Add(Resources.Other.Images.LeftCombo6V);
 
             RightIcons = new Dictionary<ConnectionType, ImageList>();
             RightIcons.Add(ConnectionType.None, new ImageList());
             RightIcons[ConnectionType.None].ImageSize = new Size(80, 50);
-            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo1N());
-            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo2N());
-            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo3N());
-            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo4N());
-            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo5N());
-            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo6N());
-            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo7N());
+            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo1N);
+            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo2N);
+            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo3N);
+            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo4N);
+            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo5N);
+            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo6N);
+            RightIcons[ConnectionType.None].Images.Add(Resources.Other.Images.RightCombo7N);
 
             RightIcons.Add(ConnectionType.LShort, new ImageList());
             RightIcons[ConnectionType.LShort].ImageSize = new Size(80, 50);
-            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo1S());
-            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo2S());
-            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo3S());
-            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo4S());
-            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo5S());
-            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo6S());
-            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo7S());
-            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo8S());
-            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo9S());
+            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo1S);
+            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo2S);
+            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo3S);
+            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo4S);
+            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo5S);
+            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo6S);
+            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo7S);
+            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo8S);
+            RightIcons[ConnectionType.LShort].Images.Add(Resources.Other.Images.RightCombo9S);
 
             RightIcons.Add(ConnectionType.LLong, new ImageList());
             RightIcons[ConnectionType.LLong].ImageSize = new Size(80, 50);
-            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo1L());
-            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo2L());
-            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo3L());
-            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo4L());
-            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo5L());
-            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo6L());
-            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo7L());
-            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo8L());
-            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo9L());
+            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo1L);
+            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo2L);
+            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo3L);
+            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo4L);
+            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo5L);
+            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo6L);
+            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo7L);
+            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo8L);
+            RightIcons[ConnectionType.LLong].Images.Add(Resources.Other.Images.RightCombo9L);
 
             RightIcons.Add(ConnectionType.V, new ImageList());
             RightIcons[ConnectionType.V].ImageSize = new Size(80, 50);
-            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo1V());
-            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo2V());
-            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo3V());
-            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo4V());
-            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo5V());
-            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo6V());
+            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo1V);
+            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo2V);
+            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo3V);
+            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo4V);
+            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo5V);
+            RightIcons[ConnectionType.V].Images.Add(Resources.Other.Images.RightCombo6V);
 
             TIcons = new ImageList();
             TIcons.ImageSize = new Size(80, 50);
-            TIcons.Images.Add(Resources.Other.Images.TCombo1());
-            TIcons.Images.Add(Resources.Other.Images.TCombo2());
-            TIcons.Images.Add(Resources.Other.Images.TCombo3());
-            TIcons.Images.Add(Resources.Other.Images.TCombo4());
+            TIcons.Images.Add(Resources.Other.Images.TCombo1);
+            TIcons.Images.Add(Resources.Other.Images.TCombo2);
+            TIcons.Images.Add(Resources.Other.Images.TCombo3);
+            TIcons.Images.Add(Resources.Other.Images.TCombo4);
 
             XIcons = new ImageList();
             XIcons.ImageSize = new Size(80, 50);
-            XIcons.Images.Add(Resources.Other.Images.XCombo1());
-            XIcons.Images.Add(Resources.Other.Images.XCombo2());
-            XIcons.Images.Add(Resources.Other.Images.XCombo3());
-            XIcons.Images.Add(Resources.Other.Images.XCombo4());
+            XIcons.Images.Add(Resources.Other.Images.XCombo1);
+            XIcons.Images.Add(Resources.Other.Images.XCombo2);
+            XIcons.Images.Add(Resources.Other.Images.XCombo3);
+            XIcons.Images.Add(Resources.Other.Images.XCombo4);
 
             StudIcons = new Dictionary<StudType, ImageList>();
 
             StudIcons.Add(StudType.Top, new ImageList());
             StudIcons[StudType.Top].ImageSize = new Size(80, 50);
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.NoneCombo0());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo1());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo2());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo3());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo4());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo5());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo6());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo7());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo8());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo9());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo10());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo11());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo12());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo13());
-            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo14());
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.NoneCombo0);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo1);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo2);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo3);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo4);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo5);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo6);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo7);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo8);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo9);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo10);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo11);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo12);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo13);
+            StudIcons[StudType.Top].Images.Add(Resources.Other.Images.TopCombo14);
 
             StudIcons.Add(StudType.Bottom, new ImageList());
             StudIcons[StudType.Bottom].ImageSize = new Size(80, 50);
-            StudIcons[StudType.Bottom].Images.Add(Resources.Other.Images.NoneCombo0());
-            StudIcons[StudType.Bottom].Images.Add(Resources.Other.Images.BottomCombo1());
-            StudIcons[StudType.Bottom].Images.Add(Resources.Other.Images.BottomCombo2());
-            StudIcons[StudType.Bottom].Images.Add(Resources.Other.Images.BottomCombo3());
+            StudIcons[StudType.Bottom].Images.Add(Resources.Other.Images.NoneCombo0);
+            StudIcons[StudType.Bottom].Images.Add(Resources.Other.Images.BottomCombo1);
+            StudIcons[StudType.Bottom].Images.Add(Resources.Other.Images.BottomCombo2);
+            StudIcons[StudType.Bottom].Images.Add(Resources.Other.Images.BottomCombo3);
 
             StudIcons.Add(StudType.KingStudWindow, new ImageList());
             StudIcons[StudType.KingStudWindow].ImageSize = new Size(80, 50);
-            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo1());
-            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo2());
-            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo3());
-            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo4());
-            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo5());
+            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo1);
+            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo2);
+            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo3);
+            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo4);
+            StudIcons[StudType.KingStudWindow].Images.Add(Resources.Other.Images.WindowCombo5);
 
             StudIcons.Add(StudType.KingStudDoor, new ImageList());
             StudIcons[StudType.KingStudDoor].ImageSize = new Size(80, 50);
-            StudIcons[StudType.KingStudDoor].Images.Add(Resources.Other.Images.DoorCombo1());
-            StudIcons[StudType.KingStudDoor].Images.Add(Resources.Other.Images.DoorCombo2());
-            StudIcons[StudType.KingStudDoor].Images.Add(Resources.Other.Images.DoorCombo3());
-            StudIcons[StudType.KingStudDoor].Images.Add(Resources.Other.Images.DoorCombo4());
+            StudIcons[StudType.KingStudDoor].Images.Add(Resources.Other.Images.DoorCombo1);
+            StudIcons[StudType.KingStudDoor].Images.Add(Resources.Other.Images.DoorCombo2);
+            StudIcons[StudType.KingStudDoor].Images.Add(Resources.Other.Images.DoorCombo3);
+            StudIcons[StudType.KingStudDoor].Images.Add(Resources.Other.Images.DoorCombo4);
         }
 
         internal StudFramingExtension GetExtension()
@@ -231,8 +231,8 @@ namespace REX.ATimberFraming
         {
             #region General data
             Data.Write(GetExtension().GetCoreEngine().IsInitializeData());
-            Data.Write(GetExtension().GetCoreEngine().WallFamilyIds.Count);
-            foreach (KeyValuePair<string, int> item in GetExtension().GetCoreEngine().WallFamilyIds)
+            Data.Write(GetExtension().GetCoreEngine().GetWallAssemblyIds().Count);
+            foreach (KeyValuePair<string, int> item in GetExtension().GetCoreEngine().GetWallAssemblyIds())
             {
                 Data.Write(item.Key);
                 Data.Write(item.Value);
@@ -243,13 +243,13 @@ namespace REX.ATimberFraming
             {
                 case DataMode.Wall:
                 case DataMode.Element:
-                    if (!GetExtension().GetCoreEngine().SelectedStudIterator.OnSave(ref Data, VersionCurrent))
+                    if (!GetExtension().GetCoreEngine().GetCurrentWallAssembly().OnSave(ref Data, VersionCurrent))
                         return false;
 
-                    OldStuds.Save(Data, GetExtension().GetCoreEngine().SelectedStudIterator.Id);
-                    int countO = GetExtension().GetCoreEngine().SelectedStudIterator.Openings.Count;
+                    OldStuds.Save(Data, GetExtension().GetCoreEngine().GetCurrentWallAssembly().Id);
+                    int countO = GetExtension().GetCoreEngine().GetCurrentWallAssembly().Openings.Count;
                     Data.Write(countO);
-                    foreach (Opening opening in GetExtension().GetCoreEngine().SelectedStudIterator.Openings)
+                    foreach (Opening opening in GetExtension().GetCoreEngine().GetCurrentWallAssembly().Openings)
                     {
                         if (!opening.OnSave(ref Data, VersionCurrent))
                             return false;
@@ -257,9 +257,9 @@ namespace REX.ATimberFraming
 
                     break;
                 case DataMode.Block:
-                    int count = GetExtension().GetCoreEngine().BlockParams.WallAssemblies.Count;
+                    int count = GetExtension().GetCoreEngine().GetFloor().WallAssemblies.Count;
                     Data.Write(count);
-                    foreach (WallAssembly wallAssembly in GetExtension().GetCoreEngine().BlockParams.WallAssemblies)
+                    foreach (WallAssembly wallAssembly in GetExtension().GetCoreEngine().GetFloor().WallAssemblies)
                     {
                         if (!wallAssembly.OnSave(ref Data, VersionCurrent))
                             return false;
@@ -291,15 +291,15 @@ namespace REX.ATimberFraming
             #region General data
             GetExtension().GetCoreEngine().SetInitializeData(Data.ReadBoolean());
             int WallFamilyIds_Count = Data.ReadInt32();
-            GetExtension().GetCoreEngine().WallFamilyIds = new Dictionary<string, int>(WallFamilyIds_Count);
+            GetExtension().GetCoreEngine().SetWallAssemblyIds(new Dictionary<string, int>(WallFamilyIds_Count));
             for (i = 0; i < WallFamilyIds_Count; i++)
             {
                 string id = Data.ReadString();
                 int ids = Data.ReadInt32();
-                if (GetExtension().GetCoreEngine().WallFamilyIds.ContainsKey(id))
-                    GetExtension().GetCoreEngine().WallFamilyIds[id] = ids;
+                if (GetExtension().GetCoreEngine().GetWallAssemblyIds().ContainsKey(id))
+                    GetExtension().GetCoreEngine().GetWallAssemblyIds()[id] = ids;
                 else
-                    GetExtension().GetCoreEngine().WallFamilyIds.Add(id, ids);
+                    GetExtension().GetCoreEngine().GetWallAssemblyIds().Add(id, ids);
             }
             #endregion
 
@@ -308,10 +308,10 @@ namespace REX.ATimberFraming
             {                
                 case DataMode.Wall:
                 case DataMode.Element:
-                    if (!GetExtension().GetCoreEngine().SelectedStudIterator.OnLoad(ref Data, VersionLoaded))
+                    if (!GetExtension().GetCoreEngine().GetCurrentWallAssembly().OnLoad(ref Data, VersionLoaded))
                         return false;
 
-                    OldStuds.Load(Data, GetExtension().GetCoreEngine().SelectedStudIterator.Id);
+                    OldStuds.Load(Data, GetExtension().GetCoreEngine().GetCurrentWallAssembly().Id);
 
                     tmpOpening = new Opening();
                     int openingCount = Data.ReadInt32();
@@ -320,14 +320,14 @@ namespace REX.ATimberFraming
                         if (!tmpOpening.OnLoad(ref Data, VersionLoaded))
                             return false;
 
-                        Opening openingIt = GetExtension().GetCoreEngine().SelectedStudIterator.Openings.Find(delegate (Opening it)
+                        Opening openingIt = GetExtension().GetCoreEngine().GetCurrentWallAssembly().Openings.Find(delegate (Opening it)
                         { return tmpOpening.Name.Equals(it.Name); });
                         if (openingIt != null)
                             openingIt.ReLoad(tmpOpening);
                     }
                     break;
                 case DataMode.Block:
-                    int count = GetExtension().GetCoreEngine().BlockParams.WallAssemblies.Count;
+                    int count = GetExtension().GetCoreEngine().GetFloor().WallAssemblies.Count;
                     int countAsm = Data.ReadInt32();
                     WallAssembly tmpAssebly;
                     int indexAsmId;
@@ -335,9 +335,9 @@ namespace REX.ATimberFraming
                     {
                         tmpAssebly = new WallAssembly();
                         tmpAssebly.OnLoad(ref Data, VersionLoaded);
-                        indexAsmId = GetExtension().GetCoreEngine().WallAssemblyIds.BinarySearch(tmpAssebly.Id);
+                        indexAsmId = GetExtension().GetCoreEngine().GetWallIds().BinarySearch(tmpAssebly.Id);
                         if (indexAsmId >= 0)
-                            GetExtension().GetCoreEngine().BlockParams.WallAssemblies[indexAsmId].ReLoad(tmpAssebly);
+                            GetExtension().GetCoreEngine().GetFloor().WallAssemblies[indexAsmId].ReLoad(tmpAssebly);
                         openingCount = Data.ReadInt32();
                         for (j = 0; j < openingCount; j++)
                         {
@@ -347,17 +347,17 @@ namespace REX.ATimberFraming
 
                             if (indexAsmId >= 0)
                             {
-                                Opening openingIt = GetExtension().GetCoreEngine().BlockParams.WallAssemblies[indexAsmId].Openings.Find(delegate (Opening it)
+                                Opening openingIt = GetExtension().GetCoreEngine().GetFloor().WallAssemblies[indexAsmId].Openings.Find(delegate (Opening it)
                                 { return tmpOpening.Name.Equals(it.Name); });
                                 if (openingIt != null)
                                     openingIt.ReLoad(tmpOpening);
                             }
                         }
                     }
-                    GetExtension().GetMainDialog().RevitWallEditors.Clear();
-                    GetExtension().GetMainDialog().UpdateRevitWallEditors();
-                    if (GetExtension().GetCoreEngine().SelectedStudIterator != null)
-                        GetExtension().GetMainDialog().RevitWallEditors.Add(GetExtension().GetCoreEngine().SelectedStudIterator);
+                    GetExtension().GetMainDialog().GetSelectedWalls().Clear();
+                    GetExtension().GetMainDialog().UpdateHighlights();
+                    if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() != null)
+                        GetExtension().GetMainDialog().GetSelectedWalls().Add(GetExtension().GetCoreEngine().GetCurrentWallAssembly());
                     GetExtension().OnSetDialogs();
                     break;
                 default:

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using REX.Geometry;
 
 namespace REX.ATimberFraming.Model
 {

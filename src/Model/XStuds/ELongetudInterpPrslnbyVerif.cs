@@ -1,5 +1,3 @@
-using REX.Geometry;
-using REX.Geometry.Curves;
 namespace REX.ATimberFraming.Model.XStuds
 {
     public enum ELongetudInterpPrslnbyVerif

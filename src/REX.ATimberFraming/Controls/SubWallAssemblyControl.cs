@@ -48,8 +48,8 @@ namespace WallAssemblyControls
 
 			// Attach Event Handlers to the Controls
 			_ComboBoxName.SelectedIndexChanged += HandleComboBoxNameChanged;
-			GetExtension().GetMainDialog().GetTreeView().MouseClick += HandleTreeViewSelectedNodeSelected;
-			GetExtension().GetMainDialog().GetSelectionModeComboBox().SelectedIndexChanged += HandleSelectionModeChanged;
+			GetExtension().GetMainDialog().GetViewPanel().MouseClick += HandleTreeViewSelectedNodeSelected;
+			GetExtension().GetMainDialog().GetTabControl().SelectedIndexChanged += HandleSelectionModeChanged;
 		}
 
 		protected override void Dispose( bool disposing )
@@ -444,7 +444,7 @@ namespace WallAssemblyControls
 		internal void RefreshWallAssemblyList()
 		{
 			_ComboBoxName.Items.Clear();
-			foreach (WallAssembly _WA in this.GetExtension().GetCoreEngine().GetWallLibrary().WallAssemblies)
+			foreach (WallAssembly _WA in this.GetExtension().GetCoreEngine().GetFloor().WallAssemblies)
 				_ComboBoxName.Items.Add( _WA.Name );
 
 			LoadSelectedAssembly();
@@ -500,7 +500,7 @@ namespace WallAssemblyControls
 		{
 			this._ComboBoxName.SelectedIndexChanged += HandleComboBoxNameChanged;
 			this._CheckBoxExclude.CheckedChanged += HandleCheckBoxExcludeChanged;
-			GetExtension().GetMainDialog().GetTreeView().MouseClick += HandleTreeViewSelectedNodeSelected;
+			GetExtension().GetMainDialog().GetViewPanel().MouseClick += HandleTreeViewSelectedNodeSelected;
 		}
 
 		/// <summary>
@@ -510,7 +510,7 @@ namespace WallAssemblyControls
 		{
 			_ComboBoxName.SelectedIndexChanged -= HandleComboBoxNameChanged;
 			_CheckBoxExclude.CheckedChanged -= HandleCheckBoxExcludeChanged;
-			GetExtension().GetMainDialog().GetTreeView().MouseClick -= HandleTreeViewSelectedNodeSelected;
+			GetExtension().GetMainDialog().GetViewPanel().MouseClick -= HandleTreeViewSelectedNodeSelected;
 		}
 
 		/// <summary>
@@ -525,7 +525,7 @@ namespace WallAssemblyControls
 			WallAssembly _TargetWallAssembly = null;
 			try
 			{ 
-				_TargetWallAssembly = this.GetExtension().GetCoreEngine().GetWallLibrary().WallAssemblies[_ComboBoxName.SelectedIndex]; 
+				_TargetWallAssembly = this.GetExtension().GetCoreEngine().GetFloor().WallAssemblies[_ComboBoxName.SelectedIndex]; 
 			}
 			catch (System.IndexOutOfRangeException) 
 			{ 
@@ -550,14 +550,14 @@ namespace WallAssemblyControls
 			_CheckBoxExclude.Checked = _TargetWallAssembly.IsReadOnly;
 
 			// Unselect Cut- and Tile-Element
-			if (null != this.GetExtension().GetCoreEngine().GetCutElement())
-				this.GetExtension().GetCoreEngine().GetCutElement().IsHovered = false;
-			this.GetExtension().GetCoreEngine().SetCutElement(null);
+			if (null != this.GetExtension().GetCoreEngine().GetCurrentOpening())
+				this.GetExtension().GetCoreEngine().GetCurrentOpening().IsHovered = false;
+			this.GetExtension().GetCoreEngine().SetCurrentOpening(null);
 
 			// Reset client selection
-			this.GetExtension().GetMainDialog().GetHostedYardsticks().Clear();
-			this.GetExtension().GetMainDialog().GetHostedWallAssemblies().Clear();
-			this.GetExtension().GetMainDialog().GetHostedWallAssemblies().Add(_TargetWallAssembly);
+			this.GetExtension().GetMainDialog().GetSelectedOpenings().Clear();
+			this.GetExtension().GetMainDialog().GetSelectedWalls().Clear();
+			this.GetExtension().GetMainDialog().GetSelectedWalls().Add(_TargetWallAssembly);
 
 			// Recalculate Client
 			this.updateClient();
@@ -597,13 +597,13 @@ namespace WallAssemblyControls
 		/// </summary>
 		private void HandleSelectionModeChanged(Object sender, System.EventArgs e)
 		{
-			this.GetExtension().GetMainDialog().GetHostedWallAssemblies().Clear();
-			this.GetExtension().GetMainDialog().GetHostedWallAssemblies().Add(this.GetExtension().GetCoreEngine().GetCurrentWallAssembly());
+			this.GetExtension().GetMainDialog().GetSelectedWalls().Clear();
+			this.GetExtension().GetMainDialog().GetSelectedWalls().Add(this.GetExtension().GetCoreEngine().GetCurrentWallAssembly());
 
-			if (0 == this.GetExtension().GetMainDialog().GetSelectionModeComboBox().SelectedIndex)
+			if (0 == this.GetExtension().GetMainDialog().GetTabControl().SelectedIndex)
 			{
-				this.GetExtension().GetMainDialog().RebuildScene();
-				this.GetExtension().GetMainDialog().RefreshView();
+				this.GetExtension().GetMainDialog().UpdateHighlights();
+				this.GetExtension().GetMainDialog().Redraw();
 			}
 
 			this.LoadSelectedAssembly();
@@ -623,12 +623,12 @@ namespace WallAssemblyControls
 			bool _Checked = _CheckBoxExclude.Checked;
 
 			// Update all wall assemblies in the management object
-			foreach (WallAssembly _HostedWallAssembly in this.GetExtension().GetMainDialog().GetHostedWallAssemblies())
+			foreach (WallAssembly _HostedWallAssembly in this.GetExtension().GetMainDialog().GetSelectedWalls())
 				_HostedWallAssembly.IsReadOnly = _Checked;
 
 			// Redraw all
-			this.GetExtension().GetMainDialog().UpdateGraphicalObjects();
-			this.GetExtension().GetMainDialog().RefreshView();
+			this.GetExtension().GetMainDialog().UpdateHighlights();
+			this.GetExtension().GetMainDialog().Redraw();
 			this.updateClient();
 		}
 
@@ -663,13 +663,13 @@ namespace WallAssemblyControls
 		/// </param>
 		internal void SyncAssemblyToSelection(WallAssembly WallAssembly)
 		{
-			if ( null != this.GetExtension().GetMainDialog().GetSelectedNode() )
+			if ( null != this.GetExtension().GetMainDialog().GetCurrentWall() )
 			{
-				this.GetExtension().GetMainDialog().SelectWallAssemblyNode(WallAssembly);
+				this.GetExtension().GetMainDialog().SetCurrentWall(WallAssembly);
 				return;
 			}
-			this.GetExtension().GetMainDialog().RebuildScene();
-			this.GetExtension().GetMainDialog().RefreshView();
+			this.GetExtension().GetMainDialog().UpdateHighlights();
+			this.GetExtension().GetMainDialog().Redraw();
 		}
 
 		/// <summary>
@@ -677,14 +677,14 @@ namespace WallAssemblyControls
 		/// </summary>
 		private void updateClient()
 		{
-			this.GetExtension().GetDetailsPanel().UpdatePanel();
-			this.GetExtension().GetStudBottomControl().UpdateControl();
-			this.GetExtension().GetStudTopControl().UpdateControl();
-			this.GetExtension().GetStudLeftControl().UpdateControl();
-			this.GetExtension().GetStudRightControl().UpdateControl();
-			this.GetExtension().GetJoinerPanel().RefreshContent();
-			this.GetExtension().GetPanelStudsControl().UpdateControl();
-			this.GetExtension().GetPanelBlockingControl().UpdatePanel();
+			this.GetExtension().GetDetailsPanel().RefreshView();
+			this.GetExtension().GetStudBottomControl().RefreshFromWall();
+			this.GetExtension().GetStudTopControl().LoadWallAssembly();
+			this.GetExtension().GetStudLeftControl().LoadSelection();
+			this.GetExtension().GetStudRightControl().LoadSelectedWall();
+			this.GetExtension().GetJoinerPanel().Reload();
+			this.GetExtension().GetPanelStudsControl().Reload();
+			this.GetExtension().GetPanelBlockingControl().RefreshControls();
 			this.GetExtension().GetHardwareControl().RefreshContent();
 		}
 

@@ -63,11 +63,11 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				checkBoxGenerateHInt.Checked = currentAssembly.IntHStudsExist;
 				GetExtension().DFM.SetDataBase(blockingHeightKey, currentAssembly.PanelHeight);
 				GetExtension().ClearControlsRecursive(comboBoxProfile);
-				GetExtension().SetEnabledRecursive(comboBoxProfile, ! GetExtension().GetCoreEngine().IsUserDefinedSection());
-				GetExtension().SetEnabledRecursive(rexEditBoxHeight, GetExtension().GetCoreEngine().IsUserDefinedSection());
-				GetExtension().SetEnabledRecursive(rexEditBoxWidth, GetExtension().GetCoreEngine().IsUserDefinedSection());
+				GetExtension().SetEnabledRecursive(comboBoxProfile, ! GetExtension().GetCoreEngine().GetUseRexFamilies());
+				GetExtension().SetEnabledRecursive(rexEditBoxHeight, GetExtension().GetCoreEngine().GetUseRexFamilies());
+				GetExtension().SetEnabledRecursive(rexEditBoxWidth, GetExtension().GetCoreEngine().GetUseRexFamilies());
 				checkBoxRotate.Checked = currentAssembly.IntSection.IsRotated;
-				if (! GetExtension().GetCoreEngine().IsUserDefinedSection())
+				if (! GetExtension().GetCoreEngine().GetUseRexFamilies())
 				{
 					Section section = GetExtension().GetCoreEngine().GetSections()[currentAssembly.IntSection.Index];
 					currentAssembly.IntSection = new Section(section)
@@ -90,7 +90,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
 			{
 				wallAssembly.IntSection.IsRotated = checkBoxRotate.Checked;
 				RegenerateAssembly(wallAssembly);
@@ -114,7 +114,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
 			{
 				wallAssembly.IntMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
 			}
@@ -128,7 +128,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
 			{
 				wallAssembly.IntSection = new Section(GetExtension().GetCoreEngine().GetSections()[comboBoxProfile.SelectedIndex])
 				{
@@ -153,7 +153,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
 			{
 				wallAssembly.IntHStudsExist = checkBoxGenerateHInt.Checked;
 				RegenerateAssembly(wallAssembly);
@@ -173,7 +173,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly wallAssembly in GetExtension().GetCoreEngine().GetProject().WallAssemblies)
+			foreach (WallAssembly wallAssembly in GetExtension().GetCoreEngine().GetFloor().WallAssemblies)
 			{
 				if (!GetExtension().GetCoreEngine().GetCurrentWallAssembly().Name.Equals(wallAssembly.Name))
 				{
@@ -214,7 +214,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			}
 			bool flag = false;
 			bool flag2 = false;
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWallAssemblies())
+			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
 			{
 				if (rexEditBoxHeight == rexeditBox)
 				{
@@ -294,9 +294,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		
 		private void RefreshDialog()
 		{
-			GetExtension().GetMainDialog().RefreshAssemblies();
-			GetExtension().GetMainDialog().RefreshDrawing();
-			GetExtension().GetMainDialog().RefreshStatus();
+			GetExtension().GetMainDialog().UpdateHighlights();
+			GetExtension().GetMainDialog().UpdateCamera();
+			GetExtension().GetMainDialog().Redraw();
 		}
 
 		

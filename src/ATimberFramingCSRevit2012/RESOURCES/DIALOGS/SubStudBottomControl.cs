@@ -79,7 +79,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         internal void RefreshFromWall()
         {
             unregisterEvents();
-            Model.WallAssembly wall = GetExtension().GetCoreEngine().GetWallFromSelection();
+            Model.WallAssembly wall = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
 
             //Set appropriate values for selected WallAssemblies
             bool topMultipleSelected = (wall != null)
@@ -106,7 +106,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
         private void comboBoxImageConfiguration_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (GetExtension().GetCoreEngine().GetWallFromSelection() == null)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
             {
                 return;
             }
@@ -126,8 +126,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
         private void comboBoxProfile1_SelectedIndexChanged(object sender, EventArgs e)
         {
             int index = comboBoxProfile1.SelectedIndex;
-            if (GetExtension().GetCoreEngine().GetWallFromSelection() == null ||
-                index < 0 || index >= GetExtension().GetCoreEngine().GetSectionList().Count)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null ||
+                index < 0 || index >= GetExtension().GetCoreEngine().GetSections().Count)
             {
                 return;
             }
@@ -135,7 +135,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             foreach (var item in GetExtension().GetMainDialog().GetSelectedWalls())
             {
                 item.BottomSection.First =
-                    new Model.Section(GetExtension().GetCoreEngine().GetSectionList()[comboBoxProfile1.SelectedIndex]);
+                    new Model.Section(GetExtension().GetCoreEngine().GetSections()[comboBoxProfile1.SelectedIndex]);
                 item.BottomSection.First.IsRotated = checkBoxRotate1.Checked;
 
                 GetExtension().DFM.SetDataBase(stHeight, item.BottomSection.First.rHeight);
@@ -149,8 +149,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
         private void comboBoxMaterial1_SelectedIndexChanged(object sender, EventArgs e)
         {
             int index = comboBoxMaterial1.SelectedIndex;
-            if (GetExtension().GetCoreEngine().GetWallFromSelection() == null ||
-                index < 0 || index >= GetExtension().GetCoreEngine().GetMaterialList().Count)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null ||
+                index < 0 || index >= GetExtension().GetCoreEngine().GetMaterialNames().Count)
             {
                 return;
             }
@@ -163,7 +163,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
         private void checkBoxRotate1_CheckedChanged(object sender, EventArgs e)
         {
-            if (GetExtension().GetCoreEngine().GetWallFromSelection() == null)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
             {
                 return;
             }
@@ -179,7 +179,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
         void DFM_ControlUnitObjectOk(IUnitObject item)
         {
-            if (GetExtension().GetCoreEngine().GetWallFromSelection() == null || !Visible)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null || !Visible)
             {
                 return;
             }
@@ -272,12 +272,12 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
             if (UseSills)
             {
-                Model.WallAssembly wall = GetExtension().GetCoreEngine().GetWallFromSelection();
+                Model.WallAssembly wall = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
 
                 comboBoxMaterial1.SelectedItem = wall.BottomMaterial1.Name;
                 GetExtension().DFM.SetDataBase(stOffset, wall.BottomOffset);
 
-                if (GetExtension().GetCoreEngine().UsesAnsiMembers())
+                if (GetExtension().GetCoreEngine().GetUseRexFamilies())
                 {
                     GetExtension().ClearControlsRecursive(comboBoxProfile1);
                     GetExtension().SetEnabledRecursive(comboBoxProfile1, false);
@@ -288,7 +288,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                     GetExtension().SetEnabledRecursive(rexEditBoxHeight1, false);
                     GetExtension().SetEnabledRecursive(rexEditBoxWidth1, false);
 
-                    Model.Section section = GetExtension().GetCoreEngine().GetSectionList()[wall.BottomSection.First.Index];
+                    Model.Section section = GetExtension().GetCoreEngine().GetSections()[wall.BottomSection.First.Index];
                     Model.Section newSection = new Model.Section(section);
                     newSection.IsRotated = wall.BottomSection.First.IsRotated;
                     wall.BottomSection.First = newSection;
@@ -318,9 +318,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </summary>
         void updateSectionsAndPanels()
         {
-            GetExtension().GetMainDialog().UpdateSectionList();
-            GetExtension().GetMainDialog().UpdatePanelList();
-            GetExtension().GetMainDialog().UpdateMasses();
+            GetExtension().GetMainDialog().UpdateHighlights();
+            GetExtension().GetMainDialog().UpdateCamera();
+            GetExtension().GetMainDialog().Redraw();
         }
         #endregion
 
@@ -363,10 +363,10 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </summary>
         void fillComboBox()
         {
-            this.groupBox1.Text = GetExtension().GetStudLeftControl().labelBase.Text;
+            this.groupBox1.Text = GetExtension().GetStudLeftControl().groupBoxSection.Text;
 
             comboBoxImageConfiguration.Items.Clear();
-            comboBoxImageConfiguration.fill(GetExtension().GetDataStore().StudIcons[Model.StudType.Bottom]);
+            comboBoxImageConfiguration.SetImageList(GetExtension().GetDataStore().StudIcons[Model.StudType.Bottom]);
             int numberOfStudIcons = comboBoxImageConfiguration.GetImageList().Images.Count;
 
             for (int ii = 0; ii < numberOfStudIcons; ii++)
@@ -374,8 +374,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 comboBoxImageConfiguration.Items.Add(new ImageComboItem(ii));
             }
 
-            comboBoxProfile1.Items.AddRange(GetExtension().GetCoreEngine().GetProfileList().ToArray());
-            comboBoxMaterial1.Items.AddRange(GetExtension().GetCoreEngine().GetMaterialList().ToArray());
+            comboBoxProfile1.Items.AddRange(GetExtension().GetCoreEngine().GetSectionNames().ToArray());
+            comboBoxMaterial1.Items.AddRange(GetExtension().GetCoreEngine().GetMaterialNames().ToArray());
         }
         #endregion
 

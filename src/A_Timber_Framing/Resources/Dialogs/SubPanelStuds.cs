@@ -138,7 +138,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly assembly in GetContext().GetCoreEngine().GetSimulation().WallAssemblies)
+			foreach (WallAssembly assembly in GetContext().GetCoreEngine().GetFloor().WallAssemblies)
 			{
 				if (current.Name.Equals(assembly.Name))
 				{
@@ -166,7 +166,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			}
 			bool specific = radioButtonSpecific.Checked;
 			rexEditBoxBottom.Enabled = (rexEditBoxTop.Enabled = specific);
-			foreach (WallAssembly assembly in GetContext().GetMainDialog().GetSelectedWallAssemblies())
+			foreach (WallAssembly assembly in GetContext().GetMainDialog().GetSelectedWalls())
 			{
 				assembly.UserDefinedCripples = specific;
 				Regenerate(assembly);
@@ -213,7 +213,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			bool changed = false;
 			bool anyChanged = false;
 			double value;
-			foreach (WallAssembly assembly in GetContext().GetMainDialog().GetSelectedWallAssemblies())
+			foreach (WallAssembly assembly in GetContext().GetMainDialog().GetSelectedWalls())
 			{
 				if (rexEditBoxLength == editBox)
 				{
@@ -287,7 +287,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		private bool AllSelectedHaveOpenings()
 		{
 			bool result = true;
-			foreach (WallAssembly assembly in GetContext().GetMainDialog().GetSelectedWallAssemblies())
+			foreach (WallAssembly assembly in GetContext().GetMainDialog().GetSelectedWalls())
 			{
 				result &= assembly.Openings != null && assembly.Openings.Count > 0;
 				if (!result)
@@ -305,9 +305,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 		private void UpdateViews()
 		{
-			GetContext().GetMainDialog().UpdatePanelView();
-			GetContext().GetMainDialog().UpdatePlanView();
-			GetContext().GetMainDialog().UpdateElevationView();
+			GetContext().GetMainDialog().UpdateHighlights();
+			GetContext().GetMainDialog().UpdateCamera();
+			GetContext().GetMainDialog().Redraw();
 		}
 
 		protected override void Dispose(bool disposing)

@@ -1,7 +1,4 @@
-using REX.Geometry;
-using REX.Geometry.Curves;
 using REX.ATimberFraming.Resources.Strings;
-using REX.ATimberFraming.Resources.Globalization;
 
 namespace REX.ATimberFraming.Model
 {

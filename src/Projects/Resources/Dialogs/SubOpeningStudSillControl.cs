@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Panel = System.Windows.Forms.Panel;
 using HostApi;
 using REX.ATimberFraming.Model;
 using REX.ATimberFraming.Resources.Strings;
@@ -125,7 +126,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				comboBoxMaterial1.SelectedItem = opening.SillMaterial1.Name;
 				checkBoxRotate1.Checked = opening.SillSection.First.IsRotated;
 				GetExtension().DFM.SetDataBase(m_OffsetId, opening.SillOffset);
-				if (GetExtension().GetCoreEngine().IsUserSectionMode())
+				if (GetExtension().GetCoreEngine().GetUseRexFamilies())
 				{
 					GetExtension().ClearControlsRecursive(comboBoxProfile1);
 					GetExtension().SetEnabledRecursive(comboBoxProfile1, false);
@@ -185,7 +186,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		private void OnMaterialChanged(object sender, EventArgs e)
 		{
 			int index = (comboBoxMaterial1.SelectedIndex);
-			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null || index < 0 || index >= GetExtension().GetCoreEngine().GetMaterials().Count)
+			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null || index < 0 || index >= GetExtension().GetCoreEngine().GetMaterialNames().Count)
 				return;
 
 			foreach (Opening opening in GetExtension().GetMainDialog().GetSelectedOpenings())
@@ -275,9 +276,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 		private void RefreshDialog()
 		{
-			GetExtension().GetMainDialog().UpdateModel();
-			GetExtension().GetMainDialog().UpdateView();
-			GetExtension().GetMainDialog().UpdateResults();
+			GetExtension().GetMainDialog().UpdateHighlights();
+			GetExtension().GetMainDialog().UpdateCamera();
+			GetExtension().GetMainDialog().Redraw();
 		}
 
 		private void AttachEvents()
@@ -311,8 +312,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			// items
 			comboBoxProfile1.Items.AddRange(GetExtension().GetCoreEngine().GetSectionNames().ToArray());
 			comboBoxProfile2.Items.AddRange(GetExtension().GetCoreEngine().GetSectionNames().ToArray());
-			comboBoxMaterial1.Items.AddRange(GetExtension().GetCoreEngine().GetMaterials().ToArray());
-			comboBoxMaterial2.Items.AddRange(GetExtension().GetCoreEngine().GetMaterials().ToArray());
+			comboBoxMaterial1.Items.AddRange(GetExtension().GetCoreEngine().GetMaterialNames().ToArray());
+			comboBoxMaterial2.Items.AddRange(GetExtension().GetCoreEngine().GetMaterialNames().ToArray());
 		}
 		#endregion
 

@@ -94,15 +94,15 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		internal void InitializeSelection()
 		{
 			radioButtonParametric.Checked = true;
-			radioButtonProject.Enabled = this.thisCommand.GetCoreEngine().UserSection.Count > 0 ? true : false;
+			radioButtonProject.Enabled = this.thisCommand.GetCoreEngine().GetSections().Count > 0 ? true : false;
 			RefreshSelection();
 		}
 
 		internal void RefreshSelection()
 		{
 			radioButtonParametric.CheckedChanged -= new EventHandler(OnParametricModeChanged);
-			radioButtonParametric.Checked = thisCommand.GetCoreEngine().isParametricMode();
-			radioButtonProject.Checked = !thisCommand.GetCoreEngine().isParametricMode();
+			radioButtonParametric.Checked = thisCommand.GetCoreEngine().GetUseRexFamilies();
+			radioButtonProject.Checked = !thisCommand.GetCoreEngine().GetUseRexFamilies();
             radioButtonParametric.CheckedChanged += new EventHandler(OnParametricModeChanged);
 			UpdateSectionWithPreferences(null);
 			thisCommand.ResetDialogState();
@@ -110,7 +110,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
         void OnParametricModeChanged(object sender, EventArgs e)
         {
-			thisCommand.GetCoreEngine().SetProjectMode(radioButtonParametric.Checked);
+			thisCommand.GetCoreEngine().SetUseRexFamilies(radioButtonParametric.Checked);
 			UpdateSectionWithPreferences(sender);
 			thisCommand.ResetSubControls();
 			thisCommand.ResetDialogState();
@@ -122,9 +122,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
             int defaultIndexSection = -1;
             List<REX.ATimberFraming.Model.WallLayer> sizelist;
             double thickness;
-            foreach (REX.ATimberFraming.Model.WallAssembly wall in thisCommand.GetCoreEngine().DocWall.WallAssemblies)
+            foreach (REX.ATimberFraming.Model.WallAssembly wall in thisCommand.GetCoreEngine().GetFloor().WallAssemblies)
             {
-                if (thisCommand.GetCoreEngine().isParametricMode())
+                if (thisCommand.GetCoreEngine().GetUseRexFamilies())
                 {
                     if (sender == null)
                     {
@@ -140,8 +140,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
                     }
                     else
                     {
-                        if (thisCommand.GetCoreEngine().SectionIndex.TryGetValue(wall.TypeName, out defaultIndexSection) && defaultIndexSection >= 0 &&
-                            thisCommand.GetCoreEngine().StudSizeList.TryGetValue(wall.TypeName, out sizelist) && sizelist.Count > defaultIndexSection)
+                        if (thisCommand.GetCoreEngine().GetWallAssemblyIds().TryGetValue(wall.TypeName, out defaultIndexSection) && defaultIndexSection >= 0 &&
+                            thisCommand.GetCoreEngine().GetWallLayers().TryGetValue(wall.TypeName, out sizelist) && sizelist.Count > defaultIndexSection)
                         {
                             thickness = thisCommand.GetCoreEngine().SectionList.ReturnThicknessFromList(sizelist[defaultIndexSection].GetThickness());
                             wall.UpdateSectionsSize(thickness);
@@ -150,44 +150,44 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 }
                 else
                 {
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.IntSection.Index]);
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.IntSection.Index]);
                     section.IsRotated = wall.IntSection.IsRotated;
                     wall.IntSection = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.LeftSection.Index]);
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.LeftSection.Index]);
                     section.IsRotated = wall.LeftSection.IsRotated;
                     wall.LeftSection = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.RightSection.Index]);
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.RightSection.Index]);
                     section.IsRotated = wall.RightSection.IsRotated;
                     wall.RightSection = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.TopSection.First.Index]);
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.TopSection.First.Index]);
                     section.IsRotated = wall.TopSection.First.IsRotated;
                     wall.TopSection.First = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.TopSection.Second.Index]);
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.TopSection.Second.Index]);
                     section.IsRotated = wall.TopSection.Second.IsRotated;
                     wall.TopSection.Second = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.BottomSection.First.Index]);
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.BottomSection.First.Index]);
                     section.IsRotated = wall.BottomSection.First.IsRotated;
                     wall.BottomSection.First = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[wall.BottomSection.Second.Index]);
+                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.BottomSection.Second.Index]);
                     section.IsRotated = wall.BottomSection.Second.IsRotated;
                     wall.BottomSection.Second = section;
                     foreach (REX.ATimberFraming.Model.Opening opening in wall.Openings)
                     {
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.HeaderSection.First.Index]);
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.HeaderSection.First.Index]);
                         section.IsRotated = opening.HeaderSection.First.IsRotated;
                         opening.HeaderSection.First = section;
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.HeaderSection.Second.Index]);
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.HeaderSection.Second.Index]);
                         section.IsRotated = opening.HeaderSection.Second.IsRotated;
                         opening.HeaderSection.Second = section;
 
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.SillSection.First.Index]);
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.SillSection.First.Index]);
                         section.IsRotated = opening.SillSection.First.IsRotated;
                         opening.SillSection.First = section;
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.SillSection.Second.Index]);
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.SillSection.Second.Index]);
                         section.IsRotated = opening.SillSection.Second.IsRotated;
                         opening.SillSection.Second = section;
 
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().UserSection[opening.KingSection.Index]);
+                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.KingSection.Index]);
                         section.IsRotated = opening.KingSection.IsRotated;
                         opening.KingSection = section;
                         opening.UpdateHeaderSection();

@@ -289,7 +289,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				checkBoxRotate2.Checked = curOpt.HeaderSection.Second.IsRotated;
 
 				GetExtension().DFM.SetDataBase(unitKeyOffset, curOpt.HeaderOffset);
-				if (GetExtension().GetCoreEngine().IsUserSectionMode())
+				if (GetExtension().GetCoreEngine().GetUseRexFamilies())
 				{
 					GetExtension().ClearControlsRecursive(comboBoxProfile1);
 					GetExtension().SetEnabledRecursive(comboBoxProfile1, false);
@@ -353,9 +353,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 		void _UpdateOpeningGroup()
 		{
-			GetExtension().GetMainDialog().UpdateView3D();
-			GetExtension().GetMainDialog().WriteXml();
-			GetExtension().GetMainDialog().SaveMainForm();
+			GetExtension().GetMainDialog().UpdateHighlights();
+			GetExtension().GetMainDialog().UpdateCamera();
+			GetExtension().GetMainDialog().Redraw();
 		}
 
 		void _Unhook_HeaderEvents()

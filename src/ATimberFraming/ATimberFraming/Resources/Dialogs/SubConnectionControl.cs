@@ -80,7 +80,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				labelWarning.Hide();
 
 				//header
-				groupBox1.Text = GetExtension().GetStudLeftControl().HeaderGroupBox.Text;
+				groupBox1.Text = GetExtension().GetStudLeftControl().groupBoxSection.Text;
 
 				FillLists();
 
@@ -607,8 +607,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		{
 			DetachEvents();
 
-			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetWallAssembly();
-			Model.Connection connection = GetExtension().GetCoreEngine().GetConnection();
+			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
+			Model.Connection connection = GetExtension().GetCoreEngine().GetCurrentConnection();
 
 			FillConfigurations(connection);
 			
@@ -626,7 +626,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				comboBoxMaterial1.SelectedItem = connection.Material.Name;
 				checkBoxRotate1.Checked = connection.Section.IsRotated;
 
-				if (GetExtension().GetCoreEngine().IsUserDefinedSection())
+				if (GetExtension().GetCoreEngine().GetUseRexFamilies())
 				{
 					GetExtension().ClearControlsRecursive(comboBoxProfile1);
 
@@ -651,8 +651,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		}
 		private void OnConfigurationChanged(object sender, EventArgs e)
 		{
-			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetWallAssembly();
-			Model.Connection connection = GetExtension().GetCoreEngine().GetConnection();
+			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
+			Model.Connection connection = GetExtension().GetCoreEngine().GetCurrentConnection();
 			if (wallAssembly == null || connection == null) return;
 
 			connection.Index = comboBoxImageConfiguration.SelectedIndex;
@@ -661,8 +661,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		}
 		private void OnProfileChanged(object sender, EventArgs e)
 		{
-			Model.Connection connection = GetExtension().GetCoreEngine().GetConnection();
-			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetWallAssembly();
+			Model.Connection connection = GetExtension().GetCoreEngine().GetCurrentConnection();
+			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
 			int index = comboBoxProfile1.SelectedIndex;
 
 			if (wallAssembly == null || connection == null || 
@@ -677,7 +677,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		}
 		private void OnMaterialChanged(object sender, EventArgs e)
 		{
-			Model.Connection connection = GetExtension().GetCoreEngine().GetConnection();
+			Model.Connection connection = GetExtension().GetCoreEngine().GetCurrentConnection();
 
 			int index = comboBoxMaterial1.SelectedIndex;
 
@@ -687,9 +687,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		}
 		private void OnRotateChanged(object sender, EventArgs e)
 		{
-			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetWallAssembly();
+			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
 
-			Model.Connection connection = GetExtension().GetCoreEngine().GetConnection();
+			Model.Connection connection = GetExtension().GetCoreEngine().GetCurrentConnection();
 			if (connection == null) return;
 
 			connection.Section.IsRotated = checkBoxRotate1.Checked;
@@ -698,8 +698,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		}
 		private void OnUnitObjectOk(Controls.Common.IUnitObject unitObject)
 		{
-			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetWallAssembly();
-			Model.Connection connection = GetExtension().GetCoreEngine().GetConnection();
+			Model.WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
+			Model.Connection connection = GetExtension().GetCoreEngine().GetCurrentConnection();
 			if (wallAssembly == null || connection == null || !Visible) return;
 
 			Controls.Forms.REXEditBox editBox = unitObject as Controls.Forms.REXEditBox;
@@ -730,9 +730,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		{
 			wallAssembly.Generate();
 
-			GetExtension().GetMainDialog().RefreshTree();
-			GetExtension().GetMainDialog().RefreshPreview();
-			GetExtension().GetMainDialog().RefreshReport();
+			GetExtension().GetMainDialog().UpdateHighlights();
+			GetExtension().GetMainDialog().UpdateCamera();
+			GetExtension().GetMainDialog().Redraw();
 		}
 		private void AttachEvents()
 		{

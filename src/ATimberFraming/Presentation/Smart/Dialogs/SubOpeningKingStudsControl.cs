@@ -80,7 +80,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
     {
       DetachEvents();
 
-      Opening o = ((StudFramingExtension)ThisExtension).GetCoreEngine().GetActiveOpening();
+      Opening o = ((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening();
       FillConfigurationImages(o);
       bool aPlaced = o != null && AreSelectedOpeningsSameType();
       ((StudFramingExtension)ThisExtension).SetEnabledRecursive(this, aPlaced);
@@ -95,7 +95,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
         ((StudFramingExtension)ThisExtension).DFM.SetDataBase(offsetUnitName, o.KingOffset);
 
-        if (((StudFramingExtension)ThisExtension).GetCoreEngine().UseUserSections())
+        if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetUseRexFamilies())
         {
           ((StudFramingExtension)ThisExtension).ClearControlsRecursive(comboBoxProfile);
           ((StudFramingExtension)ThisExtension).SetEnabledRecursive(comboBoxProfile, false);
@@ -125,7 +125,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
     void comboBoxImageConfiguration_SelectedIndexChanged(object sender, EventArgs e)
     {
-      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetActiveOpening() == null)
+      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null)
         return; //no opening is selected, yet
 
       foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
@@ -141,7 +141,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
     {
       int idx = comboBoxProfile.SelectedIndex;
 
-      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetActiveOpening() == null || idx < 0 || idx >= ((StudFramingExtension)ThisExtension).GetCoreEngine().GetSections().Count)
+      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null || idx < 0 || idx >= ((StudFramingExtension)ThisExtension).GetCoreEngine().GetSections().Count)
         return; //no opening is selected, yet
 
       foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
@@ -161,7 +161,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
     {
       int idx = comboBoxMaterial.SelectedIndex;
 
-      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetActiveOpening() == null || idx < 0)
+      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null || idx < 0)
         return; //no opening is selected, yet
 
       foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
@@ -174,7 +174,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
     void checkBoxRotate_CheckedChanged(object sender, EventArgs e)
     {
-      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetActiveOpening() == null)
+      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null)
         return;
 
       foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
@@ -187,7 +187,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
     void DFM_ControlUnitObjectOk(REX.Controls.Common.IUnitObject ThisO)
     {
-      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetActiveOpening() == null || !Visible)
+      if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null || !Visible)
         return;
 
       REXEditBox el = ThisO as REXEditBox;
@@ -236,10 +236,10 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
     private bool AreSelectedOpeningsSameType()
     {
-      bool ret = ((StudFramingExtension)ThisExtension).GetCoreEngine().GetActiveOpening() != null;
+      bool ret = ((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() != null;
       if (ret)
       {
-        OpeningType t = ((StudFramingExtension)ThisExtension).GetCoreEngine().GetActiveOpening().Type;
+        OpeningType t = ((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening().Type;
         foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
         {
           ret &= (op.Type == t);
@@ -263,9 +263,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
     private void RefreshDialog()
     {
-        ((StudFramingExtension)ThisExtension).GetMainDialog().UpdateModelView();
-        ((StudFramingExtension)ThisExtension).GetMainDialog().UpdatePreview();
-        ((StudFramingExtension)ThisExtension).GetMainDialog().UpdateResults();
+        ((StudFramingExtension)ThisExtension).GetMainDialog().UpdateHighlights();
+        ((StudFramingExtension)ThisExtension).GetMainDialog().UpdateCamera();
+        ((StudFramingExtension)ThisExtension).GetMainDialog().Redraw();
     }
 
     private void AttachEvents()

@@ -85,7 +85,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             /* unsubscribe the events so as to prevent infinite loops */
             UnsubscribeToEvents();
 
-            WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetCurrentAssembly();
+            WallAssembly wallAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
             FillImageConfigurationList(wallAssembly);
 
             bool wallAvailable = wallAssembly != null && !wallAssembly.IsReadOnly;
@@ -102,7 +102,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 comboBoxImageConfiguration.SelectedIndex = wallAssembly.LRConnections[1].Index;
                 comboBoxMaterial.SelectedItem = wallAssembly.RightMaterial.Name;
                 GetExtension().DFM.SetDataBase(REXUnitOffset, wallAssembly.RightOffset);
-                if (GetExtension().GetCoreEngine().SubStudsIsVisible())
+                if (GetExtension().GetCoreEngine().GetUseRexFamilies())
                 {
                     GetExtension().ClearControlsRecursive(comboBoxProfile);
                     GetExtension().SetEnabledRecursive(comboBoxProfile, false);
@@ -112,7 +112,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 {
                     GetExtension().SetEnabledRecursive(rexEditBoxHeight, false);
                     GetExtension().SetEnabledRecursive(rexEditBoxWidth, false);
-                    Section s = GetExtension().GetCoreEngine().SectionsRight()[wallAssembly.RightSection.Index];
+                    Section s = GetExtension().GetCoreEngine().GetSections()[wallAssembly.RightSection.Index];
                     wallAssembly.RightSection = new Section(s) { IsRotated = wallAssembly.RightSection.IsRotated };
                     comboBoxProfile.SelectedIndex = wallAssembly.RightSection.Index;
                 }
@@ -145,11 +145,11 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </summary>
         private void OnComboBoxImageConfigurationIndexChanged(object sender, EventArgs e)
         {
-            if (GetExtension().GetCoreEngine().GetCurrentAssembly() == null)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
                 return;
 
             // Modify all assemblies
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedAssemblies())
+            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
             {
                 wallAssembly.LRConnections[1].Index = comboBoxImageConfiguration.SelectedIndex;
                 UpdateAssembly(wallAssembly);
@@ -164,13 +164,13 @@ namespace REX.ATimberFraming.Resources.Dialogs
         private void OnComboBoxProfileIndexChanged(object sender, EventArgs e)
         {
             int index = this.comboBoxProfile.SelectedIndex;
-            if (GetExtension().GetCoreEngine().GetCurrentAssembly() == null || index < 0 || index > GetExtension().GetCoreEngine().SectionsRight().Count)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null || index < 0 || index > GetExtension().GetCoreEngine().GetSections().Count)
                 return;
 
             // Modify all assemblies
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedAssemblies())
+            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
             {
-                wallAssembly.RightSection = new Section(GetExtension().GetCoreEngine().SectionsRight()[this.comboBoxProfile.SelectedIndex]);
+                wallAssembly.RightSection = new Section(GetExtension().GetCoreEngine().GetSections()[this.comboBoxProfile.SelectedIndex]);
                 wallAssembly.RightSection.IsRotated = checkBoxRotate1.Checked;
                 GetExtension().DFM.SetDataBase(REXUnitHeight, wallAssembly.RightSection.rHeight);
                 GetExtension().DFM.SetDataBase(REXUnitWidth, wallAssembly.RightSection.rWidth);
@@ -188,11 +188,11 @@ namespace REX.ATimberFraming.Resources.Dialogs
         private void OnComboBoxMaterialIndexChanged(object sender, EventArgs e)
         {
             int index = this.comboBoxMaterial.SelectedIndex;
-            if (GetExtension().GetCoreEngine().GetCurrentAssembly() == null || index < 0 || index >= GetExtension().GetCoreEngine().Materials().Count)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null || index < 0 || index >= GetExtension().GetCoreEngine().GetMaterialNames().Count)
                 return;
 
             // Modify all assemblies
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedAssemblies())
+            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
             {
                 wallAssembly.RightMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
             }
@@ -204,11 +204,11 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </summary>
         private void OnCheckBoxRotateCheckedChanged(object sender, EventArgs e)
         {
-            if (GetExtension().GetCoreEngine().GetCurrentAssembly() == null)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
                 return;
 
             // Modify all assemblies
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedAssemblies())
+            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
             {
                 wallAssembly.RightSection.IsRotated = checkBoxRotate1.Checked;
                 UpdateAssembly(wallAssembly);
@@ -222,7 +222,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </summary>
         private void OnControlUnitObjectOk(IUnitObject control)
         {
-            if (GetExtension().GetCoreEngine().GetCurrentAssembly() == null || !this.Visible)
+            if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null || !this.Visible)
                 return;
 
             REXEditBox r = control as REXEditBox;
@@ -233,7 +233,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             double value;
             // Modify all assemblies
 
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedAssemblies())
+            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
             {
                 if (rexEditBoxHeight == r)
                 {
@@ -315,9 +315,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </summary>
         private void UpdateWindows()
         {
-            GetExtension().GetMainDialog().UpdateFormFields();
-            GetExtension().GetMainDialog().UpdateLeftSubStud();
-            GetExtension().GetMainDialog().UpdateMiddleSubStud();
+            GetExtension().GetMainDialog().UpdateHighlights();
+            GetExtension().GetMainDialog().UpdateCamera();
+            GetExtension().GetMainDialog().Redraw();
         }
 
         /// <summary>
@@ -328,7 +328,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             bool equal = wallAssembly != null;
             if (equal)
             {
-                foreach (WallAssembly current in GetExtension().GetMainDialog().GetSelectedAssemblies())
+                foreach (WallAssembly current in GetExtension().GetMainDialog().GetSelectedWalls())
                 {
                     equal &= current.LRConnections[1].Type == wallAssembly.LRConnections[1].Type;
                     if (!equal)
@@ -343,8 +343,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </summary>
         private void FillGenericLists()
         {
-            comboBoxProfile.Items.AddRange(GetExtension().GetCoreEngine().SectionsName().ToArray());
-            comboBoxMaterial.Items.AddRange(GetExtension().GetCoreEngine().Materials().ToArray());
+            comboBoxProfile.Items.AddRange(GetExtension().GetCoreEngine().GetSectionNames().ToArray());
+            comboBoxMaterial.Items.AddRange(GetExtension().GetCoreEngine().GetMaterialNames().ToArray());
         }
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             if (wallAssembly == null)
                 return;
             comboBoxImageConfiguration.SetImageList(GetExtension().GetDataStore().RightIcons[wallAssembly.LRConnections[1].Type]);
-            int count = comboBoxImageConfiguration.GetImages().Images.Count;
+            int count = comboBoxImageConfiguration.GetImageList().Images.Count;
             for (int i = 0; i < count; i++)
             {
                 comboBoxImageConfiguration.Items.Add(new ImageComboItem(i));

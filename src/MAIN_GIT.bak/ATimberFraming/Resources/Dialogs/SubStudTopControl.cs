@@ -14,6 +14,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
+    using Panel = System.Windows.Forms.Panel;
 
     public class SubStudTopControl : REXExtensionControl
     {
@@ -120,7 +121,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             if (this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null)
             {
                 this.DetachEvents();
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWallAssemblies())
+                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
                 {
                     assembly.TopConfigurationIdx = this.comboBoxImageConfiguration.SelectedIndex;
                     Regenerate(assembly);
@@ -137,7 +138,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             int selectedIndex = this.comboBoxProfile1.SelectedIndex;
             if ((this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null) && ((selectedIndex >= 0) && (selectedIndex < this.GetHost().GetCoreEngine().GetSections().Count)))
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWallAssemblies())
+                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
                 {
                     assembly.TopSection.First = new Section(this.GetHost().GetCoreEngine().GetSections()[this.comboBoxProfile1.SelectedIndex]);
                     assembly.TopSection.First.IsRotated = this.checkBoxRotate1.Checked;
@@ -154,7 +155,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             int selectedIndex = this.comboBoxMaterial1.SelectedIndex;
             if ((this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null) && ((selectedIndex >= 0) && (selectedIndex < this.GetHost().GetCoreEngine().GetMaterialNames().Count)))
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWallAssemblies())
+                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
                 {
                     assembly.TopMaterial1 = new Material(this.comboBoxMaterial1.SelectedItem.ToString());
                 }
@@ -166,7 +167,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             int selectedIndex = this.comboBoxProfile2.SelectedIndex;
             if ((this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null) && ((selectedIndex >= 0) && (selectedIndex < this.GetHost().GetCoreEngine().GetSections().Count)))
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWallAssemblies())
+                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
                 {
                     assembly.TopSection.Second = new Section(this.GetHost().GetCoreEngine().GetSections()[this.comboBoxProfile2.SelectedIndex]);
                     assembly.TopSection.Second.IsRotated = this.checkBoxRotate2.Checked;
@@ -183,7 +184,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             int selectedIndex = this.comboBoxMaterial2.SelectedIndex;
             if ((this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null) && ((selectedIndex >= 0) && (selectedIndex < this.GetHost().GetCoreEngine().GetMaterialNames().Count)))
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWallAssemblies())
+                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
                 {
                     assembly.TopMaterial2 = new Material(this.comboBoxMaterial2.SelectedItem.ToString());
                 }
@@ -194,7 +195,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         {
             if (this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null)
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWallAssemblies())
+                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
                 {
                     assembly.TopSection.First.IsRotated = this.checkBoxRotate1.Checked;
                     Regenerate(assembly);
@@ -207,7 +208,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         {
             if (this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null)
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWallAssemblies())
+                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
                 {
                     assembly.TopSection.Second.IsRotated = this.checkBoxRotate2.Checked;
                     Regenerate(assembly);
@@ -230,7 +231,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                     REXEditBox height2Box = this.rexEditBoxHeight2;
                     REXEditBox width2Box = this.rexEditBoxWidth2;
                     REXEditBox offsetBox = this.rexEditBoxOffset;
-                    foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWallAssemblies())
+                    foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
                     {
                         double dataBase;
                         REXEditBox current = editBox;
@@ -314,7 +315,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             if (visible)
             {
                 WallAssembly assembly = this.GetHost().GetCoreEngine().GetCurrentWallAssembly();
-                if (this.GetHost().GetCoreEngine().UsesCustomSections())
+                if (this.GetHost().GetCoreEngine().GetUseRexFamilies())
                 {
                     this.GetHost().ClearControlsRecursive(this.comboBoxProfile1);
                     this.GetHost().SetEnabledRecursive(this.comboBoxProfile1, false);
@@ -357,9 +358,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
         private void RefreshMainDialog()
         {
-            this.GetHost().GetMainDialog().UpdatePreview();
-            this.GetHost().GetMainDialog().UpdateList();
-            this.GetHost().GetMainDialog().UpdateResults();
+            this.GetHost().GetMainDialog().UpdateHighlights();
+            this.GetHost().GetMainDialog().UpdateCamera();
+            this.GetHost().GetMainDialog().Redraw();
         }
 
         private void AttachEvents()

@@ -1,9 +1,4 @@
-using REX.ATimberFraming.XML;
 using Autodesk.Revit.DB;
-using REX.Common.REX.Engine;
-using REX.Geometry;
-using REX.ATimberFraming.Model.Utils;
-using REX.Common.Geometry.GEngine;
 using Autodesk.Revit.DB.Structure;
 
 namespace REX.ATimberFraming.Model

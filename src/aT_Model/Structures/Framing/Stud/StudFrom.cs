@@ -1,8 +1,3 @@
-using REX.ATimberFraming.XML;
-using REX.Geometry;
-using REX.Common.Geometry.GEngine;
-using REX.Common.REX.Engine;
-using REX.Geometry.Operations;
 
 namespace REX.ATimberFraming.Model
 {

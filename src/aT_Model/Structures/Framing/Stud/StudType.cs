@@ -1,11 +1,5 @@
 using System;
-using REX.Geometry;
-using REX.Common.Geometry.GEngine;
-using REX.ATimberFraming.XML;
-using REX.Common.REX.Engine;
-using REX.Geometry.Operations;
 using REX.Common;
-using REX.ATimberFraming.Model.Utils;
 
 namespace REX.ATimberFraming.Model
 {

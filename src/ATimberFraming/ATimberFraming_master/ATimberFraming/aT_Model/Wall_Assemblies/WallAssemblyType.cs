@@ -1,7 +1,5 @@
 using Autodesk.Revit.DB;
 using REX.Common;
-using REX.ATimberFraming.XML;
-using REX.Common.REX.Engine;
 
 namespace REX.ATimberFraming.Model
 {

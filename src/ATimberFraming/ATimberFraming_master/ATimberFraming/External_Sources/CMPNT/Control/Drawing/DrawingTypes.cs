@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using REX.Geometry;
 
 namespace REX.Common.Engine.Controls
 {

@@ -1,9 +1,4 @@
-using REX.ATimberFraming.XML;
-using REX.Common.REX.Engine;
-using REX.Geometry;
-using REX.Common.Geometry.GEngine;
 using Autodesk.Revit.DB;
-using REX.ATimberFraming.Model.Utils;
 
 namespace REX.ATimberFraming.Model
 {

@@ -1,6 +1,4 @@
 using System;
-using REX.Geometry;
-using REX.Model;
 
 namespace REX.ATimberFraming
 {

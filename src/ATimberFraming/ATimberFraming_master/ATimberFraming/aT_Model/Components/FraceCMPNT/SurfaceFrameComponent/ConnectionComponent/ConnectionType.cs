@@ -1,9 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Autodesk.Revit.DB;
-using REX.ATimberFraming.XML;
-using REX.Common.REX.Engine;
-using REX.Common.Geometry.GEngine;
 using REX.Common;
 using REX.ATimberFraming.Model;
 
