@@ -12,6 +12,8 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("REX.ATimberFraming.Tests")]
+
 namespace RevitHost
 {
     /// <summary>
@@ -37,7 +39,7 @@ namespace RevitHost
         #endregion
 
         [STAThread]
-        private static int Main(string[] args)
+        internal static int Main(string[] args)
         {
             if (args.Length == 0)
             {
@@ -67,7 +69,7 @@ namespace RevitHost
         /// <summary>
         ///     Builds the document from the model file; every element keeps the id the file gives it.
         /// </summary>
-        private static Document Load(string path)
+        internal static Document Load(string path)
         {
             var doc = new Document();
             var create = new Autodesk.Revit.ApplicationServices.Application().Create;
