@@ -204,7 +204,7 @@ namespace RevitHost
             StorageType.Double => p.AsDouble() == 0.0 ? null : p.AsDouble().ToString("R", Inv),
             StorageType.Integer => p.AsInteger() == 0 ? null : p.AsInteger().ToString(Inv),
             StorageType.ElementId => (p.AsElementId()?.IntegerValue ?? -1) == -1 ? null : p.AsElementId().IntegerValue.ToString(Inv),
-            _ => p.AsString()
+            _ => string.IsNullOrEmpty(p.AsString()) ? null : p.AsString()
         };
 
         #endregion

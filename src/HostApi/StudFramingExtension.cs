@@ -49,7 +49,8 @@ namespace HostApi
             }
             base.OnCreate();
             SetCoreEngine(new global::rBwjoIpF1VW5a73aSK.CoreEngine(this));
-            if (GetCoreEngine().PrepareData() && base.System.SystemBase.Errors.Is) 
+            GetCoreEngine().PrepareData();
+            if (base.System.SystemBase.Errors.Is) 
             {
                 base.System.SystemBase.Errors.Show(true, GetWindowForParent());
                 base.System.SystemBase.Errors.Clear();
@@ -572,6 +573,7 @@ namespace HostApi
         {
             if (a)
             {
+                foreach (var item in data.OldStuds.StudInfoIds) previousData.OldStuds.Add_StudInfoId(item.Key, item.Value);
                 data = previousData;
             }
             else

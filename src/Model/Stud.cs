@@ -300,7 +300,7 @@ namespace REX.ATimberFraming.Model
 		// local coords
 		public override bool OnLoad(ref System.IO.BinaryReader Data, long Version)
 		{
-			Type = (StudType)Data.ReadInt16();
+			Type = (StudType)Data.ReadInt32();
 		
 			double sMidPntX = Data.ReadDouble();
 			double sMidPntZ = Data.ReadDouble();
@@ -319,7 +319,7 @@ namespace REX.ATimberFraming.Model
 		
 		public override bool OnSave(ref System.IO.BinaryWriter Data, long Version)
 		{
-			Data.Write((Int16)Type);
+			Data.Write((Int32)Type);
 			
 			Data.Write((double)_StartMidPoint.X);
 			Data.Write((double)_StartMidPoint.Z);

@@ -423,6 +423,7 @@ namespace TimberFramingView
 			this.hoveredOpening=null;
 			if (this.hoveredWall != null && e.Button==MouseButtons.None)
 				this.hoveredOpening = this.hoveredWall.TestRayOnOpenings(this.rayOrigin, this.rayDirection);
+			this.UpdateHighlights();
 			this.Redraw();
 		}
 		
@@ -567,6 +568,7 @@ namespace TimberFramingView
 					{
 						var coreEngine = this.GetExtension().GetCoreEngine();
 						REX.ATimberFraming.Model.WallAssembly firstWall = this.GetExtension().GetCoreEngine().GetFloor().WallAssemblies.FirstItem;
+						if (firstWall == null) break;
 						this.SetCurrentWall(firstWall);
 						coreEngine.SetCurrentWallAssembly(firstWall);
 					}

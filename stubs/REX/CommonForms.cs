@@ -32,7 +32,7 @@ namespace REX.Common
             AddButton("buttonCancel", "Cancel", CancelExtension);
             AddButton("buttonRun", "Run", RunExtension);
             AddButton("buttonClear", "Clear", ClearExtension);
-            var dialogPanel = new Panel { Dock = DockStyle.Left, Width = 470 };
+            var dialogPanel = new Panel { Dock = DockStyle.Left, Width = 530 };
             dialogPanel.Controls.Add(tabs);
             Controls.Add(viewPanel);
             Controls.Add(dialogPanel);

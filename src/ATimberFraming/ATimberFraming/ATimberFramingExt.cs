@@ -195,6 +195,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
                 if (rvt_Wall!=null)
                 {
                     //  Load all host parameter into the host
+                    SetCurrentWallAssembly(GetFloor().WallAssemblies[GetWallIds().BinarySearch(int_Id)]);
                     if (!LoadFromHost(rvt_Wall))
                         return false;
                     //

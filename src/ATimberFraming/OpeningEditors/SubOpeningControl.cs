@@ -34,6 +34,7 @@ namespace OpeningEditors
             this.GetWallExtension().DFM.AddUnitObject(this.rexEditBoxLength, this.MainString, EUnitType.Dimensions_StructureDim, 1);
             this.GetWallExtension().DFM.AddUnitObject(this.rexEditBoxPositionX, this.PositionX, EUnitType.Dimensions_StructureDim, 1);
             this.GetWallExtension().DFM.AddUnitObject(this.rexEditBoxPositionY, this.PositionZ, EUnitType.Dimensions_StructureDim, 1);
+            this.rexEditBoxHeight.ReadOnly = this.rexEditBoxLength.ReadOnly = this.rexEditBoxPositionX.ReadOnly = this.rexEditBoxPositionY.ReadOnly = true;
         }
         internal HostApi.StudFramingExtension GetWallExtension()
         {

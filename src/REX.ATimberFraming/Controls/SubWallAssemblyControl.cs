@@ -45,6 +45,7 @@ namespace WallAssemblyControls
 			GetExtension().DFM.AddUnitObject( _EditBoxLength, strLength, EUnitType.UT_Length, 1 );
 			GetExtension().DFM.AddUnitObject( _EditBoxThickness, strThickness, EUnitType.UT_Length, 1 );
 			GetExtension().DFM.AddUnitObject( _EditBoxThicknessCore, strThicknessCore, EUnitType.UT_Length, 1 );
+			_EditBoxHeight.ReadOnly = _EditBoxLength.ReadOnly = _EditBoxThickness.ReadOnly = _EditBoxThicknessCore.ReadOnly = true;
 
 			// Attach Event Handlers to the Controls
 			_ComboBoxName.SelectedIndexChanged += HandleComboBoxNameChanged;

@@ -35,6 +35,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
             InitializeComponent();
             Dock = DockStyle.Fill;
+            groupBox2.Visible = false;
 
             fillComboBox();
 

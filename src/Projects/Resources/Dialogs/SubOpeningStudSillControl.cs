@@ -80,6 +80,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			InitializeComponent();
 
 			Dock = DockStyle.Fill;
+			groupBox2.Visible = false;
 
 			InitializeItems();
 
@@ -301,7 +302,6 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 		private void InitializeItems()
 		{
-			groupBox1.Text = GetExtension().GetOpeningKingStudsControl().comboBoxImageConfiguration.Text;
 
 			// images
 			comboBoxImageConfiguration.Items.Clear();

@@ -322,7 +322,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
     private System.Windows.Forms.Label labelOffset;
     private REX.Controls.Forms.REXEditBox rexEditBoxOffset;
     private System.Windows.Forms.Label labelConfiguration;
-    internal ImageComboBox comboBoxImageConfiguration;
+    private ImageComboBox comboBoxImageConfiguration;
     internal System.Windows.Forms.GroupBox groupBoxProfile;
     private REX.Controls.Forms.REXComboBox comboBoxMaterial;
     private REX.Controls.Forms.REXComboBox comboBoxProfile;
