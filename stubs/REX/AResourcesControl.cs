@@ -31,7 +31,6 @@ namespace Autodesk.Common.AResourcesControl
         {
             this.assembly = assembly;
             this.modelName = modelName;
-            language = languageId;
             cultureName = CultureName(languageId);
             Load();
         }
@@ -67,8 +66,7 @@ namespace Autodesk.Common.AResourcesControl
         /// </summary>
         protected long LanguageId
         {
-            get => language;
-            set { language = value; cultureName = CultureName(value); }
+            set => cultureName = CultureName(value);
         }
 
         private static string CultureName(long id)
@@ -83,7 +81,6 @@ namespace Autodesk.Common.AResourcesControl
         private readonly Assembly assembly;
         private readonly string modelName;
         private string cultureName;
-        private long language;
         private readonly List<ResourceSet> sets = new List<ResourceSet>();
     }
 
@@ -99,7 +96,6 @@ namespace Autodesk.Common.AResourcesControl
         /// </summary>
         public long Language
         {
-            get => LanguageId;
             set => LanguageId = value;
         }
     }

@@ -267,8 +267,8 @@ namespace REX.Common
         public long VersionCurrent { get; set; }
         /// <summary>Version of the data last loaded.</summary>
         public long VersionLoaded { get; private set; }
-        /// <summary>What the data holds (Wall unless set).</summary>
-        public DataMode Mode { get; set; }
+        /// <summary>What the data holds (Wall).</summary>
+        public DataMode Mode { get; }
 
         /// <summary>Sets the default values.</summary>
         public void SetDefaults()

@@ -80,7 +80,7 @@ namespace REX.Common
         /// <summary>Loads the data saved on the host element into the extension's data; false when it has none.</summary>
         public bool LoadFromHost(Element host)
         {
-            string text = Find(host, DataName)?.AsString();
+            string text = host.get_Parameter(DataName)?.AsString();
             if (string.IsNullOrEmpty(text) || !extension.OnDataLoad())
                 return false;
             bool loaded = extension.GetData().Load(Convert.FromBase64String(text));
@@ -91,7 +91,7 @@ namespace REX.Common
         /// <summary>Removes the extension's data from the host element.</summary>
         public void RemoveFromHost(Element host)
         {
-            Find(host, DataName)?.Set("");
+            host.get_Parameter(DataName)?.Set("");
         }
 
         /// <summary>Names of the extensions whose data or generated elements the element carries.</summary>
@@ -119,13 +119,13 @@ namespace REX.Common
         /// <summary>The id of the host the element was generated for, or -1.</summary>
         public int GetHostId(Element element)
         {
-            return Find(element, HostIdName)?.AsInteger() ?? -1;
+            return element.get_Parameter(HostIdName)?.AsInteger() ?? -1;
         }
 
         /// <summary>Whether the element's REX parameters were written on it, copied or pasted.</summary>
         public REXParameter.ParameterState State(Element element)
         {
-            Parameter parameter = Find(element, ElementIdName);
+            Parameter parameter = element.get_Parameter(ElementIdName);
             if (parameter == null)
                 return REXParameter.ParameterState.None;
             int id = parameter.AsInteger();
@@ -138,14 +138,6 @@ namespace REX.Common
         private static void Mark(Element element)
         {
             element.AddParameter(ElementIdName, StorageType.Integer).Set(element.Id.IntegerValue);
-        }
-
-        private static Parameter Find(Element element, string name)
-        {
-            foreach (Parameter parameter in element.Parameters)
-                if (parameter.Definition.Name == name)
-                    return parameter;
-            return null;
         }
     }
 }

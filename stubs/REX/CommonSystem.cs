@@ -165,21 +165,15 @@ namespace REX.Common
 
         public REXLayoutItem(LayoutType type, string name, string group, string description, REXUI.SetupOptions options, Control dialog, Control view, Image image)
         {
-            Type = type;
             Name = name;
-            Group = group;
             Description = description;
-            Options = options;
             Dialog = dialog;
             View = view;
             Image = image;
         }
 
-        public LayoutType Type { get; }
         public string Name { get; }
-        public string Group { get; }
         public string Description { get; }
-        public REXUI.SetupOptions Options { get; }
         public Control Dialog { get; }
         public Control View { get; }
         public Image Image { get; }

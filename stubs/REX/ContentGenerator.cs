@@ -35,14 +35,9 @@ namespace REX.ContentGenerator.Families
     /// </summary>
     public class REXFamilyType_ParamSection
     {
-        internal REXFamilyType_ParamSection(EElementType element, EMaterial material)
-        {
-            ElementType = element;
-            Material = material;
-        }
+        internal REXFamilyType_ParamSection(EElementType element) => ElementType = element;
 
         public EElementType ElementType { get; }
-        public EMaterial Material { get; }
         public string TypeName { get; set; }
         public REXSectionParameters Parameters { get; } = new REXSectionParameters();
     }
@@ -59,7 +54,7 @@ namespace REX.ContentGenerator.Converters
         /// The parametric section template for structural members, or null for another category.
         /// </summary>
         public object GetFamilyTemplate(EElementType element, EMaterial material, ECategoryType category) =>
-            category == ECategoryType.Structural ? new REXFamilyType_ParamSection(element, material) : null;
+            category == ECategoryType.Structural ? new REXFamilyType_ParamSection(element) : null;
     }
 
     /// <summary>

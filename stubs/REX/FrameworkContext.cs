@@ -95,8 +95,8 @@ namespace Autodesk.REX.Framework
     /// <summary>A command sent to the extension.</summary>
     public class REXCommand
     {
-        public REXCommandType Command { get; set; }
-        public object CommandObject { get; set; }
+        public REXCommandType Command { get; }
+        public object CommandObject { get; }
     }
 
     /// <summary>An event sent to the extension.</summary>

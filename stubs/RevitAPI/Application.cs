@@ -126,7 +126,7 @@ namespace Autodesk.Revit.Creation
 
         public Line NewLineBound(XYZ start, XYZ end) => new Line(start, end);
         public Line NewLine(XYZ p, XYZ q, bool bound) => new Line(p, q);
-        public Plane NewPlane(XYZ normal, XYZ origin) => new Plane(normal, origin);
+        public Plane NewPlane(XYZ normal, XYZ origin) => new Plane();
     }
 
     /// <summary>
@@ -144,7 +144,7 @@ namespace Autodesk.Revit.Creation
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, Autodesk.Revit.DB.Structure.StructuralType type) =>
             document.AddElement(new FamilyInstance(location, symbol, level));
 
-        public ModelCurve NewModelCurve(Curve curve, SketchPlane plane) => document.AddElement(new ModelCurve(curve, plane));
-        public SketchPlane NewSketchPlane(Plane plane) => document.AddElement(new SketchPlane(plane));
+        public ModelCurve NewModelCurve(Curve curve, SketchPlane plane) => document.AddElement(new ModelCurve(curve));
+        public SketchPlane NewSketchPlane(Plane plane) => document.AddElement(new SketchPlane());
     }
 }

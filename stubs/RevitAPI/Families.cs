@@ -97,9 +97,7 @@ namespace Autodesk.Revit.DB
     /// </summary>
     public class SketchPlane : Element
     {
-        internal SketchPlane(Plane plane) : base("Sketch Plane") => Plane = plane;
-
-        public Plane Plane { get; }
+        internal SketchPlane() : base("Sketch Plane") { }
     }
 
     /// <summary>
@@ -107,13 +105,7 @@ namespace Autodesk.Revit.DB
     /// </summary>
     public class ModelCurve : Element
     {
-        internal ModelCurve(Curve curve, SketchPlane plane) : base("Model Lines")
-        {
-            Location = new LocationCurve(curve);
-            SketchPlane = plane;
-        }
-
-        public SketchPlane SketchPlane { get; }
+        internal ModelCurve(Curve curve) : base("Model Lines") => Location = new LocationCurve(curve);
     }
 }
 
@@ -124,7 +116,6 @@ namespace Autodesk.Revit.DB.Structure
     /// </summary>
     public enum StructuralType
     {
-        NonStructural,
         Beam
     }
 }

@@ -73,7 +73,7 @@ namespace Autodesk.Revit.DB
         /// </summary>
         public abstract IList<XYZ> Tessellate();
 
-        internal abstract Curve Rotated(XYZ origin, XYZ axis, double angle);
+        internal abstract Curve Rotated(Line axis, double angle);
     }
 
     /// <summary>
@@ -91,22 +91,15 @@ namespace Autodesk.Revit.DB
 
         public override XYZ get_EndPoint(int index) => index == 0 ? start : end;
         public override IList<XYZ> Tessellate() => new List<XYZ> { start, end };
-        internal override Curve Rotated(XYZ origin, XYZ axis, double angle) => new Line(Location.Rotate(start, origin, axis, angle), Location.Rotate(end, origin, axis, angle));
+        internal override Curve Rotated(Line axis, double angle) => new Line(Location.Rotate(start, axis, angle), Location.Rotate(end, axis, angle));
     }
 
     /// <summary>
-    ///     A plane through an origin.
+    ///     A plane (sketch planes are made on it; nothing reads it back).
     /// </summary>
     public class Plane
     {
-        internal Plane(XYZ normal, XYZ origin)
-        {
-            Normal = normal;
-            Origin = origin;
-        }
-
-        public XYZ Normal { get; }
-        public XYZ Origin { get; }
+        internal Plane() { }
     }
 
     /// <summary>
@@ -117,11 +110,11 @@ namespace Autodesk.Revit.DB
         internal abstract bool Rotate(Line axis, double angle);
 
         /// <summary>
-        ///     Rotates a point about the axis through origin (Rodrigues' formula).
+        ///     Rotates a point about the axis line (Rodrigues' formula).
         /// </summary>
-        internal static XYZ Rotate(XYZ p, XYZ origin, XYZ axis, double angle)
+        internal static XYZ Rotate(XYZ p, Line axis, double angle)
         {
-            XYZ u = axis.Normalize(), v = p - origin;
+            XYZ origin = axis.get_EndPoint(0), u = (axis.get_EndPoint(1) - origin).Normalize(), v = p - origin;
             double c = Math.Cos(angle), s = Math.Sin(angle);
             return origin + v * c + u.CrossProduct(v) * s + u * (u.DotProduct(v) * (1 - c));
         }
@@ -147,8 +140,7 @@ namespace Autodesk.Revit.DB
 
         internal override bool Rotate(Line axis, double angle)
         {
-            XYZ origin = axis.get_EndPoint(0);
-            Curve = Curve.Rotated(origin, axis.get_EndPoint(1) - origin, angle);
+            Curve = Curve.Rotated(axis, angle);
             return true;
         }
     }
@@ -164,8 +156,7 @@ namespace Autodesk.Revit.DB
 
         internal override bool Rotate(Line axis, double angle)
         {
-            XYZ origin = axis.get_EndPoint(0);
-            Point = Rotate(Point, origin, axis.get_EndPoint(1) - origin, angle);
+            Point = Rotate(Point, axis, angle);
             return true;
         }
     }

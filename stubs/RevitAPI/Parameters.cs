@@ -6,7 +6,6 @@ namespace Autodesk.Revit.DB
     /// </summary>
     public enum StorageType
     {
-        None,
         Integer,
         Double,
         String,

@@ -38,8 +38,7 @@ namespace Autodesk.Revit.DB
     public enum WallKind
     {
         Basic,
-        Curtain,
-        Stacked
+        Curtain
     }
 
     /// <summary>
@@ -82,13 +81,9 @@ namespace Autodesk.Revit.DB
     /// </summary>
     public enum MaterialFunctionAssignment
     {
-        None,
         Structure,
-        Substrate,
-        Insulation,
         Finish1,
-        Finish2,
-        Membrane
+        Finish2
     }
 
     /// <summary>

@@ -151,10 +151,11 @@ namespace REX.ATimberFraming.Tests
             bool highlighted = false;
             Open(Host.Model(), ext =>
             {
+                var openings = ext.GetCoreEngine().GetFloor().WallAssemblies.SelectMany(w => w.Openings).ToList();
+                ext.GetCoreEngine().SetCurrentWallAssembly(ext.GetCoreEngine().GetFloor().WallAssemblies.First(w => w.Openings.Count > 0));
                 ext.GetMainDialog().SelectTab(1); // the current wall, seen from the front
                 Panel panel = ext.GetMainDialog().GetViewPanel();
                 MethodInfo move = typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
-                var openings = ext.GetCoreEngine().GetFloor().WallAssemblies.SelectMany(w => w.Openings).ToList();
                 for (int y = 0; y < panel.Height && !highlighted; y += 16)
                     for (int x = 0; x < panel.Width && !highlighted; x += 16)
                     {
