@@ -27,22 +27,8 @@ namespace REX.ATimberFraming.Tests
         /// <summary>
         ///     Starts the host on the model, lets <paramref name="look" /> see the extension once its form is open, then cancels.
         /// </summary>
-        private static string Open(string model, Action<StudFramingExtension> look)
-        {
-            Exception failure = null;
-            Action<REXExtensionForm> opened = f =>
-            {
-                try { look((StudFramingExtension)f.ThisExtension); }
-                catch (Exception e) { failure = e; }
-            };
-            REXExtensionForm.Opened += opened;
-            string output;
-            try { output = Host.Run(model, "cancel"); }
-            finally { REXExtensionForm.Opened -= opened; }
-            if (failure != null)
-                throw new Exception("while the form was open: " + failure.Message, failure);
-            return output;
-        }
+        private static string Open(string model, Action<StudFramingExtension> look) =>
+            Dialog.Run(model, "cancel", f => look((StudFramingExtension)f.ThisExtension));
 
         /// <summary>
         ///     A fresh room.model after a first Run: studs placed, data stored on the walls.
