@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using REX.ATimberFraming.View;
@@ -39,7 +38,7 @@ namespace REX.ATimberFraming.Model
         #region Properties
 
         /// <summary>The hosting wall assembly.</summary>
-        public WallAssembly Owner { get; set; }
+        public WallAssembly Owner { get; }
 
         /// <summary>Window or door.</summary>
         public OpeningType Type { get; set; }

@@ -57,7 +57,7 @@ namespace REX.ATimberFraming.Model
             NumIntStuds = 2;
             NumCripplesOver = NumCripplesBeneath = 1;
             IsTopFlat = true;
-            _Panels = new WallPanel[] { new WallPanel(_Orientation) { DrawFrontPanels = true }, new WallPanel(_Orientation) { DrawFrontPanels = false } };
+            GenerateWallPanels();
             UpdateTopSection();
             UpdateBottomSection();
             InitializeDrawingData();
@@ -108,7 +108,7 @@ namespace REX.ATimberFraming.Model
         public Connection[] LRConnections { get; set; }
 
         /// <summary>T and X junctions along the wall.</summary>
-        public Collection<Connection> TXConnections { get; private set; }
+        public Collection<Connection> TXConnections { get; }
 
         public Section LeftSection { get; set; }
         public Section RightSection { get; set; }
@@ -153,13 +153,13 @@ namespace REX.ATimberFraming.Model
         /// <summary>Generate horizontal blocking at the board joints.</summary>
         public bool IntHStudsExist { get; set; }
 
-        public Collection<Opening> Openings { get; private set; }
+        public Collection<Opening> Openings { get; }
 
         /// <summary>The generated studs.</summary>
-        public StudsCollection Studs { get; private set; }
+        public StudsCollection Studs { get; }
 
         /// <summary>The studs placed by the user, kept across Generate.</summary>
-        public StudsCollection FreeStuds { get; private set; }
+        public StudsCollection FreeStuds { get; }
 
         #endregion
 
@@ -676,10 +676,7 @@ namespace REX.ATimberFraming.Model
         public void InitializeDrawingData()
         {
             for (int i = 0; i < _Box.Length; i++)
-            {
-                if (_Box[i] == null)
-                    _Box[i] = new Point();
-            }
+                _Box[i] = new Point();
             GlobalCoords = _GlobalCoords;
         }
 
@@ -697,9 +694,7 @@ namespace REX.ATimberFraming.Model
 
         private IEnumerable<Frame> _Children()
         {
-            IEnumerable<Frame> panels = _Panels ?? new WallPanel[0];
-            return _Walls.Cast<Frame>().Concat(Studs ?? new StudsCollection()).Concat(FreeStuds ?? new StudsCollection())
-                .Concat(Openings ?? new Collection<Opening>()).Concat(panels);
+            return _Walls.Cast<Frame>().Concat(Studs).Concat(FreeStuds).Concat(Openings).Concat(_Panels);
         }
 
         public override bool GlobalCoords

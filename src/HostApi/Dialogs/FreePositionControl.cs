@@ -76,14 +76,6 @@ namespace StudPlacement
 
 			this.dataGridViewStuds.CellValueChanged += this.OnCellValueChanged;
 		}
-
-		/// <summary>
-		/// Reloads the grid after the current wall assembly changed.
-		/// </summary>
-		internal void RefreshContent()
-		{
-			this.Reload();
-		}
 		//-----------------------------------------------
 		#endregion
 
