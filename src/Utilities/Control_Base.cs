@@ -608,7 +608,7 @@ namespace TimberFramingView
 			point = new REX.ATimberFraming.Model.Point();
 			point.X = 0;
 			point.Y = this.viewPanel.Height;
-			while (point.X < 20 || point.Y > this.viewPanel.Height - 40)
+			while ((point.X < 20 || point.Y > this.viewPanel.Height - 40) && zoomFactor < 11) // at most 1000 steps
 			{
 				point.Set(this.currentWall.Position);
 				point.SwapYZ();

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using HostApi;
@@ -151,6 +152,23 @@ namespace REX.ATimberFraming.Tests
                     }
             });
             Assert.True(highlighted);
+        }
+
+        [Fact]
+        public void CurrentWallTabOpensInALowerWindow()
+        {
+            Exception failure = null;
+            var start = new Thread(() => // on its own thread, so that a hang fails the test instead of stalling the run
+            {
+                try { Open(Host.Model(), ext => { ext.GetMainDialog().FindForm().Height = 400; /* lower than at the first show */ ext.GetMainDialog().SelectTab(1); }); }
+                catch (Exception e) { failure = e; }
+            }) { IsBackground = true };
+            start.Start();
+            bool done = start.Join(TimeSpan.FromSeconds(60));
+            if (!done)
+                start.Abort(); // lets the dialog's finally blocks unhook it from the next tests
+            Assert.True(done, "the dialog hangs");
+            Assert.Null(failure);
         }
     }
 }
