@@ -191,11 +191,12 @@ internal sealed partial class CoreEngine : REXExtensionObject
             {
                 //
                 rvt_Wall = GetElement(int_Id) as Wall;
+                int int_Index = GetWallIds().BinarySearch(int_Id);
                 //
-                if (rvt_Wall!=null)
+                if (rvt_Wall!=null && int_Index >= 0)
                 {
                     //  Load all host parameter into the host
-                    SetCurrentWallAssembly(GetFloor().WallAssemblies[GetWallIds().BinarySearch(int_Id)]);
+                    SetCurrentWallAssembly(GetFloor().WallAssemblies[int_Index]);
                     if (!LoadFromHost(rvt_Wall))
                         return false;
                     //
