@@ -12,8 +12,9 @@ namespace REX.Common
 {
     /// <summary>
     /// The extension's unit-aware edit-box binder. A value is committed by Enter or by leaving the box: it is parsed
-    /// from display units, checked against the minimum and the user validator, and on success stored in base units
-    /// and announced by <see cref="ControlUnitObjectOk"/>; otherwise the box shows its error colour.
+    /// from display units, checked against the box's range (as shown), the minimum and the user validator, and on
+    /// success stored in base units and announced by <see cref="ControlUnitObjectOk"/>; otherwise the box shows its
+    /// error colour.
     /// </summary>
     public class REXDFM
     {
@@ -103,7 +104,8 @@ namespace REX.Common
             if (item.Unit == EUnitType.Integer)
                 display = Math.Round(display);
             double value = display / REXUnits.Scale(item.Unit, item.SubType);
-            if ((item.MinEnabled && value < item.Min) || (item.Valid != null && !item.Valid(value, item.Box)))
+            if ((item.MinEnabled && value < item.Min) || (item.Box.RangeMinCheck && display < item.Box.RangeMin) ||
+                (item.Box.RangeMaxCheck && display > item.Box.RangeMax) || (item.Valid != null && !item.Valid(value, item.Box)))
             {
                 MarkError(item);
                 return;
