@@ -36,6 +36,11 @@ namespace RevitHost
         private static readonly HashSet<string> Covered = new HashSet<string>
             { "Base Offset", "Top Offset", "Unconnected Height", "Width", "Height", "Material for Model Behavior", "Reference Level" };
 
+        /// <summary>
+        ///     Element kinds in the order the file writes them: each after the kinds its line names.
+        /// </summary>
+        private static readonly Type[] Kinds = { typeof(Level), typeof(Material), typeof(WallType), typeof(Wall), typeof(Family), typeof(FamilySymbol), typeof(FamilyInstance) };
+
         #endregion
 
         [STAThread]
@@ -135,13 +140,13 @@ namespace RevitHost
         }
 
         /// <summary>
-        ///     Writes the document back under the file's header comment: every element, its parameters, then the joins.
+        ///     Writes the document back under the file's header comment: every element (by kind), its parameters, then the joins.
         /// </summary>
         private static void Save(Document doc, string path)
         {
             var lines = File.ReadLines(path).TakeWhile(l => l.Trim().Length == 0 || l.TrimStart()[0] == '#').ToList();
             var joins = new List<string>();
-            foreach (Element e in doc.Elements)
+            foreach (Element e in doc.Elements.OrderBy(x => Array.FindIndex(Kinds, k => k.IsInstanceOfType(x))))
             {
                 string line = Line(e);
                 if (line == null)
