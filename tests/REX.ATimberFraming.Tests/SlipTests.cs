@@ -75,6 +75,40 @@ namespace REX.ATimberFraming.Tests
         }
 
         [Fact]
+        public void ClearPassesOverASelectedWallThatWasSkipped()
+        {
+            string model = Host.Model("\njoin 4 0 7", "\nwalltype 15 Curtain - C\nwall 16 15 1 0 2500 6000 2500 2700 0 0\njoin 4 0 7");
+            Assert.Contains("Result: Succeeded", Host.Run(model, "run"));
+            string output = Host.Run(model, "clear");
+            Assert.DoesNotContain("Error:", output);
+            Assert.Contains("0 studs", output);
+            Assert.All(Host.Load(model).Elements.OfType<Wall>(), w => Assert.Equal("", w.Parameters.SingleOrDefault(p => p.Definition.Name == "REX:REX.ATimberFraming")?.AsString() ?? ""));
+        }
+
+        [Fact]
+        public void EditBoxRefusesAValueOutsideItsRange()
+        {
+            Dialog.Run(Host.Model(), "cancel", form =>
+            {
+                Control box = Dialog.Find<Control>(Dialog.Find<Control>(Dialog.Page(form, 1, 1), "SubPanelStuds"), "rexEditBoxNumVInt");
+                WallAssembly wall = ((StudFramingExtension)form.ThisExtension).GetCoreEngine().GetCurrentWallAssembly();
+                foreach (string typed in new[] { "-3", "5000" })
+                {
+                    Dialog.Type(box, typed);
+                    Assert.Equal(2, wall.NumIntStuds);
+                }
+            });
+        }
+
+        [Fact]
+        public void ModelWithIdsNotInDefinitionOrderLoadsAgainAfterARun()
+        {
+            string model = Host.Model("level 1 ", "level 30 ", "walltype 3 ", "walltype 20 ", " 3 1 ", " 20 30 ");
+            Assert.Contains("Result: Succeeded", Host.Run(model, "run"));
+            Assert.Contains("Result: Succeeded", Host.Run(model, "run"));
+        }
+
+        [Fact]
         public void ErrorsOfAFailedPreparationAreShownAtTheStart()
         {
             string output = Host.Run(CurtainRoom(), "cancel");
