@@ -857,6 +857,8 @@ namespace REX.ATimberFraming.View
             {
                 for (int i = 0; i < l_count; i++)
                 {
+                    BoxFaceRef[i] = new Model.Point(BoxFaceRef[i]);
+                    BoxFaceSec[i] = new Model.Point(BoxFaceSec[i]);
                     _ObjectTransform.Transform(BoxFaceRef[i]);
                     _ObjectTransform.Transform(BoxFaceSec[i]);
                 }
@@ -1027,7 +1029,7 @@ namespace REX.ATimberFraming.View
         }
         #endregion
 
-        public virtual void Dispose() { }
+        public virtual void Dispose() { _BlankPen.Dispose(); _BlankBrush.Dispose(); _CursorPen.Dispose(); }
 
         #region Camera Settings
         private class CameraSettings

@@ -11,6 +11,14 @@ public class ImageComboBox : ComboBox
 	private ImageList _ImageList;
 
 	/// <summary>
+	/// Creates the combo box drawn by <see cref="OnDrawItem"/>.
+	/// </summary>
+	public ImageComboBox()
+	{
+		DrawMode = DrawMode.OwnerDrawFixed;
+	}
+
+	/// <summary>
 	/// Sets the images the items refer to by index.
 	/// </summary>
 	public void SetImageList( ImageList imageList )

@@ -528,8 +528,9 @@ namespace WallAssemblyControls
 			{ 
 				_TargetWallAssembly = this.GetExtension().GetCoreEngine().GetFloor().WallAssemblies[_ComboBoxName.SelectedIndex]; 
 			}
-			catch (System.IndexOutOfRangeException) 
+			catch (System.ArgumentOutOfRangeException) 
 			{ 
+				attachEventHandler();
 				return; 
 			}
 

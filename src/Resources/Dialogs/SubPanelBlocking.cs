@@ -118,6 +118,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				wallAssembly.IntMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
 			}
+			ApplyToAll(a);
 		}
 
 		

@@ -101,7 +101,7 @@ namespace REX.Common.Engine.Controls
                 x2_m0 = new XYint(pend.X - dy, pstartdraw.Y + dy);
                 x2_m1 = new XYint(pend.X + dy, pstartdraw.Y - dy);
 
-                Font fon = new Font(_FontName, _Txtheight, _DrawFontStyle);
+                using Font fon = new Font(_FontName, _Txtheight, _DrawFontStyle);
 
                 int ancho = (int)len;
                 int alto = Convert.ToInt32(_Txtheight * 1.5);
@@ -147,7 +147,7 @@ namespace REX.Common.Engine.Controls
                     objGraphics.DrawLine(this._DrawPen, x2_m0.X, x2_m0.Y, x2_m1.X, x2_m1.Y);
                 }
 
-                StringFormat sf = new StringFormat();
+                using StringFormat sf = new StringFormat();
                 sf.Alignment = StringAlignment.Center;
 
                 objGraphics.DrawString(_Text, fon, _DrawTxtBrush, rect, sf);
@@ -156,6 +156,7 @@ namespace REX.Common.Engine.Controls
             }
             catch
             {
+                objGraphics.ResetTransform();
             }
         }
 

@@ -64,7 +64,7 @@ namespace REX.Common.Engine.Controls
                 pc = new XYint((int)len, 0);
                 p_diag2 = new XYint((int)len - M, -M);
 
-                Font fon = new Font(_FontName, _Txtheight, _DrawFontStyle);
+                using Font fon = new Font(_FontName, _Txtheight, _DrawFontStyle);
                 int alto = Convert.ToInt32(_Txtheight * 1.5);
 
                 objGraphics.DrawLine(this._DrawPen, 0, 0, (int)len, 0);
@@ -86,6 +86,7 @@ namespace REX.Common.Engine.Controls
             }
             catch
             {
+                objGraphics.ResetTransform();
             }
 
 

@@ -128,7 +128,7 @@ namespace REX.Common.Engine.Controls
                     p2.X = p1.X + Convert.ToInt32(_LineVector.X);
                     p2.Y = p1.Y - Convert.ToInt32(_LineVector.Y);
 
-                    Font font = new Font(_FontName, _Txtheight, _DrawFontStyle);
+                    using Font font = new Font(_FontName, _Txtheight, _DrawFontStyle);
                     int szerokosc = DrawTextParser.GetTextLength(_Text, _Settings.DrawControl, font);
                     int wysokosc = System.Convert.ToInt32(_Txtheight * 1.5);
 
@@ -153,7 +153,7 @@ namespace REX.Common.Engine.Controls
                             objGraphics.DrawRectangle(_DrawPen, re);
                     }
 
-                    StringFormat F = new StringFormat();
+                    using StringFormat F = new StringFormat();
                     F.Alignment = StringAlignment.Center;
                     objGraphics.DrawString(_Text, font, _DrawTxtBrush, re, F);
                 }
@@ -217,7 +217,7 @@ namespace REX.Common.Engine.Controls
             else
                 po = new XYint((int)_PointStart.X, _Settings.ControlHeight - (int)_PointStart.Y);
 
-            System.Drawing.Font txtFont = new Font(_FontName, _height, _DrawFontStyle);
+            using System.Drawing.Font txtFont = new Font(_FontName, _height, _DrawFontStyle);
             float pox = po.X;
             float poy = po.Y;
             try
@@ -296,7 +296,7 @@ namespace REX.Common.Engine.Controls
 
             if (length <= 0) return;
 
-            System.Drawing.Font txtFont = new Font(_FontName, length, _DrawFontStyle);
+            using System.Drawing.Font txtFont = new Font(_FontName, length, _DrawFontStyle);
             float pox = po.X;
             float poy = po.Y;
             try
@@ -311,7 +311,7 @@ namespace REX.Common.Engine.Controls
     {
         public static int GetTextLength(string in_Text, Control in_c, Font in_Font)
         {
-            Graphics gr = Graphics.FromHwnd(in_c.Handle);
+            using Graphics gr = Graphics.FromHwnd(in_c.Handle);
 
             SizeF size;
             size = gr.MeasureString(in_Text, in_Font);

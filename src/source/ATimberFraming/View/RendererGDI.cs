@@ -90,6 +90,7 @@ namespace REX.ATimberFraming.View
             base.SetViewport(x, y, width, height);
 
             _g = null;
+            _Viewer?.Dispose();
             _Viewer = _ParentCtrl.CreateGraphics();
 
 			if (_BackBuffer == null || _BackBuffer.Width != _Viewport.Width || _BackBuffer.Height != _Viewport.Height)
@@ -134,11 +135,14 @@ namespace REX.ATimberFraming.View
 		{
             tmpP1.Set(p1);
             tmpP1.Add(p2);
+            _pBis1.Set(p1);
 
-            Transform(p1);
+            Transform(_pBis1);
             Transform(tmpP1);
+            Division(_pBis1);
+            Division(tmpP1);
 
-            _g.DrawLine(pen, (float)p1.X, (float)p1.Y, (float)tmpP1.X, (float)tmpP1.Y);
+            _g.DrawLine(pen, (float)_pBis1.X, (float)_pBis1.Y, (float)tmpP1.X, (float)tmpP1.Y);
         } // DrawVector
 
         /// <summary>
@@ -226,9 +230,10 @@ namespace REX.ATimberFraming.View
             int i = 0;
             foreach(Model.Point p in poly)
             {
-                Transform(p);
-                Division(p);
-                polyf[i] = new PointF((float)p.X, (float)p.Y);
+                _pBis1.Set(p);
+                Transform(_pBis1);
+                Division(_pBis1);
+                polyf[i] = new PointF((float)_pBis1.X, (float)_pBis1.Y);
                 i++;
             }
 

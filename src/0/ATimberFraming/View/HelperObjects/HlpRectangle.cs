@@ -144,10 +144,10 @@ namespace REX.ATimberFraming.View
 			
 			if (_MoveType == MoveType.EdgeNorth)
 			{
-				Corners[0].Set(this.sp.X + METRIC, this.ep.Y - METRIC, 0);
-				Corners[1].Set(this.sp.X + METRIC, this.ep.Y + METRIC, 0);
-				Corners[2].Set(this.ep.X - METRIC, this.ep.Y + METRIC, 0);
-				Corners[3].Set(this.ep.X - METRIC, this.ep.Y - METRIC, 0);
+				Corners[0].Set(this.sp.X + METRIC, this.ep.Y - METRIC, this.sp.Z);
+				Corners[1].Set(this.sp.X + METRIC, this.ep.Y + METRIC, this.sp.Z);
+				Corners[2].Set(this.ep.X - METRIC, this.ep.Y + METRIC, this.ep.Z);
+				Corners[3].Set(this.ep.X - METRIC, this.ep.Y - METRIC, this.ep.Z);
 			
 				TransformPoints();
 			
@@ -155,10 +155,10 @@ namespace REX.ATimberFraming.View
 			}
 			if (_MoveType == MoveType.EdgeEast)
 			{
-				Corners[0].Set(this.ep.X - METRIC, this.sp.Y + METRIC, 0);
-				Corners[1].Set(this.ep.X - METRIC, this.ep.Y - METRIC, 0);
-				Corners[2].Set(this.ep.X + METRIC, this.ep.Y - METRIC, 0);
-				Corners[3].Set(this.ep.X + METRIC, this.sp.Y + METRIC, 0);
+				Corners[0].Set(this.ep.X - METRIC, this.sp.Y + METRIC, this.ep.Z);
+				Corners[1].Set(this.ep.X - METRIC, this.ep.Y - METRIC, this.ep.Z);
+				Corners[2].Set(this.ep.X + METRIC, this.ep.Y - METRIC, this.ep.Z);
+				Corners[3].Set(this.ep.X + METRIC, this.sp.Y + METRIC, this.ep.Z);
 			
 				TransformPoints();
 			
@@ -166,10 +166,10 @@ namespace REX.ATimberFraming.View
 			}
 			if (_MoveType == MoveType.EdgeSouth)
 			{
-				Corners[0].Set(this.sp.X + METRIC, this.sp.Y - METRIC, 0);
-				Corners[1].Set(this.sp.X + METRIC, this.sp.Y + METRIC, 0);
-				Corners[2].Set(this.ep.X - METRIC, this.sp.Y + METRIC, 0);
-				Corners[3].Set(this.ep.X - METRIC, this.sp.Y - METRIC, 0);
+				Corners[0].Set(this.sp.X + METRIC, this.sp.Y - METRIC, this.sp.Z);
+				Corners[1].Set(this.sp.X + METRIC, this.sp.Y + METRIC, this.sp.Z);
+				Corners[2].Set(this.ep.X - METRIC, this.sp.Y + METRIC, this.ep.Z);
+				Corners[3].Set(this.ep.X - METRIC, this.sp.Y - METRIC, this.ep.Z);
 			
 				TransformPoints();
 			
@@ -177,10 +177,10 @@ namespace REX.ATimberFraming.View
 			}
 			if (_MoveType == MoveType.EdgeWest)
 			{
-				Corners[0].Set(this.sp.X - METRIC, this.sp.Y + METRIC, 0);
-				Corners[1].Set(this.sp.X - METRIC, this.ep.Y - METRIC, 0);
-				Corners[2].Set(this.sp.X + METRIC, this.ep.Y - METRIC, 0);
-				Corners[3].Set(this.sp.X + METRIC, this.sp.Y + METRIC, 0);
+				Corners[0].Set(this.sp.X - METRIC, this.sp.Y + METRIC, this.sp.Z);
+				Corners[1].Set(this.sp.X - METRIC, this.ep.Y - METRIC, this.sp.Z);
+				Corners[2].Set(this.sp.X + METRIC, this.ep.Y - METRIC, this.sp.Z);
+				Corners[3].Set(this.sp.X + METRIC, this.sp.Y + METRIC, this.sp.Z);
 			
 				TransformPoints();
 			

@@ -123,6 +123,10 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 this.DetachEvents();
                 foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
                 {
+                    if (!assembly.IsTopFlat && (this.comboBoxImageConfiguration.SelectedIndex > 3))
+                    {
+                        continue;
+                    }
                     assembly.TopConfigurationIdx = this.comboBoxImageConfiguration.SelectedIndex;
                     Regenerate(assembly);
                 }

@@ -517,7 +517,7 @@ namespace PropertyGridExtensions
 
             public override Type PropertyType
             {
-                get { return item.GetValue2().GetType(); }
+                get { return item.GetValue2()?.GetType() ?? typeof(object); }
             }
             #endregion
         }
