@@ -104,7 +104,7 @@ namespace RevitHost
                         doc.AddElement(new Wall((WallType)E(2), level, new XYZ(N(4), N(5), level.Elevation), new XYZ(N(6), N(7), level.Elevation), N(8), N(9), N(10)), I(1));
                         break;
                     case "join": ((Wall)E(1)).JoinAtEnd(I(2), (Wall)E(3)); break;
-                    case "family": doc.AddElement(new Family(Rest(3), I(2)), I(1)); break;
+                    case "family": doc.AddElement(new Family(Rest(3), f[2] == "-" ? (int?)null : I(2)), I(1)); break;
                     case "symbol": doc.AddElement(new FamilySymbol((Family)E(2), Rest(4), new Category(I(3))), I(1)); break;
                     case "door":
                     case "window":
@@ -178,7 +178,7 @@ namespace RevitHost
                     XYZ a = c.get_EndPoint(0), b = c.get_EndPoint(1);
                     return $"wall {Id(e)} {Id(w.WallType)} {Id(w.Level)} {F(a.X)} {F(a.Y)} {F(b.X)} {F(b.Y)} " +
                            $"{F(W(w, BuiltInParameter.WALL_USER_HEIGHT_PARAM))} {F(W(w, BuiltInParameter.WALL_BASE_OFFSET))} {F(W(w, BuiltInParameter.WALL_TOP_OFFSET))}";
-                case Family fam: return $"family {Id(e)} {fam.get_Parameter(BuiltInParameter.FAMILY_STRUCT_MATERIAL_TYPE).AsInteger()} {fam.Name}";
+                case Family fam: return $"family {Id(e)} {fam.get_Parameter(BuiltInParameter.FAMILY_STRUCT_MATERIAL_TYPE)?.AsInteger().ToString() ?? "-"} {fam.Name}";
                 case FamilySymbol s: return $"symbol {Id(e)} {Id(s.Family)} {s.Category.Id.IntegerValue} {s.Name}";
                 case FamilyInstance i when i.Host is Wall host:
                     Curve axis = ((LocationCurve)host.Location).Curve;

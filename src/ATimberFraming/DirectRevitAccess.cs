@@ -56,7 +56,7 @@ namespace REX.ATimberFraming
             catch (Exception ex)
             {
                 message = ex.Message;
-                return Result.Cancelled;
+                return Result.Failed;
             }
         }
 

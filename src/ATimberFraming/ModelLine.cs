@@ -8,6 +8,7 @@ using Autodesk.Revit.Creation;
 
 
 using REX.Common;
+using REX.Common.Geometry;
 using REX.Common.Revit;
 using REX.Common.Revit.Geometry;
 
@@ -121,17 +122,21 @@ namespace REX.ATimberFraming.Main
             Autodesk.Revit.DB.XYZ zed = revit_line.get_EndPoint(0);
             Autodesk.Revit.DB.XYZ next = revit_line.get_EndPoint(1);
             Autodesk.Revit.DB.XYZ norm;
-            if (zed.X == next.X)
+            if (REXGeometry.IsEqual(zed.X, next.X))
             {
                 norm = Autodesk.Revit.DB.XYZ.BasisX;
             }
-            else if (zed.Y == next.Y)
+            else if (REXGeometry.IsEqual(zed.Y, next.Y))
             {
                 norm = Autodesk.Revit.DB.XYZ.BasisY;
             }
-            else
+            else if (REXGeometry.IsEqual(zed.Z, next.Z))
             {
                 norm = Autodesk.Revit.DB.XYZ.BasisZ;
+            }
+            else
+            {
+                norm = (next - zed).CrossProduct(Autodesk.Revit.DB.XYZ.BasisZ).Normalize();
             }
             Autodesk.Revit.DB.Plane plane = revit_app.NewPlane(norm, zed);
             return revit_doc.NewSketchPlane(plane);

@@ -18,7 +18,7 @@ namespace REX.ATimberFraming.Model
         private PanelFrom m_From;
         private Color m_GlassBrickColor = Color.FromArgb(128, 255, 255, 128);
         private Color m_GlassBrickLineColor = Color.FromArgb(128, 164, 164, 96);
-		private Pen m_GlassBrickPen = new Pen(Color.FromArgb(128, 128, 0));
+		private static Pen m_GlassBrickPen = new Pen(Color.FromArgb(128, 128, 0));
 
         protected Point _ViewerPos = new Point();    // Position 
         protected Point _ViewerDim = new Point();    // Dimensions

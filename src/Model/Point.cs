@@ -239,13 +239,13 @@ namespace REX.ATimberFraming.Model
 			double prod2 = test.DotProd(v2);
 
 			if (prod1 > 0.0f && REXGeometry.IsZero(prod2)) return 0.0;
-			if (prod1 > 0.0f && prod2 > 0.0) return Math.Atan(v2.Y / v2.X);
+			if (prod1 > 0.0f && prod2 > 0.0) return Math.Atan(prod2 / prod1);
 			if (REXGeometry.IsZero(prod1) && prod2 > 0.0) return Math.PI / 2;
-			if (prod1 < 0.0f && prod2 > 0.0f) return Math.PI / 2 + Math.Atan(-v2.X / v2.Y);
+			if (prod1 < 0.0f && prod2 > 0.0f) return Math.PI / 2 + Math.Atan(-prod1 / prod2);
 			if (prod1 < 0.0f && REXGeometry.IsZero(prod2)) return Math.PI;
-			if (prod1 < 0.0f && prod2 < 0.0f) return Math.PI + Math.Atan(-v2.Y / -v2.X);
+			if (prod1 < 0.0f && prod2 < 0.0f) return Math.PI + Math.Atan(-prod2 / -prod1);
 			if (REXGeometry.IsZero(prod1) && prod2 < 0.0f) return 3 * Math.PI / 2;
-			if (prod1 > 0.0f && prod2 < 0.0f) return 3 * Math.PI / 2 + Math.Atan(v2.X / -v2.Y);
+			if (prod1 > 0.0f && prod2 < 0.0f) return 3 * Math.PI / 2 + Math.Atan(prod1 / -prod2);
 
 			// All 8 cases!
 
@@ -274,9 +274,9 @@ namespace REX.ATimberFraming.Model
 		
 		public void Snap(double snapX, double snapY, double snapZ)
 		{
-			X = ((int)((X + snapX / 2) / snapX)) * snapX;
-			Y = ((int)((Y + snapY / 2) / snapY)) * snapY;
-			Z = ((int)((Z + snapZ / 2) / snapZ)) * snapZ;
+			X = Math.Floor((X + snapX / 2) / snapX) * snapX;
+			Y = Math.Floor((Y + snapY / 2) / snapY) * snapY;
+			Z = Math.Floor((Z + snapZ / 2) / snapZ) * snapZ;
 		}
 		
 		public static bool Diff(Point a, Point b, double eps)
@@ -385,7 +385,7 @@ namespace REX.ATimberFraming.Model
 		
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return 0; // Equals allows a tolerance, so equal points may differ in every coordinate
 		}
 		
 		#endregion

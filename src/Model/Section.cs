@@ -120,7 +120,7 @@ namespace REX.ATimberFraming.Model
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return ToString() == null ? 0 : ToString().GetHashCode();
 		}
 	 	#endregion
 		#region Serialization

@@ -26,7 +26,7 @@ namespace REX.ATimberFraming.Model
 		private Color m_StudIntermPaperColor = Color.FromArgb(220, 165, 90);
 		private Color m_StudIntermSidePaperColor = Color.FromArgb(250, 195, 120);     
 		
-		private Pen m_StudPen = new Pen(Color.FromArgb(0, 0, 0));
+		private static Pen m_StudPen = new Pen(Color.FromArgb(0, 0, 0));
         private HlpMesh _hlpMesh;
 
         protected Point _ViewerPos = new Point();    // Position

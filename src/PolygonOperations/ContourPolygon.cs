@@ -108,7 +108,7 @@ namespace PolygonOperations
                     }
                 }
             }
-            if (d > 0)
+            if (d >= 0)
             {
                 SetCurrentIndex(d);
             }
@@ -147,7 +147,7 @@ namespace PolygonOperations
                     }
                 }
             }
-            if (e > 0)
+            if (e >= 0)
             {
                 SetCurrentIndex(e);
             }
@@ -1159,7 +1159,7 @@ namespace PolygonOperations
                                         labs.Add(new REXxyz(nextPoint));
                                     }
                                     LineSegment edgeB;
-                                    if (b.CurrentEdge().IsStartPoint(p2))
+                                    if (b.CurrentEdge().IsStartPoint(nextPoint))
                                     {
                                         edgeB = b.GetEdgeAt(b.GetCurrentIndex() + 1);
                                     }

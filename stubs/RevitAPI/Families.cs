@@ -27,10 +27,13 @@ namespace Autodesk.Revit.DB
         private readonly List<FamilySymbol> symbols = new List<FamilySymbol>();
 
         /// <summary>
-        ///     Creates a family; structMaterialType is its structural material (3: wood).
+        ///     Creates a family; structMaterialType is its structural material (3: wood), null for a family that has none.
         /// </summary>
-        public Family(string name, int structMaterialType) : base(name) =>
-            Add(BuiltInParameter.FAMILY_STRUCT_MATERIAL_TYPE, "Material for Model Behavior", StorageType.Integer, ParameterType.Integer, true).Init(structMaterialType);
+        public Family(string name, int? structMaterialType) : base(name)
+        {
+            if (structMaterialType.HasValue)
+                Add(BuiltInParameter.FAMILY_STRUCT_MATERIAL_TYPE, "Material for Model Behavior", StorageType.Integer, ParameterType.Integer, true).Init(structMaterialType.Value);
+        }
 
         public IEnumerable<FamilySymbol> Symbols => symbols;
 

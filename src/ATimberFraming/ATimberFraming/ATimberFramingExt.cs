@@ -520,7 +520,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
         foreach (Autodesk.Revit.DB.Family family_Wood2x in list_Wood2x)
         {
             //  Wood structural material
-            if (3 == family_Wood2x.get_Parameter(BuiltInParameter.FAMILY_STRUCT_MATERIAL_TYPE).AsInteger())
+            if (3 == family_Wood2x.get_Parameter(BuiltInParameter.FAMILY_STRUCT_MATERIAL_TYPE)?.AsInteger())
             {
 
                 foreach (Autodesk.Revit.DB.FamilySymbol item_FamilySymbol in family_Wood2x.Symbols)

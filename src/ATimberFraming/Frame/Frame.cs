@@ -497,7 +497,8 @@ namespace REX.ATimberFraming.Model
 		/// <summary>
 		/// A box.
 		/// </summary>
-		protected Point[ ] _Box = new Point[ 8 ];
+		protected Point[ ] _Box = {
+			new Point( ), new Point( ), new Point( ), new Point( ), new Point( ), new Point( ), new Point( ), new Point( ) };
 
 		/// <summary>
 		/// Distance vector.

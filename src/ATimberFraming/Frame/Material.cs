@@ -87,7 +87,7 @@ namespace REX.ATimberFraming.Model
 			Material m = obj as Material;
 			if ( m == null )
 				return false;
-			return ToString( ).Equals( m.ToString( ) );
+			return string.Equals( ToString( ), m.ToString( ) );
 		}
 
 		/// <summary>
@@ -98,7 +98,7 @@ namespace REX.ATimberFraming.Model
 		/// </returns>
 		public override int GetHashCode( )
 		{
-			return base.GetHashCode( );
+			return ToString( ) == null ? 0 : ToString( ).GetHashCode( );
 		}
 
 		/// <summary>

@@ -23,15 +23,15 @@ namespace REX.ATimberFraming.Model
 			double a11 = ( elements[ 0 ] * mtx.elements[ 0 ] + elements[ 1 ] * mtx.elements[ 4 ] + elements[ 2 ] * mtx.elements[ 8 ] );
 			double a12 = ( elements[ 0 ] * mtx.elements[ 1 ] + elements[ 1 ] * mtx.elements[ 5 ] + elements[ 2 ] * mtx.elements[ 9 ] );
 			double a13 = ( elements[ 0 ] * mtx.elements[ 2 ] + elements[ 1 ] * mtx.elements[ 6 ] + elements[ 2 ] * mtx.elements[ 10 ] );
-			double a14 = ( elements[ 0 ] * mtx.elements[ 3 ] + elements[ 1 ] * mtx.elements[ 7 ] + elements[ 2 ] * mtx.elements[ 11 ] );
+			double a14 = ( elements[ 0 ] * mtx.elements[ 3 ] + elements[ 1 ] * mtx.elements[ 7 ] + elements[ 2 ] * mtx.elements[ 11 ] + elements[ 3 ] );
 			double a21 = ( elements[ 4 ] * mtx.elements[ 0 ] + elements[ 5 ] * mtx.elements[ 4 ] + elements[ 6 ] * mtx.elements[ 8 ] );
 			double a22 = ( elements[ 4 ] * mtx.elements[ 1 ] + elements[ 5 ] * mtx.elements[ 5 ] + elements[ 6 ] * mtx.elements[ 9 ] );
 			double a23 = ( elements[ 4 ] * mtx.elements[ 2 ] + elements[ 5 ] * mtx.elements[ 6 ] + elements[ 6 ] * mtx.elements[ 10 ] );
-			double a24 = ( elements[ 4 ] * mtx.elements[ 3 ] + elements[ 5 ] * mtx.elements[ 7 ] + elements[ 6 ] * mtx.elements[ 11 ] );
+			double a24 = ( elements[ 4 ] * mtx.elements[ 3 ] + elements[ 5 ] * mtx.elements[ 7 ] + elements[ 6 ] * mtx.elements[ 11 ] + elements[ 7 ] );
 			double a31 = ( elements[ 8 ] * mtx.elements[ 0 ] + elements[ 9 ] * mtx.elements[ 4 ] + elements[ 10 ] * mtx.elements[ 8 ] );
 			double a32 = ( elements[ 8 ] * mtx.elements[ 1 ] + elements[ 9 ] * mtx.elements[ 5 ] + elements[ 10 ] * mtx.elements[ 9 ] );
 			double a33 = ( elements[ 8 ] * mtx.elements[ 2 ] + elements[ 9 ] * mtx.elements[ 6 ] + elements[ 10 ] * mtx.elements[ 10 ] );
-			double a34 = ( elements[ 8 ] * mtx.elements[ 3 ] + elements[ 9 ] * mtx.elements[ 7 ] + elements[ 10 ] * mtx.elements[ 11 ] );
+			double a34 = ( elements[ 8 ] * mtx.elements[ 3 ] + elements[ 9 ] * mtx.elements[ 7 ] + elements[ 10 ] * mtx.elements[ 11 ] + elements[ 11 ] );
 			Set( a11, a12, a13, a14,
 					 a21, a22, a23, a24,
 					 a31, a32, a33, a34,
@@ -168,8 +168,8 @@ namespace REX.ATimberFraming.Model
 			tmp[ 7 ] = 0;
 			tmp[ 8 ] = 0;
 			tmp[ 9 ] = 0;
-			tmp[ 10 ] = ( far + near ) / ( far - near );
-			tmp[ 11 ] = far * near / ( far - near );
+			tmp[ 10 ] = -( far + near ) / ( far - near );
+			tmp[ 11 ] = -2 * far * near / ( far - near );
 			tmp[ 12 ] = 0;
 			tmp[ 13 ] = 0;
 			tmp[ 14 ] = -1;
@@ -194,8 +194,8 @@ namespace REX.ATimberFraming.Model
 			tmp[ 7 ] = -( top + bottom ) / ( top - bottom );
 			tmp[ 8 ] = 0;
 			tmp[ 9 ] = 0;
-			tmp[ 10 ] = 2 / ( far - near );
-			tmp[ 11 ] = 0;
+			tmp[ 10 ] = -2 / ( far - near );
+			tmp[ 11 ] = -( far + near ) / ( far - near );
 			tmp[ 12 ] = 0;
 			tmp[ 13 ] = 0;
 			tmp[ 14 ] = 0;

@@ -334,7 +334,8 @@ namespace REX.ATimberFraming
                     for (int k = 0; k < countAsm; k++)
                     {
                         tmpAssebly = new WallAssembly();
-                        tmpAssebly.OnLoad(ref Data, VersionLoaded);
+                        if (!tmpAssebly.OnLoad(ref Data, VersionLoaded))
+                            return false;
                         indexAsmId = GetExtension().GetCoreEngine().GetWallIds().BinarySearch(tmpAssebly.Id);
                         if (indexAsmId >= 0)
                             GetExtension().GetCoreEngine().GetFloor().WallAssemblies[indexAsmId].ReLoad(tmpAssebly);
@@ -428,8 +429,8 @@ namespace REX.ATimberFraming
             /// </summary>
             public void Save(BinaryWriter Data, int hostId)
             {
-                Data.Write(StudInfoIds[hostId].Count);
-                for (int i = 0; i < StudInfoIds[hostId].Count; i++)
+                Data.Write(Count_StudInfoId(hostId));
+                for (int i = 0; i < Count_StudInfoId(hostId); i++)
                     Data.Write(StudInfoIds[hostId][i]);
             }
 
