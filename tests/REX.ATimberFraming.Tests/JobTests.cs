@@ -23,6 +23,11 @@ namespace REX.ATimberFraming.Tests
             Assert.Contains("Result: Succeeded", output);
             Assert.NotEmpty(Studs(doc));
             Assert.Equal(4, Framed(doc).Length);
+
+            // a door family with no structural material, as Revit's door families have
+            string door = Host.Model("family 8 0 ", "family 8 - ");
+            Assert.Contains("Result: Succeeded", Host.Run(door, "run"));
+            Assert.NotEmpty(Studs(Host.Load(door)));
         }
 
         [Fact]

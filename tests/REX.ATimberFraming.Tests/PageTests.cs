@@ -5,8 +5,11 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using HostApi;
+using REX.ATimberFraming.Model;
 using REX.Common;
 using Xunit;
+using Panel = System.Windows.Forms.Panel;
 
 namespace REX.ATimberFraming.Tests
 {
@@ -112,6 +115,31 @@ namespace REX.ATimberFraming.Tests
             Assert.Equal(Dialog.Studs(Plain.Value, 5), Dialog.Studs(output, 5));
         }
 
+        /// <summary>
+        ///     The wall list cleared by the program's own ClearControlsRecursive (index -1) still picks walls afterwards.
+        /// </summary>
+        [Fact]
+        public void GeometryPageWallListPicksWallsAfterBeingCleared()
+        {
+            Dialog.Run(Room(), "cancel", form =>
+            {
+                var ext = (StudFramingExtension)form.ThisExtension;
+                ComboBox names = Dialog.Find<ComboBox>(Dialog.Page(form, 0, 1), "comboBoxName");
+                ext.ClearControlsRecursive(ext.GetReportHost());
+                names.SelectedIndex = 2;
+                Assert.Same(ext.GetCoreEngine().GetFloor().WallAssemblies[2], ext.GetCoreEngine().GetCurrentWallAssembly());
+            });
+        }
+
+        [Fact]
+        public void PropertyGridListsAPropertyAddedWithNoValue()
+        {
+            var grid = new PropertyGridExtensions.ExtendedPropertyGrid();
+            grid.AddSimpleProperty("Name", "name", "General", "", false, true, null);
+            var rows = System.ComponentModel.TypeDescriptor.GetProperties(grid.SelectedObject, new Attribute[] { System.ComponentModel.BrowsableAttribute.Yes });
+            Assert.Equal(typeof(object), rows["Name"].PropertyType);
+        }
+
         [Fact]
         public void StudsAndBlockingPageSpacingAddsStuds()
         {
@@ -124,6 +152,30 @@ namespace REX.ATimberFraming.Tests
         public void ExternalFramingPageTopConfigurationChangesThePlates()
         {
             Assert.NotEqual(Dialog.Studs(Plain.Value, 5), Dialog.Studs(Configure(2, 1, "SubStudTopControl"), 5));
+        }
+
+        /// <summary>
+        ///     With a flat and a sloped wall selected, a top configuration offered to flat walls only (above index 3) leaves
+        ///     the sloped wall as it was, and the page loads that wall afterwards. The stand-in's walls are all flat, so the
+        ///     second wall is marked sloped as a gable wall would be.
+        /// </summary>
+        [Fact]
+        public void ExternalFramingPageGivesFlatTopConfigurationsToFlatWallsOnly()
+        {
+            Dialog.Run(Room(), "cancel", form =>
+            {
+                var ext = (StudFramingExtension)form.ThisExtension;
+                var combo = Dialog.Find<ComboBox>(Dialog.Find<Control>(Dialog.Page(form, 2, 0), "SubStudTopControl"), "comboBoxImageConfiguration");
+                WallAssembly flat = ext.GetCoreEngine().GetFloor().WallAssemblies[0], sloped = ext.GetCoreEngine().GetFloor().WallAssemblies[1];
+                typeof(WallAssembly).GetProperty("IsTopFlat").SetValue(sloped, false);
+                ext.GetMainDialog().GetSelectedWalls().Add(sloped);
+                int before = sloped.TopConfigurationIdx;
+                combo.SelectedIndex = 5;
+                Assert.Equal((5, before), (flat.TopConfigurationIdx, sloped.TopConfigurationIdx));
+                ext.GetCoreEngine().SetCurrentWallAssembly(sloped);
+                ext.GetStudTopControl().LoadWallAssembly();
+                Assert.Equal(before, combo.SelectedIndex);
+            });
         }
 
         [Fact]
