@@ -5,7 +5,7 @@ using HostApi;
 using REX.ATimberFraming.Model;
 using REX.ATimberFraming.Resources.Strings;
 
-namespace xSVwm74vTl8cOgPtOs
+namespace ConnectionList
 {
 	/// <summary>
 	/// List of the T and X connections of the current wall assembly ("Connection" page).

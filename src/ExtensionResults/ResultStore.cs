@@ -1,6 +1,6 @@
 using REX.Common;
 
-namespace SBQEpp5CRsTlvtmL0H
+namespace ExtensionResults
 {
 	/// <summary>
 	/// The extension's results (returned by GetResults); the framing is placed in the document, so it holds nothing.

@@ -1,6 +1,6 @@
 using Section = REX.ATimberFraming.Model.Section;
 
-namespace rBwjoIpF1VW5a73aSK;
+namespace FramingEngine;
 
 /// <summary>
 ///     The engine state persisted by Data, and the section list of the preferences page.

@@ -18,7 +18,7 @@ using Point = REX.ATimberFraming.Model.Point;
 using Wall = Autodesk.Revit.DB.Wall;
 using Strings = REX.ATimberFraming.Resources.Strings;
 
-namespace rBwjoIpF1VW5a73aSK;
+namespace FramingEngine;
 
 /// <summary>
 ///     Generates timber framing for the selected walls.

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using REX.Common;
 using HostApi;
 
-namespace UdHWLmxter6wI0K9V5
+namespace GeometryPage
 {
 	/// <summary>
 	/// "Geometry" page: the wall-assembly list, the wall and opening information and the preferences, stacked.

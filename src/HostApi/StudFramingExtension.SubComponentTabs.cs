@@ -5,7 +5,7 @@ namespace HostApi
         /// <summary>
         /// The "Opening" page, whose tabs the opening control adapts to the current opening (no sill tab for doors).
         /// </summary>
-        public global::TxEnsxedhZJXGyhuKM.HardwarePanel SubComponentTabs
+        public global::OpeningPage.HardwarePanel SubComponentTabs
         {
             get { return HardwareLayoutPanel; }
         }

@@ -4,16 +4,16 @@ namespace HostApi
 {
     internal sealed partial class StudFramingExtension : REX.Common.REXExtension
     {
-        public global::UdHWLmxter6wI0K9V5.FramingLayoutPanel LayoutPanel;
+        public global::GeometryPage.FramingLayoutPanel LayoutPanel;
         public global::Panels.RexPanelDialog OpeningsPanel;
         public global::REX.ATimberFraming.Resources.Dialogs.StudDialog StudDialog;
-        public global::TxEnsxedhZJXGyhuKM.HardwarePanel HardwareLayoutPanel;
+        public global::OpeningPage.HardwarePanel HardwareLayoutPanel;
         public global::FreePositionPanels.FreePositionDialog ReportLayoutPanel;
         public global::ConnectionUI.ConnectionDialog SettingsLayoutPanel;
 
         private REX.ATimberFraming.Data data;
         private REX.ATimberFraming.Data previousData;
-        private global::SBQEpp5CRsTlvtmL0H.ResultStore results;
+        private global::ExtensionResults.ResultStore results;
         private REX.ATimberFraming.Resources.Dialogs.MainForm mainForm;
         private global::REX.ATimberFraming.Resources.Dialogs.MainControl mainControl;
         private global::Settings.ExtensionSettings settings;
@@ -30,16 +30,16 @@ namespace HostApi
         private global::REX.ATimberFraming.Resources.Dialogs.SubOpeningStudSillControl openingStudSillControl;
         private global::StudPlacement.FreePositionControl freePositionControl;
         private global::REX.ATimberFraming.Resources.Dialogs.SubConnectionControl connectionControl;
-        private global::xSVwm74vTl8cOgPtOs.HardwareControl hardwareControl;
+        private global::ConnectionList.HardwareControl hardwareControl;
         private global::REX.ATimberFraming.Resources.Dialogs.SubPanelBlocking panelBlockingControl;
         private global::REX.ATimberFraming.Resources.Dialogs.SubPanelStuds panelStudsControl;
         private global::TimberFramingView.FramingView framingView;
-        private global::rBwjoIpF1VW5a73aSK.CoreEngine coreEngine;
+        private global::FramingEngine.CoreEngine coreEngine;
 
         public StudFramingExtension(REX.Common.REXApplication App) : base(App) 
         {
             data = new REX.ATimberFraming.Data(this);
-            results = new global::SBQEpp5CRsTlvtmL0H.ResultStore(this);
+            results = new global::ExtensionResults.ResultStore(this);
         }
         public override void OnCreate() 
         {
@@ -48,7 +48,7 @@ namespace HostApi
                 base.Revit.AutoSelectionRestore = true;
             }
             base.OnCreate();
-            SetCoreEngine(new global::rBwjoIpF1VW5a73aSK.CoreEngine(this));
+            SetCoreEngine(new global::FramingEngine.CoreEngine(this));
             GetCoreEngine().PrepareData();
             if (base.System.SystemBase.Errors.Is) 
             {
@@ -74,13 +74,13 @@ namespace HostApi
             SetStudBottomControl(new REX.ATimberFraming.Resources.Dialogs.SubStudBottomControl(this));
             SetFreePositionControl(new global::StudPlacement.FreePositionControl(this));
             SetConnectionControl(new REX.ATimberFraming.Resources.Dialogs.SubConnectionControl(this));
-            SetHardwareControl(new global::xSVwm74vTl8cOgPtOs.HardwareControl(this));
+            SetHardwareControl(new global::ConnectionList.HardwareControl(this));
             SetPanelStudsControl(new REX.ATimberFraming.Resources.Dialogs.SubPanelStuds(this));
             SetPanelBlockingControl(new global::REX.ATimberFraming.Resources.Dialogs.SubPanelBlocking(this));
-            LayoutPanel = new global::UdHWLmxter6wI0K9V5.FramingLayoutPanel(this);
+            LayoutPanel = new global::GeometryPage.FramingLayoutPanel(this);
             OpeningsPanel = new global::Panels.RexPanelDialog(this);
             StudDialog = new REX.ATimberFraming.Resources.Dialogs.StudDialog(this);
-            HardwareLayoutPanel = new global::TxEnsxedhZJXGyhuKM.HardwarePanel(this);
+            HardwareLayoutPanel = new global::OpeningPage.HardwarePanel(this);
             ReportLayoutPanel = new global::FreePositionPanels.FreePositionDialog(this);
             SettingsLayoutPanel = new global::ConnectionUI.ConnectionDialog(this);
 
@@ -494,12 +494,12 @@ namespace HostApi
             connectionControl = a;
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public global::xSVwm74vTl8cOgPtOs.HardwareControl GetHardwareControl()
+        public global::ConnectionList.HardwareControl GetHardwareControl()
         {
             return hardwareControl;
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        private void SetHardwareControl(global::xSVwm74vTl8cOgPtOs.HardwareControl a)
+        private void SetHardwareControl(global::ConnectionList.HardwareControl a)
         {
             hardwareControl = a;
         }
@@ -535,12 +535,12 @@ namespace HostApi
             framingView = a;
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public global::rBwjoIpF1VW5a73aSK.CoreEngine GetCoreEngine()
+        public global::FramingEngine.CoreEngine GetCoreEngine()
         {
             return coreEngine;
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        private void SetCoreEngine(global::rBwjoIpF1VW5a73aSK.CoreEngine a)
+        private void SetCoreEngine(global::FramingEngine.CoreEngine a)
         {
             coreEngine = a;
         }
@@ -550,7 +550,7 @@ namespace HostApi
             return data;
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public global::SBQEpp5CRsTlvtmL0H.ResultStore GetResultStore()
+        public global::ExtensionResults.ResultStore GetResultStore()
         {
             return results;
         }

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using REX.Common;
 using HostApi;
 
-namespace TxEnsxedhZJXGyhuKM
+namespace OpeningPage
 {
 	/// <summary>
 	/// "Opening" page: the opening details above tabs with the header, king-stud and sill controls.

@@ -4,7 +4,7 @@ using Autodesk.Revit.UI;
 using Autodesk.REX.Framework;
 using REX.ATimberFraming.Model;
 using REX.Common;
-using rBwjoIpF1VW5a73aSK;
+using FramingEngine;
 using Xunit;
 using Point = REX.ATimberFraming.Model.Point;
 
