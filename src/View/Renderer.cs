@@ -76,7 +76,7 @@ namespace REX.ATimberFraming.View
         protected System.Drawing.Color _FontColor = new System.Drawing.Color();
 
         System.Drawing.SizeF _size = new SizeF();
-        Model.Point _gc = new Model.Point();
+        Model.Point _Eye = new Model.Point();
 
         #region Constructors
 
@@ -312,16 +312,16 @@ namespace REX.ATimberFraming.View
         {
             _ViewportRatio = (double)_Viewport.Height / (double)_Viewport.Width;
 
-            _gc.Set(_CameraPosition);
+            _Eye.Set(_CameraPosition);
 
             _Projection.Identity();
             switch (_ProjectionType)
             {
                 case ProjectionType.Perspective:
-                    _gc.Set(_CameraPosition);
-                    _gc.Sub(_CameraTarget);
-                    _gc.Mul(_Zoom);
-                    _gc.Add(_CameraTarget);
+                    _Eye.Set(_CameraPosition);
+                    _Eye.Sub(_CameraTarget);
+                    _Eye.Mul(_Zoom);
+                    _Eye.Add(_CameraTarget);
 
                     _FinalFov = 1.0;
                     _FinalFov *= _CameraNear * Math.Tan(Math.PI * _CameraFov * 0.5 / 180.0);
@@ -340,13 +340,13 @@ namespace REX.ATimberFraming.View
             switch (_CameraMode)
             {
                 case ViewerCameraMode.LookAt:
-                    _Model.LookAt(_gc, _CameraTarget, _LookAt);
+                    _Model.LookAt(_Eye, _CameraTarget, _LookAt);
                     break;
 
                 case ViewerCameraMode.PlaneXZ:
-                    _Model.Set(-1, 0, 0, _gc.X,
-                               0, 0, -1, _gc.Z,
-                               0, -1, 0, _gc.Y,
+                    _Model.Set(-1, 0, 0, _Eye.X,
+                               0, 0, -1, _Eye.Z,
+                               0, -1, 0, _Eye.Y,
                                0, 0, 0, 1);
                     break;
             }
@@ -583,32 +583,32 @@ namespace REX.ATimberFraming.View
                     break;
             }
 
-            _gc.Set(_CameraPosition);
+            _Eye.Set(_CameraPosition);
 
             switch (_ProjectionType)
             {
                 case ProjectionType.Perspective:
-                    _gc.Set(_CameraPosition);
-                    _gc.Sub(_CameraTarget);
-                    _gc.Mul(_Zoom);
-                    _gc.Add(_CameraTarget);
+                    _Eye.Set(_CameraPosition);
+                    _Eye.Sub(_CameraTarget);
+                    _Eye.Mul(_Zoom);
+                    _Eye.Add(_CameraTarget);
                     break;
             }
 
-            point.Set((_Model.GetM(0) * lx + _Model.GetM(4) * ly + _Model.GetM(8) * lz + _gc.X),
-                    (_Model.GetM(1) * lx + _Model.GetM(5) * ly + _Model.GetM(9) * lz + _gc.Y),
-                    (_Model.GetM(2) * lx + _Model.GetM(6) * ly + _Model.GetM(10) * lz + _gc.Z));
+            point.Set((_Model.GetM(0) * lx + _Model.GetM(4) * ly + _Model.GetM(8) * lz + _Eye.X),
+                    (_Model.GetM(1) * lx + _Model.GetM(5) * ly + _Model.GetM(9) * lz + _Eye.Y),
+                    (_Model.GetM(2) * lx + _Model.GetM(6) * ly + _Model.GetM(10) * lz + _Eye.Z));
         }
 
         protected Pen _CursorPen = new Pen(Color.FromArgb(128, 0, 0, 0));
-        public virtual void DrawCursor(Model.Point p, Model.Matrix4 _Orientation)
+        public virtual void DrawCursor(Model.Point p, Model.Matrix4 orientation)
         {
             CursorStart.Set(p);
             CursorEnd.Set(p);
-            CursorStart.X += _Orientation.GetM(0) * 0.25;
-            CursorStart.Z += _Orientation.GetM(1) * 0.25;
-            CursorEnd.X -= _Orientation.GetM(0) * 0.25;
-            CursorEnd.Z -= _Orientation.GetM(1) * 0.25;
+            CursorStart.X += orientation.GetM(0) * 0.25;
+            CursorStart.Z += orientation.GetM(1) * 0.25;
+            CursorEnd.X -= orientation.GetM(0) * 0.25;
+            CursorEnd.Z -= orientation.GetM(1) * 0.25;
             DrawLine(_CursorPen, CursorStart, CursorEnd);
             CursorStart.Set(p);
             CursorEnd.Set(p);
@@ -617,10 +617,10 @@ namespace REX.ATimberFraming.View
             DrawLine(_CursorPen, CursorStart, CursorEnd);
             CursorStart.Set(p);
             CursorEnd.Set(p);
-            CursorStart.X += _Orientation.GetM(4) * 0.25;
-            CursorStart.Z += _Orientation.GetM(5) * 0.25;
-            CursorEnd.X -= _Orientation.GetM(4) * 0.25;
-            CursorEnd.Z -= _Orientation.GetM(5) * 0.25;
+            CursorStart.X += orientation.GetM(4) * 0.25;
+            CursorStart.Z += orientation.GetM(5) * 0.25;
+            CursorEnd.X -= orientation.GetM(4) * 0.25;
+            CursorEnd.Z -= orientation.GetM(5) * 0.25;
             DrawLine(_CursorPen, CursorStart, CursorEnd);
         }
 
@@ -678,26 +678,26 @@ namespace REX.ATimberFraming.View
                 _CrossY.CrossProd(ref _ArrowDir, ref _AxisY);
                 _CrossZ.CrossProd(ref _ArrowDir, ref _AxisZ);
 
-                double dotproduct = _CrossX.Length();
-                double dotproduct1 = _CrossY.Length();
-                double dotproduct2 = _CrossZ.Length();
+                double crossLengthX = _CrossX.Length();
+                double crossLengthY = _CrossY.Length();
+                double crossLengthZ = _CrossZ.Length();
 
-                if ((dotproduct >= dotproduct1) && (dotproduct >= dotproduct2))
+                if ((crossLengthX >= crossLengthY) && (crossLengthX >= crossLengthZ))
                 {
                     _ArrowSide1.Set(_CrossX);
-                    _ArrowSide1.Mul(1 / dotproduct);
+                    _ArrowSide1.Mul(1 / crossLengthX);
                     _ArrowSide2.CrossProd(ref _ArrowDir, ref _ArrowSide1);
                 }
-                else if ((dotproduct1 >= dotproduct) && (dotproduct1 >= dotproduct2))
+                else if ((crossLengthY >= crossLengthX) && (crossLengthY >= crossLengthZ))
                 {
                     _ArrowSide1.Set(_CrossY);
-                    _ArrowSide1.Mul(1 / dotproduct1);
+                    _ArrowSide1.Mul(1 / crossLengthY);
                     _ArrowSide2.CrossProd(ref _ArrowDir, ref _ArrowSide1);
                 }
-                else if ((dotproduct2 >= dotproduct) && (dotproduct2 >= dotproduct1))
+                else if ((crossLengthZ >= crossLengthX) && (crossLengthZ >= crossLengthY))
                 {
                     _ArrowSide1.Set(_CrossZ);
-                    _ArrowSide1.Mul(1 / dotproduct2);
+                    _ArrowSide1.Mul(1 / crossLengthZ);
                     _ArrowSide2.CrossProd(ref _ArrowDir, ref _ArrowSide1);
                 }
 
@@ -929,14 +929,14 @@ namespace REX.ATimberFraming.View
             {
                 case ProjectionType.Perspective:
 
-                    _gc.Set(_CameraPosition);
-                    _gc.Set(_CameraPosition);
-                    _gc.Sub(_CameraTarget);
-                    _gc.Mul(_Zoom);
-                    _gc.Add(_CameraTarget);
+                    _Eye.Set(_CameraPosition);
+                    _Eye.Set(_CameraPosition);
+                    _Eye.Sub(_CameraTarget);
+                    _Eye.Mul(_Zoom);
+                    _Eye.Add(_CameraTarget);
 
-                    rayStart.Set(_gc);
-                    rayDirection.Set(_gc, tmpP1);
+                    rayStart.Set(_Eye);
+                    rayDirection.Set(_Eye, tmpP1);
 
                     break;
 
