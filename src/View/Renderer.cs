@@ -70,7 +70,7 @@ namespace REX.ATimberFraming.View
         protected int _FontSize = 11;
         protected string _FontName = "Tahoma";
 
-        Pen _BlankPen = new Pen(Color.FromArgb(240, 240, 240));
+        Pen _GridPen = new Pen(Color.FromArgb(240, 240, 240));
         SolidBrush _BlankBrush = new SolidBrush(Color.FromArgb(192, 192, 192));
 
         protected System.Drawing.Color _FontColor = new System.Drawing.Color();
@@ -419,7 +419,7 @@ namespace REX.ATimberFraming.View
 
             double g = 0.0;
 
-            _BlankPen.Color = Color.FromArgb(128, 230, 230, 230);
+            _GridPen.Color = Color.FromArgb(128, 230, 230, 230);
             double min1, max1, min2, max2;
             min1 = gridMin1 / 5.0;
             max1 = gridMax1 / 5.0;
@@ -435,7 +435,7 @@ namespace REX.ATimberFraming.View
                     tmpP2.Set(max1, 0, g);
                     gridPlane.Transform(tmpP1);
                     gridPlane.Transform(tmpP2);
-                    DrawLine(_BlankPen, tmpP1, tmpP2);
+                    DrawLine(_GridPen, tmpP1, tmpP2);
                 }
             }
 
@@ -448,7 +448,7 @@ namespace REX.ATimberFraming.View
                     tmpP2.Set(g, 0, max2);
                     gridPlane.Transform(tmpP1);
                     gridPlane.Transform(tmpP2);
-                    DrawLine(_BlankPen, tmpP1, tmpP2);
+                    DrawLine(_GridPen, tmpP1, tmpP2);
                 }
             }
 
@@ -458,18 +458,18 @@ namespace REX.ATimberFraming.View
                 {
                     if (i != 0)
                     {
-                        _BlankPen.Color = Color.FromArgb(128, 190, 190, 190);
+                        _GridPen.Color = Color.FromArgb(128, 190, 190, 190);
                     }
                     else
                     {
-                        _BlankPen.Color = Color.FromArgb(128, 64, 64, 64);
+                        _GridPen.Color = Color.FromArgb(128, 64, 64, 64);
                     }
                     g = i / 5.0;
                     tmpP1.Set(min1, 0, g);
                     tmpP2.Set(max1, 0, g);
                     gridPlane.Transform(tmpP1);
                     gridPlane.Transform(tmpP2);
-                    DrawLine(_BlankPen, tmpP1, tmpP2);
+                    DrawLine(_GridPen, tmpP1, tmpP2);
                 }
             }
 
@@ -479,18 +479,18 @@ namespace REX.ATimberFraming.View
                 {
                     if (i != 0)
                     {
-                        _BlankPen.Color = Color.FromArgb(128, 190, 190, 190);
+                        _GridPen.Color = Color.FromArgb(128, 190, 190, 190);
                     }
                     else
                     {
-                        _BlankPen.Color = Color.FromArgb(128, 64, 64, 64);
+                        _GridPen.Color = Color.FromArgb(128, 64, 64, 64);
                     }
                     g = i / 5.0;
                     tmpP1.Set(g, 0, min2);
                     tmpP2.Set(g, 0, max2);
                     gridPlane.Transform(tmpP1);
                     gridPlane.Transform(tmpP2);
-                    DrawLine(_BlankPen, tmpP1, tmpP2);
+                    DrawLine(_GridPen, tmpP1, tmpP2);
                 }
             }
         }
@@ -1029,7 +1029,7 @@ namespace REX.ATimberFraming.View
         }
         #endregion
 
-        public virtual void Dispose() { _BlankPen.Dispose(); _BlankBrush.Dispose(); _CursorPen.Dispose(); }
+        public virtual void Dispose() { _GridPen.Dispose(); _BlankBrush.Dispose(); _CursorPen.Dispose(); }
 
         #region Camera Settings
         private class CameraSettings
