@@ -22,7 +22,7 @@ namespace REX.ATimberFraming.View
         private Model.Point _pBis1 = new Model.Point();
         private Model.Point _pBis2 = new Model.Point();
         private SolidBrush _dynBrush = new SolidBrush(Color.Black);
-        private SolidBrush _GrayBrush = new SolidBrush(Color.FromArgb(0));
+        private SolidBrush _TextBrush = new SolidBrush(Color.FromArgb(0));
 
         #endregion
 
@@ -257,8 +257,8 @@ namespace REX.ATimberFraming.View
         /// <param name="y">Y drawing coordinate</param>
         public override void DrawString(string str, int x, int y)
         {
-            _GrayBrush.Color = _FontColor;
-            _g.DrawString(str, _Font, _GrayBrush, x, y);
+            _TextBrush.Color = _FontColor;
+            _g.DrawString(str, _Font, _TextBrush, x, y);
         } // DrawString
 
         /// <summary>
@@ -271,9 +271,9 @@ namespace REX.ATimberFraming.View
         /// <param name="bold">Font bolder</param>
         public override void DrawString(string str, int x, int y, Color color, bool bold)
         {
-            _GrayBrush.Color = color;
-            if (bold) _g.DrawString(str, _FontBold, _GrayBrush, x, y);
-            else _g.DrawString(str, _Font, _GrayBrush, x, y);
+            _TextBrush.Color = color;
+            if (bold) _g.DrawString(str, _FontBold, _TextBrush, x, y);
+            else _g.DrawString(str, _Font, _TextBrush, x, y);
         } // DrawString
 
         /// <summary>
