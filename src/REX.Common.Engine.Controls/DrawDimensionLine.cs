@@ -107,22 +107,22 @@ namespace REX.Common.Engine.Controls
                 int alto = Convert.ToInt32(_Txtheight * 1.5);
 
                 //Mide el lenght  del texto
-                int textheight = DrawTextParser.GetTextLength(_Text, _Settings.DrawControl, fon);
+                int textlength = DrawTextParser.GetTextLength(_Text, _Settings.DrawControl, fon);
                 int xorigen = 0;
                 int leftlength = 0;
                 //mide la caja 
-                if (textheight > ancho)
+                if (textlength > ancho)
                 {
                     if (_Extend2Right)
                     {
                         xorigen = ancho + _Mark;
-                        leftlength = textheight;
+                        leftlength = textlength;
                     }
                     else
                     {
-                        xorigen = -(textheight - ancho) / 2;
+                        xorigen = -(textlength - ancho) / 2;
                     }
-                    ancho = textheight;
+                    ancho = textlength;
                 }
 
                 textpos.X = xorigen;
