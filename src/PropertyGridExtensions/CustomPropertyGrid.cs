@@ -473,7 +473,7 @@ namespace PropertyGridExtensions
 
             public override object GetValue(object component)
             {
-                return item.GetValue2();
+                return item.GetValue();
             }
 
             public override string Description
@@ -499,7 +499,7 @@ namespace PropertyGridExtensions
 
             public override bool IsReadOnly
             {
-                get { return item.IsReadOnly2(); }
+                get { return item.IsReadOnly(); }
             }
             public override void ResetValue(object component)
             {
@@ -512,12 +512,12 @@ namespace PropertyGridExtensions
 
             public override void SetValue(object component, object value)
             {
-                item.SetValue2(value);
+                item.SetValue(value);
             }
 
             public override Type PropertyType
             {
-                get { return item.GetValue2()?.GetType() ?? typeof(object); }
+                get { return item.GetValue()?.GetType() ?? typeof(object); }
             }
             #endregion
         }
@@ -651,7 +651,7 @@ namespace PropertyGridExtensions
                 return propertyKind;
             }
 
-            public bool IsReadOnly2()
+            public bool IsReadOnly()
             {
                 return isReadOnly;
             }
@@ -685,12 +685,12 @@ namespace PropertyGridExtensions
                 return isVisible;
             }
 
-            public object GetValue2()
+            public object GetValue()
             {
 
-                return propertyManager.GetValue3(GetUniqueName(), propertyValue);
+                return propertyManager.GetValue(GetUniqueName(), propertyValue);
             }
-            public void SetValue2(object value)
+            public void SetValue(object value)
             {
 
                 object newValue;
@@ -698,7 +698,7 @@ namespace PropertyGridExtensions
                 if (propertyManager.TryGetValue(GetUniqueName(), value, out newValue))
                 {
                     propertyValue = newValue;
-                    propertyManager.SetValue3(GetUniqueName(), propertyValue);
+                    propertyManager.SetValue(GetUniqueName(), propertyValue);
                     if (valueChanged != null)
                     {
                         valueChanged(newValue, GetUniqueName());
@@ -761,12 +761,12 @@ namespace PropertyGridExtensions
                 return true;
             }
 
-            public object GetValue3(string uniqueName, object currentValue)
+            public object GetValue(string uniqueName, object currentValue)
             {
                 return currentValue;
             }
 
-            public void SetValue3(string uniqueName, object value)
+            public void SetValue(string uniqueName, object value)
             {
 
             }
@@ -794,14 +794,14 @@ namespace PropertyGridExtensions
             /// <param name="uniqueName"></param>
             /// <param name="currentValue"></param>
             /// <returns></returns>
-            object GetValue3(string uniqueName, object currentValue);
+            object GetValue(string uniqueName, object currentValue);
 
             /// <summary>
             /// Notifies the object container a property value change has been allowed so the container can assume the new value accordingly.
             /// </summary>
             /// <param name="uniqueName"></param>
             /// <param name="value"></param>
-            void SetValue3(string uniqueName, object value);
+            void SetValue(string uniqueName, object value);
         }
 
         private enum PropertyKind
