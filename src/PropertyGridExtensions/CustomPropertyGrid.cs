@@ -324,8 +324,7 @@ namespace PropertyGridExtensions
                 }
                 set
                 {
-                    PropertyItem p = value;
-                    List[Index] = p;
+                    List[Index] = value;
                 }
 
             }

@@ -275,8 +275,7 @@ namespace REX.Common.Engine.Controls
         {
             if (Zoom != 0 && GridSpacementCount != 0)
             {
-                double space = (width / Zoom / this.GridSpacementCount);
-                GridSpacement = space;
+                GridSpacement = width / Zoom / this.GridSpacementCount;
             }
             else GridSpacement = 1;
         }
@@ -581,8 +580,7 @@ namespace REX.Common.Engine.Controls
             double cs = Math.Cos(Ang);
             double sn = Math.Sin(Ang);
 
-            XYdbl X = new XYdbl(cs * in_Pt.X + sn * in_Pt.Y, -sn * in_Pt.X + cs * in_Pt.Y);
-            return X;
+            return new XYdbl(cs * in_Pt.X + sn * in_Pt.Y, -sn * in_Pt.X + cs * in_Pt.Y);
         }
         public XYdbl TransofrmPoint(XYdbl in_Pt, XYdbl in_center, double Ang)
         {
