@@ -13,7 +13,7 @@ namespace REX.ATimberFraming.Properties
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static System.Resources.ResourceManager ResourceManagerInstance
+        internal static System.Resources.ResourceManager ResourceManager
         {
             get
             {
