@@ -12,7 +12,7 @@ namespace REX.ATimberFraming.View
 	{
 		protected enum MoveType { VertexNorthWest, VertexNorthEast, VertexSouthEast, VertexSouthWest, EdgeNorth, EdgeEast, EdgeSouth, EdgeWest, Whole, None }
 		protected MoveType _MoveType = MoveType.None;
-		const double METRIC = 0.075;
+		const double HANDLE_SIZE = 0.075;
 		public Matrix4 Orientation;
 		public Point Start = new Point();
 		public Point End = new Point();
@@ -84,10 +84,10 @@ namespace REX.ATimberFraming.View
 				Corners[1].Set(Corners[0]);
 				Corners[2].Set(Corners[0]);
 				Corners[3].Set(Corners[0]);
-				Corners[0].Add(-METRIC, -METRIC, 0);
-				Corners[1].Add(-METRIC,  METRIC, 0);
-				Corners[2].Add( METRIC,  METRIC, 0);
-				Corners[3].Add( METRIC, -METRIC, 0);
+				Corners[0].Add(-HANDLE_SIZE, -HANDLE_SIZE, 0);
+				Corners[1].Add(-HANDLE_SIZE,  HANDLE_SIZE, 0);
+				Corners[2].Add( HANDLE_SIZE,  HANDLE_SIZE, 0);
+				Corners[3].Add( HANDLE_SIZE, -HANDLE_SIZE, 0);
 			
 				TransformPoints();
 			
@@ -100,10 +100,10 @@ namespace REX.ATimberFraming.View
 				Corners[1].Set(Corners[0]);
 				Corners[2].Set(Corners[0]);
 				Corners[3].Set(Corners[0]);
-				Corners[0].Add(-METRIC, -METRIC, 0);
-				Corners[1].Add(-METRIC,  METRIC, 0);
-				Corners[2].Add( METRIC,  METRIC, 0);
-				Corners[3].Add( METRIC, -METRIC, 0);
+				Corners[0].Add(-HANDLE_SIZE, -HANDLE_SIZE, 0);
+				Corners[1].Add(-HANDLE_SIZE,  HANDLE_SIZE, 0);
+				Corners[2].Add( HANDLE_SIZE,  HANDLE_SIZE, 0);
+				Corners[3].Add( HANDLE_SIZE, -HANDLE_SIZE, 0);
 			
 				TransformPoints();
 			
@@ -116,10 +116,10 @@ namespace REX.ATimberFraming.View
 				Corners[1].Set(Corners[0]);
 				Corners[2].Set(Corners[0]);
 				Corners[3].Set(Corners[0]);
-				Corners[0].Add(-METRIC, -METRIC, 0);
-				Corners[1].Add(-METRIC,  METRIC, 0);
-				Corners[2].Add( METRIC,  METRIC, 0);
-				Corners[3].Add( METRIC, -METRIC, 0);
+				Corners[0].Add(-HANDLE_SIZE, -HANDLE_SIZE, 0);
+				Corners[1].Add(-HANDLE_SIZE,  HANDLE_SIZE, 0);
+				Corners[2].Add( HANDLE_SIZE,  HANDLE_SIZE, 0);
+				Corners[3].Add( HANDLE_SIZE, -HANDLE_SIZE, 0);
 			
 				TransformPoints();
 			
@@ -132,10 +132,10 @@ namespace REX.ATimberFraming.View
 				Corners[1].Set(Corners[0]);
 				Corners[2].Set(Corners[0]);
 				Corners[3].Set(Corners[0]);
-				Corners[0].Add(-METRIC, -METRIC, 0);
-				Corners[1].Add(-METRIC,  METRIC, 0);
-				Corners[2].Add( METRIC,  METRIC, 0);
-				Corners[3].Add( METRIC, -METRIC, 0);
+				Corners[0].Add(-HANDLE_SIZE, -HANDLE_SIZE, 0);
+				Corners[1].Add(-HANDLE_SIZE,  HANDLE_SIZE, 0);
+				Corners[2].Add( HANDLE_SIZE,  HANDLE_SIZE, 0);
+				Corners[3].Add( HANDLE_SIZE, -HANDLE_SIZE, 0);
 			
 				TransformPoints();
 			
@@ -144,10 +144,10 @@ namespace REX.ATimberFraming.View
 			
 			if (_MoveType == MoveType.EdgeNorth)
 			{
-				Corners[0].Set(this.sp.X + METRIC, this.ep.Y - METRIC, this.sp.Z);
-				Corners[1].Set(this.sp.X + METRIC, this.ep.Y + METRIC, this.sp.Z);
-				Corners[2].Set(this.ep.X - METRIC, this.ep.Y + METRIC, this.ep.Z);
-				Corners[3].Set(this.ep.X - METRIC, this.ep.Y - METRIC, this.ep.Z);
+				Corners[0].Set(this.sp.X + HANDLE_SIZE, this.ep.Y - HANDLE_SIZE, this.sp.Z);
+				Corners[1].Set(this.sp.X + HANDLE_SIZE, this.ep.Y + HANDLE_SIZE, this.sp.Z);
+				Corners[2].Set(this.ep.X - HANDLE_SIZE, this.ep.Y + HANDLE_SIZE, this.ep.Z);
+				Corners[3].Set(this.ep.X - HANDLE_SIZE, this.ep.Y - HANDLE_SIZE, this.ep.Z);
 			
 				TransformPoints();
 			
@@ -155,10 +155,10 @@ namespace REX.ATimberFraming.View
 			}
 			if (_MoveType == MoveType.EdgeEast)
 			{
-				Corners[0].Set(this.ep.X - METRIC, this.sp.Y + METRIC, this.ep.Z);
-				Corners[1].Set(this.ep.X - METRIC, this.ep.Y - METRIC, this.ep.Z);
-				Corners[2].Set(this.ep.X + METRIC, this.ep.Y - METRIC, this.ep.Z);
-				Corners[3].Set(this.ep.X + METRIC, this.sp.Y + METRIC, this.ep.Z);
+				Corners[0].Set(this.ep.X - HANDLE_SIZE, this.sp.Y + HANDLE_SIZE, this.ep.Z);
+				Corners[1].Set(this.ep.X - HANDLE_SIZE, this.ep.Y - HANDLE_SIZE, this.ep.Z);
+				Corners[2].Set(this.ep.X + HANDLE_SIZE, this.ep.Y - HANDLE_SIZE, this.ep.Z);
+				Corners[3].Set(this.ep.X + HANDLE_SIZE, this.sp.Y + HANDLE_SIZE, this.ep.Z);
 			
 				TransformPoints();
 			
@@ -166,10 +166,10 @@ namespace REX.ATimberFraming.View
 			}
 			if (_MoveType == MoveType.EdgeSouth)
 			{
-				Corners[0].Set(this.sp.X + METRIC, this.sp.Y - METRIC, this.sp.Z);
-				Corners[1].Set(this.sp.X + METRIC, this.sp.Y + METRIC, this.sp.Z);
-				Corners[2].Set(this.ep.X - METRIC, this.sp.Y + METRIC, this.ep.Z);
-				Corners[3].Set(this.ep.X - METRIC, this.sp.Y - METRIC, this.ep.Z);
+				Corners[0].Set(this.sp.X + HANDLE_SIZE, this.sp.Y - HANDLE_SIZE, this.sp.Z);
+				Corners[1].Set(this.sp.X + HANDLE_SIZE, this.sp.Y + HANDLE_SIZE, this.sp.Z);
+				Corners[2].Set(this.ep.X - HANDLE_SIZE, this.sp.Y + HANDLE_SIZE, this.ep.Z);
+				Corners[3].Set(this.ep.X - HANDLE_SIZE, this.sp.Y - HANDLE_SIZE, this.ep.Z);
 			
 				TransformPoints();
 			
@@ -177,10 +177,10 @@ namespace REX.ATimberFraming.View
 			}
 			if (_MoveType == MoveType.EdgeWest)
 			{
-				Corners[0].Set(this.sp.X - METRIC, this.sp.Y + METRIC, this.sp.Z);
-				Corners[1].Set(this.sp.X - METRIC, this.ep.Y - METRIC, this.sp.Z);
-				Corners[2].Set(this.sp.X + METRIC, this.ep.Y - METRIC, this.sp.Z);
-				Corners[3].Set(this.sp.X + METRIC, this.sp.Y + METRIC, this.sp.Z);
+				Corners[0].Set(this.sp.X - HANDLE_SIZE, this.sp.Y + HANDLE_SIZE, this.sp.Z);
+				Corners[1].Set(this.sp.X - HANDLE_SIZE, this.ep.Y - HANDLE_SIZE, this.sp.Z);
+				Corners[2].Set(this.sp.X + HANDLE_SIZE, this.ep.Y - HANDLE_SIZE, this.sp.Z);
+				Corners[3].Set(this.sp.X + HANDLE_SIZE, this.sp.Y + HANDLE_SIZE, this.sp.Z);
 			
 				TransformPoints();
 			
@@ -190,10 +190,10 @@ namespace REX.ATimberFraming.View
 			if (_MoveType == MoveType.Whole)
 			{
 				Size.Set(this.sp, this.ep);
-				Size.Sub(METRIC*2, METRIC*2, 0);
+				Size.Sub(HANDLE_SIZE*2, HANDLE_SIZE*2, 0);
 
 				Corners[0].Set(this.sp);
-				Corners[0].Add(METRIC, METRIC, 0);
+				Corners[0].Add(HANDLE_SIZE, HANDLE_SIZE, 0);
 				Corners[1].Set(Corners[0].X + Size.X, Corners[0].Y  , Corners[0].Z+Size.Z);
 				Corners[2].Set(Corners[0].X + Size.X, Corners[0].Y+Size.Y, Corners[0].Z+Size.Z);
 				Corners[3].Set(Corners[0].X  , Corners[0].Y+Size.Y, Corners[0].Z);
@@ -237,7 +237,7 @@ namespace REX.ATimberFraming.View
 				End.Y = tmp;
 			}
 
-			double dist = METRIC;
+			double dist = HANDLE_SIZE;
 			double test = 0;
 			Size.Set(Start, End);
 
@@ -258,7 +258,7 @@ namespace REX.ATimberFraming.View
 
 			for (int i=0; i<4; i++)
 			{
-				test = Point.PointLineDistX(Corners[i], Corners[(i+1)%4], testPoint, METRIC);
+				test = Point.PointLineDistX(Corners[i], Corners[(i+1)%4], testPoint, HANDLE_SIZE);
 				if (test < dist)
 				{
 					dist = test;
@@ -267,10 +267,10 @@ namespace REX.ATimberFraming.View
 			}
 			
 			Size.Set(Start, End);
-			Size.Sub(METRIC*2, METRIC*2, METRIC*2);
+			Size.Sub(HANDLE_SIZE*2, HANDLE_SIZE*2, HANDLE_SIZE*2);
 
 			Corners[0].Set(Start);
-			Corners[0].Add(METRIC, METRIC, METRIC);
+			Corners[0].Add(HANDLE_SIZE, HANDLE_SIZE, HANDLE_SIZE);
 			Corners[2].Set(Corners[0].X + Size.X, Corners[0].Y + Size.Y, Corners[0].Z + Size.Z);
 
 			if ((Corners[0].X < testPoint.X) && (testPoint.X < Corners[2].X) && (Corners[0].Y < testPoint.Y) && (testPoint.Y < Corners[2].Y))
