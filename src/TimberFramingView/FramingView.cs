@@ -441,7 +441,7 @@ namespace TimberFramingView
 					if (e.Button == MouseButtons.Left)
 					{
 						//SELECT ON UNDERLAY
-						if ((byte)this.tabControl.SelectedIndex == 0)
+						if ((FramingView.ViewTab)(byte)this.tabControl.SelectedIndex == FramingView.ViewTab.Walls)
 						{
 							if (Control.ModifierKeys == Keys.None)
 							{
