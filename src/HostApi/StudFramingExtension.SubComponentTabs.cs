@@ -7,7 +7,7 @@ namespace HostApi
         /// </summary>
         public global::OpeningPage.HardwarePanel SubComponentTabs
         {
-            get { return HardwareLayoutPanel; }
+            get { return OpeningLayoutPanel; }
         }
     }
 }

@@ -5,11 +5,11 @@ namespace HostApi
     internal sealed partial class StudFramingExtension : REX.Common.REXExtension
     {
         public global::GeometryPage.FramingLayoutPanel LayoutPanel;
-        public global::Panels.RexPanelDialog OpeningsPanel;
+        public global::Panels.RexPanelDialog StudsAndBlockingPanel;
         public global::REX.ATimberFraming.Resources.Dialogs.StudDialog StudDialog;
-        public global::OpeningPage.HardwarePanel HardwareLayoutPanel;
-        public global::FreePositionPanels.FreePositionDialog ReportLayoutPanel;
-        public global::ConnectionUI.ConnectionDialog SettingsLayoutPanel;
+        public global::OpeningPage.HardwarePanel OpeningLayoutPanel;
+        public global::FreePositionPanels.FreePositionDialog FreePositionLayoutPanel;
+        public global::ConnectionUI.ConnectionDialog ConnectionLayoutPanel;
 
         private REX.ATimberFraming.Data data;
         private REX.ATimberFraming.Data previousData;
@@ -78,11 +78,11 @@ namespace HostApi
             SetPanelStudsControl(new REX.ATimberFraming.Resources.Dialogs.SubPanelStuds(this));
             SetPanelBlockingControl(new global::REX.ATimberFraming.Resources.Dialogs.SubPanelBlocking(this));
             LayoutPanel = new global::GeometryPage.FramingLayoutPanel(this);
-            OpeningsPanel = new global::Panels.RexPanelDialog(this);
+            StudsAndBlockingPanel = new global::Panels.RexPanelDialog(this);
             StudDialog = new REX.ATimberFraming.Resources.Dialogs.StudDialog(this);
-            HardwareLayoutPanel = new global::OpeningPage.HardwarePanel(this);
-            ReportLayoutPanel = new global::FreePositionPanels.FreePositionDialog(this);
-            SettingsLayoutPanel = new global::ConnectionUI.ConnectionDialog(this);
+            OpeningLayoutPanel = new global::OpeningPage.HardwarePanel(this);
+            FreePositionLayoutPanel = new global::FreePositionPanels.FreePositionDialog(this);
+            ConnectionLayoutPanel = new global::ConnectionUI.ConnectionDialog(this);
 
         }
         public override void OnCreateLayout() 
@@ -117,7 +117,7 @@ namespace HostApi
                 null,
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutStudsAndBlockingText(),
                 REX.Common.REXUI.SetupOptions.TabPage,
-                OpeningsPanel,
+                StudsAndBlockingPanel,
                 GetMainDialog(),
                 global::REX.ATimberFraming.Resources.Other.Images.ListPanel));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
@@ -135,7 +135,7 @@ namespace HostApi
                 null,
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutConnectionText(),
                 REX.Common.REXUI.SetupOptions.TabPage,
-                SettingsLayoutPanel,
+                ConnectionLayoutPanel,
                 GetMainDialog(),
                 global::REX.ATimberFraming.Resources.Other.Images.ListT));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
@@ -144,7 +144,7 @@ namespace HostApi
                 null,
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutOpeningText(),
                 REX.Common.REXUI.SetupOptions.TabPage,
-                HardwareLayoutPanel,
+                OpeningLayoutPanel,
                 GetMainDialog(),
                 global::REX.ATimberFraming.Resources.Other.Images.ListOpen));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
@@ -153,7 +153,7 @@ namespace HostApi
                 null,
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutFreePositionText(),
                 REX.Common.REXUI.SetupOptions.TabPage,
-                ReportLayoutPanel,
+                FreePositionLayoutPanel,
                 GetMainDialog(),
                 global::REX.ATimberFraming.Resources.Other.Images.ListFree));
         }
