@@ -201,9 +201,9 @@ namespace HostApi
         {
             base.OnShowResults();
         }
-        public override bool OnCanClose(REX.Common.REXCanCloseType a)
+        public override bool OnCanClose(REX.Common.REXCanCloseType type)
         {
-            if (!base.OnCanClose(a))
+            if (!base.OnCanClose(type))
             {
                 return false;
             }
@@ -213,46 +213,45 @@ namespace HostApi
         {
             base.OnClose();
         }
-        public override void OnActivateLayout(REX.Common.REXLayoutItem a, bool b)
+        public override void OnActivateLayout(REX.Common.REXLayoutItem item, bool activated)
         {
-            base.OnActivateLayout(a, b);
+            base.OnActivateLayout(item, activated);
         }
-        public override void OnErrorSelected(REXErrorsEventArgs a)
+        public override void OnErrorSelected(REXErrorsEventArgs args)
         {
-            base.OnErrorSelected(a);
+            base.OnErrorSelected(args);
         }
-        public override string OnGetText(string a)
+        public override string OnGetText(string name)
         {
-            if (a == "REX_ModuleDescription")
+            if (name == "REX_ModuleDescription")
             {
                 return REX.ATimberFraming.Resources.Strings.Texts.RexModuleDescriptionText();
             }
-            else if (a == "REX_VersionInfo")
+            else if (name == "REX_VersionInfo")
             {
                 return REX.ATimberFraming.Resources.Strings.Texts.RexVersionInfoText();
             }
             else
             {
-                return REX.ATimberFraming.Resources.Strings.Texts.StringStore.GetString(a);
+                return REX.ATimberFraming.Resources.Strings.Texts.StringStore.GetString(name);
             }
         }
-        public override bool OnClear(out bool a)
+        public override bool OnClear(out bool implemented)
         {
-            a = true;
+            implemented = true;
             return GetCoreEngine().RemoveFromHosts();
         }
         public override bool Create()
         {
-            bool a = base.Create();
-            return a;
+            return base.Create();
         }
         public override void Setup()
         {
             base.Setup();
         }
-        public override object Command(ref REXCommand a)
+        public override object Command(ref REXCommand command)
         {
-            if (a.Command == Autodesk.REX.Framework.REXCommandType.User && a.CommandObject.GetType().Equals(typeof(string)) && ((string)a.CommandObject) == "UserInterface")
+            if (command.Command == Autodesk.REX.Framework.REXCommandType.User && command.CommandObject.GetType().Equals(typeof(string)) && ((string)command.CommandObject) == "UserInterface")
             {
                 if (base.ThisApplication.Context2.Product.Type == Autodesk.REX.Framework.REXInterfaceType.Dialog)
                 {
@@ -264,11 +263,11 @@ namespace HostApi
                 }
                 return null;
             }
-            return base.Command(ref a);
+            return base.Command(ref command);
         }
-        public override object Event(ref REXEvent a)
+        public override object Event(ref REXEvent e)
         {
-            return base.Event(ref a);
+            return base.Event(ref e);
         }
         public REX.ATimberFraming.Resources.Dialogs.MainControl GetMainControl()
         {
@@ -290,58 +289,58 @@ namespace HostApi
         {
             return GetMainControl();
         }
-        public void SetEnabledRecursive(global::System.Windows.Forms.Control a, bool b)
+        public void SetEnabledRecursive(global::System.Windows.Forms.Control control, bool enabled)
         {
-            if (a.Controls.Count > 0)
+            if (control.Controls.Count > 0)
             {
-                foreach (global::System.Windows.Forms.Control c in a.Controls)
+                foreach (global::System.Windows.Forms.Control c in control.Controls)
                 {
-                    SetEnabledRecursive(c, b);
+                    SetEnabledRecursive(c, enabled);
                 }
             }
-            a.Enabled = b;
-            if (a is REX.Controls.Forms.REXEditBox)
+            control.Enabled = enabled;
+            if (control is REX.Controls.Forms.REXEditBox)
             {
-                ((REX.Controls.Forms.REXEditBox)a).OnDisableAction = REX.Controls.Common.EOnDisable.Gray;
+                ((REX.Controls.Forms.REXEditBox)control).OnDisableAction = REX.Controls.Common.EOnDisable.Gray;
             }
-            else if (a is REX.Controls.Forms.REXComboBox)
+            else if (control is REX.Controls.Forms.REXComboBox)
             {
-                ((REX.Controls.Forms.REXComboBox)a).OnDisableAction = b ? REX.Controls.Common.EOnDisable.Gray : REX.Controls.Common.EOnDisable.Clear;
+                ((REX.Controls.Forms.REXComboBox)control).OnDisableAction = enabled ? REX.Controls.Common.EOnDisable.Gray : REX.Controls.Common.EOnDisable.Clear;
             }
         }
-        public void ClearControlsRecursive(global::System.Windows.Forms.Control a)
+        public void ClearControlsRecursive(global::System.Windows.Forms.Control control)
         {
-            if (a.Controls.Count > 0)
+            if (control.Controls.Count > 0)
             {
-                foreach (global::System.Windows.Forms.Control c in a.Controls)
+                foreach (global::System.Windows.Forms.Control c in control.Controls)
                 {
                     ClearControlsRecursive(c);
                 }
                 return;
             }
-            if (a is global::System.Windows.Forms.TextBox)
+            if (control is global::System.Windows.Forms.TextBox)
             {
-                ((global::System.Windows.Forms.TextBox)a).Clear();
+                ((global::System.Windows.Forms.TextBox)control).Clear();
                 return;
             }
-            else if (a is global::System.Windows.Forms.ComboBox)
+            else if (control is global::System.Windows.Forms.ComboBox)
             {
-                ((global::System.Windows.Forms.ComboBox)a).SelectedIndex = -1;
+                ((global::System.Windows.Forms.ComboBox)control).SelectedIndex = -1;
                 return;
             } 
-            else if (a is global::System.Windows.Forms.CheckBox)
+            else if (control is global::System.Windows.Forms.CheckBox)
             {
-                ((global::System.Windows.Forms.CheckBox)a).Checked = false;
+                ((global::System.Windows.Forms.CheckBox)control).Checked = false;
                 return;
             }
-            else if (a is global::System.Windows.Forms.ListBox)
+            else if (control is global::System.Windows.Forms.ListBox)
             {
-                ((global::System.Windows.Forms.ListBox)a).Items.Clear();
+                ((global::System.Windows.Forms.ListBox)control).Items.Clear();
                 return;
             } 
-            else if (a is global::System.Windows.Forms.RadioButton)
+            else if (control is global::System.Windows.Forms.RadioButton)
             {
-                ((global::System.Windows.Forms.RadioButton)a).Checked = false;
+                ((global::System.Windows.Forms.RadioButton)control).Checked = false;
                 return;
             }
         }
@@ -569,9 +568,9 @@ namespace HostApi
             data.SetDefaults();
             return base.OnDataLoad();
         }
-        public override void OnDataLoaded(bool a)
+        public override void OnDataLoaded(bool success)
         {
-            if (a)
+            if (success)
             {
                 foreach (var item in data.OldStuds.StudInfoIds) previousData.OldStuds.Add_StudInfoId(item.Key, item.Value);
                 data = previousData;
@@ -581,15 +580,15 @@ namespace HostApi
                 data = previousData;
                 global::System.Windows.Forms.MessageBox.Show(GetWindowForParent(), REX.ATimberFraming.Resources.Strings.Texts.RexNotSupportedGeometryText(), REX.ATimberFraming.Resources.Strings.Texts.RexModuleDescriptionText());
             }
-            base.OnDataLoaded(a);
+            base.OnDataLoaded(success);
         }
         public override bool OnDataSave()
         {
             return base.OnDataSave();
         }
-        public override void OnDataSaved(bool a)
+        public override void OnDataSaved(bool success)
         {
-            base.OnDataSaved(a);
+            base.OnDataSaved(success);
         }
         public override REX.Common.REXExtensionSettings GetSettings()
         {
