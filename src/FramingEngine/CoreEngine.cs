@@ -535,13 +535,13 @@ internal sealed partial class CoreEngine : REXExtensionObject
                             string string_Name = family_Wood2x.Name + ":" + item_FamilySymbol.Name;
 
                             //
-                            Autodesk.Revit.DB.Parameter rvt_D = item_FamilySymbol.get_Parameter("b");
-                            Autodesk.Revit.DB.Parameter rvt_H = item_FamilySymbol.get_Parameter("d");
-                            Autodesk.Revit.DB.Parameter rvt_W = item_FamilySymbol.get_Parameter("h");
+                            Autodesk.Revit.DB.Parameter rvt_B = item_FamilySymbol.get_Parameter("b");
+                            Autodesk.Revit.DB.Parameter rvt_D = item_FamilySymbol.get_Parameter("d");
+                            Autodesk.Revit.DB.Parameter rvt_H = item_FamilySymbol.get_Parameter("h");
 
                             //
-                            double double_W = GetUnits().ToBaseUnits(rvt_D.AsDouble());
-                            double double_H = rvt_H != null ? GetUnits().ToBaseUnits(rvt_H.AsDouble()) : GetUnits().ToBaseUnits(rvt_W.AsDouble());
+                            double double_W = GetUnits().ToBaseUnits(rvt_B.AsDouble());
+                            double double_H = rvt_D != null ? GetUnits().ToBaseUnits(rvt_D.AsDouble()) : GetUnits().ToBaseUnits(rvt_H.AsDouble());
                          
                             //  Section object
                             Section Section_F = new Section(int_Index, string_Name, double_W, double_H, false);
@@ -666,7 +666,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
     {
         //
         REXWallAdvanced rex_MasterWall = null;
-        REXWallAdvanced rex_SlaveWall = null;
+        REXWallAdvanced rex_ExteriorWall = null;
 
         //  Get REXWall's
         for (int masterWallIndex = 0; masterWallIndex < wallsAdvanced.Count; masterWallIndex++)
@@ -679,10 +679,10 @@ internal sealed partial class CoreEngine : REXExtensionObject
             //  We have to recalculate the geometry, it doesn't contain the original local location
             try
             {
-                rex_SlaveWall = new REXWallAdvanced(ThisExtension.Revit.CommandData(), rvt_MasterWall, REXWallAdvancedAlignment.ExteriorCenterLine);
+                rex_ExteriorWall = new REXWallAdvanced(ThisExtension.Revit.CommandData(), rvt_MasterWall, REXWallAdvancedAlignment.ExteriorCenterLine);
 
                 //  Some walls aren't valid REXWallAdvanced geometry
-                if (rex_SlaveWall == null)
+                if (rex_ExteriorWall == null)
                     throw new REXException(string.Format(Strings.Texts.RexNotSupportedGeometryText(), rvt_MasterWall.Id.IntegerValue));
             }
             catch (System.Exception exception)
@@ -697,7 +697,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
                 continue;
             }
 
-            WallAssembly rex_Master = BuildWallAssembly(ref rex_MasterWall, rex_SlaveWall);
+            WallAssembly rex_Master = BuildWallAssembly(ref rex_MasterWall, rex_ExteriorWall);
             //  Replace REXWallAdvanced instance with the new and final one.
             wallsAdvanced[masterWallIndex] = rex_MasterWall;
 
@@ -716,7 +716,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
             this.GetFramer().Floor.WallAssemblies.Add(rex_Master);
         }
     }
-    private WallAssembly BuildWallAssembly(ref REXWallAdvanced master, REXWallAdvanced sel)
+    private WallAssembly BuildWallAssembly(ref REXWallAdvanced master, REXWallAdvanced exterior)
     {
         REXWallAdvanced rex_SlaveWall = null;
         LocationCurve rvt_Loc_M = (master.Wall.Location as LocationCurve);
@@ -726,7 +726,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
         double double_Length = vect_Dir.GetLength();
         //
         double double_MRightWidth = master.Shape.RightBottomConnPnt.X - master.Shape.LeftBottomConnPnt.X;
-        double double_SRightWidth = sel.Shape.RightBottomConnPnt.X - sel.Shape.LeftBottomConnPnt.X;
+        double double_SRightWidth = exterior.Shape.RightBottomConnPnt.X - exterior.Shape.LeftBottomConnPnt.X;
 
         Connection[] array_XYZSConn = new Connection[2];
         for (int e = 0; e < 2; e++)
@@ -810,7 +810,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
                         {
                             conn_Info.Type = ConnectionType.LLong;
                             if(double_MRightWidth < double_SRightWidth)
-                                master = sel;
+                                master = exterior;
                         }
                     }
                 }
@@ -818,7 +818,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
                 {
                     conn_Info.Type = ConnectionType.V;
                     if (double_MRightWidth > double_SRightWidth)
-                        master = sel;
+                        master = exterior;
                 }
                 
                 //
@@ -884,26 +884,26 @@ internal sealed partial class CoreEngine : REXExtensionObject
         //
         return rex_WallAssembly;
     }
-    private void AddOpenings(WallAssembly ass, System.Collections.Generic.List<REXOpeningAdvanced> list)
+    private void AddOpenings(WallAssembly assembly, System.Collections.Generic.List<REXOpeningAdvanced> list)
     {
         //
-        if (ass == null || ass.IsReadOnly) return;
+        if (assembly == null || assembly.IsReadOnly) return;
 
         //
         string name = string.Empty;
 
         //
-        foreach (var openings in list)
+        foreach (var rexOpening in list)
         {
             //  Local geometry
-            System.Collections.Generic.List<Point> list_Local = GetLocalOutline(openings.Shape);
+            System.Collections.Generic.List<Point> list_Local = GetLocalOutline(rexOpening.Shape);
             //  Create a new opening
-            Opening opening = ass.AddOpening(list_Local);
+            Opening opening = assembly.AddOpening(list_Local);
             //  Set some extra info
-            opening.Id = ass.Openings.Count;
+            opening.Id = assembly.Openings.Count;
             opening.Name = opening.Id.ToString();
             //
-            if (openingTypes.TryGetValue(openings.Type, out var openingType))
+            if (openingTypes.TryGetValue(rexOpening.Type, out var openingType))
             {
                 name = openingType == OpeningType.Door ? Strings.Texts.DoorLabel() : Strings.Texts.WindowLabel();
                 opening.Name = string.Format("{0}_{1}", name, opening.Name);
@@ -911,13 +911,13 @@ internal sealed partial class CoreEngine : REXExtensionObject
             }
 
             //  Position and Dimension
-            double double_PosX = GetUnits().ToBaseUnits(openings.Shape.BBox2D.Start.X);
-            double double_PosZ = GetUnits().ToBaseUnits(openings.Shape.BBox2D.Start.Z);
+            double double_PosX = GetUnits().ToBaseUnits(rexOpening.Shape.BBox2D.Start.X);
+            double double_PosZ = GetUnits().ToBaseUnits(rexOpening.Shape.BBox2D.Start.Z);
             opening.Position.Set(new Point(double_PosX, 0.0f, double_PosZ));
 
             //
-            double double_DimX = GetUnits().ToBaseUnits(openings.Shape.BBox2D.End.X - openings.Shape.BBox2D.Start.X);
-            double double_DimZ = GetUnits().ToBaseUnits(openings.Shape.BBox2D.End.Z - openings.Shape.BBox2D.Start.Z);
+            double double_DimX = GetUnits().ToBaseUnits(rexOpening.Shape.BBox2D.End.X - rexOpening.Shape.BBox2D.Start.X);
+            double double_DimZ = GetUnits().ToBaseUnits(rexOpening.Shape.BBox2D.End.Z - rexOpening.Shape.BBox2D.Start.Z);
             opening.Dimension.Set(new Point(double_DimX, 0.0f, double_DimZ));
             //
             opening.HeaderLength = opening.SillLength = double_DimX;
@@ -1032,7 +1032,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
     }
 
     #endregion
-    private void SetAssemblyPosition(REXWallAdvanced wall, WallAssembly wvAssembly, int int_LayerIndex)
+    private void SetAssemblyPosition(REXWallAdvanced wall, WallAssembly assembly, int int_LayerIndex)
     {
         LocationCurve rvt_LocationCurve = wall.Wall.Location as LocationCurve;
         if (rvt_LocationCurve == null) return;
@@ -1060,7 +1060,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
         Point point_N = ToLocal(GetUnits().ToBaseVector(xyz_LinePos));
 
         //  Set assembly position
-        wvAssembly.Orientation.SetTranslation(ref point_N);
+        assembly.Orientation.SetTranslation(ref point_N);
     }
 
     private void FindConnections()
@@ -1686,7 +1686,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
         assembly.IntSection = new Section(section_Default);
     }
 
-    private void SetDefaultOpeningSections(WallAssembly ass, Opening opening)
+    private void SetDefaultOpeningSections(WallAssembly assembly, Opening opening)
     {
         //
         Section section_Default = new Section(GetDefaultSection());
@@ -1751,11 +1751,11 @@ internal sealed partial class CoreEngine : REXExtensionObject
     }
     /// <summary>Auto set a parameter by parameter id</summary>
     /// <param name="element">The element.</param>
-    /// <param name="itemid">The Parameter type.</param>
+    /// <param name="id">The Parameter type.</param>
     /// <param name="value">The parameter value as integer (or locked parameter as boolean too).</param>
-    private static bool SetParameter(Element element, BuiltInParameter itemid, int value)
+    private static bool SetParameter(Element element, BuiltInParameter id, int value)
     {
-        var rvt_Parameter = element.get_Parameter(itemid);
+        var rvt_Parameter = element.get_Parameter(id);
         return (rvt_Parameter != null && rvt_Parameter.StorageType == StorageType.Integer && 
                 !rvt_Parameter.IsReadOnly && rvt_Parameter.Set(value));
     }
@@ -1866,18 +1866,18 @@ internal sealed partial class CoreEngine : REXExtensionObject
     /// <summary>
     /// Deletes the studs previously generated for a wall.
     /// </summary>
-    /// <param name="a">Id of the wall.</param>
-    private void DeleteOldStuds(int a)
+    /// <param name="wallId">Id of the wall.</param>
+    private void DeleteOldStuds(int wallId)
     {
         System.Collections.Generic.List<string> extensionIds = null;
         System.Collections.Generic.List<Element> elements = new System.Collections.Generic.List<Element>();
 
-        if (GetData().OldStuds.StudInfoIds.ContainsKey(a))
+        if (GetData().OldStuds.StudInfoIds.ContainsKey(wallId))
         {
             //
-            for (int i = 0; i < GetData().OldStuds.StudInfoIds[a].Count; i++)
+            for (int i = 0; i < GetData().OldStuds.StudInfoIds[wallId].Count; i++)
             {
-                Element rvt_Wood2x = GetElement(GetData().OldStuds.StudInfoIds[a][i]);
+                Element rvt_Wood2x = GetElement(GetData().OldStuds.StudInfoIds[wallId][i]);
                 if (rvt_Wood2x != null)
                 {
                     extensionIds = ThisExtension.Revit.Parameters.GetExtensionsIdFromElement(rvt_Wood2x, ref elements);
@@ -1888,7 +1888,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
                 GetProgress().Step();
             }
             //
-            GetData().OldStuds.Remove(a);
+            GetData().OldStuds.Remove(wallId);
         }
     }
 
@@ -1932,7 +1932,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
     /// </summary>
     private void ShowProgress()
     {
-        int int_UIGenericCount = 0;
+        int int_Steps = 0;
         Collection<int> oldstudIds = null;
 
         //
@@ -1941,13 +1941,13 @@ internal sealed partial class CoreEngine : REXExtensionObject
             //
             if (GetData().OldStuds.StudInfoIds.TryGetValue(assembly.Id, out oldstudIds))
             {
-                int_UIGenericCount += oldstudIds.Count;
+                int_Steps += oldstudIds.Count;
             }
             //
-            int_UIGenericCount += assembly.Studs.Count + assembly.FreeStuds.Count;
+            int_Steps += assembly.Studs.Count + assembly.FreeStuds.Count;
         }
         //
-        GetProgress().Steps = int_UIGenericCount;
+        GetProgress().Steps = int_Steps;
         GetProgress().Show(ThisExtension.GetWindowForParent());
     }
     /// <summary>
