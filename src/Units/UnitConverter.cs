@@ -7,47 +7,42 @@ namespace Units
 {
 	internal class UnitConverter
 	{
-		private const EUnitType LengthUnitType = (EUnitType)3;
+		private const EUnitType LengthUnitType = EUnitType.Length;
 
 		public UnitConverter(REXExtension Ext)
 		{
 			this.extension = Ext;
 		}
 
-		public double ToBaseUnits(double a)
+		public double ToBaseUnits(double value)
 		{
-			a = this.extension.Units.BaseFromInterface(a, LengthUnitType);
-			return a;
+			return this.extension.Units.BaseFromInterface(value, LengthUnitType);
 		}
 
-		public XYZ ToBaseVector(XYZ a)
+		public XYZ ToBaseVector(XYZ vector)
 		{
-			double x = a.X;
-			double y = a.Y;
-			double z = a.Z;
-			XYZ result = new XYZ(this.ToBaseUnits(x), this.ToBaseUnits(y), this.ToBaseUnits(z));
-			return result;
+			double x = vector.X;
+			double y = vector.Y;
+			double z = vector.Z;
+			return new XYZ(this.ToBaseUnits(x), this.ToBaseUnits(y), this.ToBaseUnits(z));
 		}
 
-		public double ToInterfaceUnits(double a)
+		public double ToInterfaceUnits(double value)
 		{
-			a = this.extension.Units.Interface(a, LengthUnitType, this.extension.Context.Product.Type);
-			return a;
+			return this.extension.Units.Interface(value, LengthUnitType, this.extension.Context.Product.Type);
 		}
 
-		public XYZ ToInterfaceVector(XYZ a)
+		public XYZ ToInterfaceVector(XYZ vector)
 		{
-			double x = a.X;
-			double y = a.Y;
-			double z = a.Z;
-			XYZ result = new XYZ(this.ToInterfaceUnits(x), this.ToInterfaceUnits(y), this.ToInterfaceUnits(z));
-			return result;
+			double x = vector.X;
+			double y = vector.Y;
+			double z = vector.Z;
+			return new XYZ(this.ToInterfaceUnits(x), this.ToInterfaceUnits(y), this.ToInterfaceUnits(z));
 		}
 
-		public double ToDisplayUnits(double a)
+		public double ToDisplayUnits(double value)
 		{
-			a = this.extension.Units.Display(a, LengthUnitType);
-			return a;
+			return this.extension.Units.Display(value, LengthUnitType);
 		}
 
 		private REXExtension extension;
