@@ -1243,12 +1243,12 @@ internal sealed partial class CoreEngine : REXExtensionObject
 
         //  Register pnts in a clockwise direction
         int int_Count = shape.EdgeLoop.Count;
-        int int_PtIndex = 1, int_Pt1Index = int_Count - 2, int_Pt2Index = int_Count - 1, int_Index = 0;
+        int int_Step = 1, int_Pt1Index = int_Count - 2, int_Pt2Index = int_Count - 1, int_Index = 0;
         //
         if (shape.Orientation == REXShapeAdvancedOrientationType.Right)
         {
             //  Reverse direction
-            int_PtIndex = -1;
+            int_Step = -1;
             int_Pt1Index = 1;
             int_Pt2Index = 0;
             int_Index = int_Count - 1;
@@ -1276,7 +1276,7 @@ internal sealed partial class CoreEngine : REXExtensionObject
             }
             int_Pt1Index = int_Pt2Index;
             int_Pt2Index = int_Index;
-            int_Index += int_PtIndex;
+            int_Index += int_Step;
         }
         return list_Points;
     }

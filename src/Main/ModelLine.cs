@@ -78,10 +78,10 @@ namespace REX.ATimberFraming.Main
             Autodesk.Revit.DB.XYZ start = XYZ.Zero;
             Autodesk.Revit.DB.XYZ previous = XYZ.Zero;
             bool shapeStartPoint;
-            foreach (REXShapeAdvanced opening in Wall.ShapeParts)
+            foreach (REXShapeAdvanced part in Wall.ShapeParts)
             {
                 shapeStartPoint = true;
-                foreach (Autodesk.Revit.DB.XYZ item in opening.EdgeLoop)
+                foreach (Autodesk.Revit.DB.XYZ item in part.EdgeLoop)
                 {
                     if (shapeStartPoint)
                     {
