@@ -290,16 +290,16 @@ namespace REX.ATimberFraming
 
             #region General data
             GetExtension().GetCoreEngine().SetInitializeData(Data.ReadBoolean());
-            int WallFamilyIds_Count = Data.ReadInt32();
-            GetExtension().GetCoreEngine().SetWallAssemblyIds(new Dictionary<string, int>(WallFamilyIds_Count));
-            for (i = 0; i < WallFamilyIds_Count; i++)
+            int WallAssemblyIds_Count = Data.ReadInt32();
+            GetExtension().GetCoreEngine().SetWallAssemblyIds(new Dictionary<string, int>(WallAssemblyIds_Count));
+            for (i = 0; i < WallAssemblyIds_Count; i++)
             {
-                string id = Data.ReadString();
-                int ids = Data.ReadInt32();
-                if (GetExtension().GetCoreEngine().GetWallAssemblyIds().ContainsKey(id))
-                    GetExtension().GetCoreEngine().GetWallAssemblyIds()[id] = ids;
+                string typeName = Data.ReadString();
+                int assemblyId = Data.ReadInt32();
+                if (GetExtension().GetCoreEngine().GetWallAssemblyIds().ContainsKey(typeName))
+                    GetExtension().GetCoreEngine().GetWallAssemblyIds()[typeName] = assemblyId;
                 else
-                    GetExtension().GetCoreEngine().GetWallAssemblyIds().Add(id, ids);
+                    GetExtension().GetCoreEngine().GetWallAssemblyIds().Add(typeName, assemblyId);
             }
             #endregion
 
@@ -329,16 +329,16 @@ namespace REX.ATimberFraming
                 case DataMode.Block:
                     int count = GetExtension().GetCoreEngine().GetFloor().WallAssemblies.Count;
                     int countAsm = Data.ReadInt32();
-                    WallAssembly tmpAssebly;
+                    WallAssembly tmpAssembly;
                     int indexAsmId;
                     for (int k = 0; k < countAsm; k++)
                     {
-                        tmpAssebly = new WallAssembly();
-                        if (!tmpAssebly.OnLoad(ref Data, VersionLoaded))
+                        tmpAssembly = new WallAssembly();
+                        if (!tmpAssembly.OnLoad(ref Data, VersionLoaded))
                             return false;
-                        indexAsmId = GetExtension().GetCoreEngine().GetWallIds().BinarySearch(tmpAssebly.Id);
+                        indexAsmId = GetExtension().GetCoreEngine().GetWallIds().BinarySearch(tmpAssembly.Id);
                         if (indexAsmId >= 0)
-                            GetExtension().GetCoreEngine().GetFloor().WallAssemblies[indexAsmId].ReLoad(tmpAssebly);
+                            GetExtension().GetCoreEngine().GetFloor().WallAssemblies[indexAsmId].ReLoad(tmpAssembly);
                         openingCount = Data.ReadInt32();
                         for (j = 0; j < openingCount; j++)
                         {

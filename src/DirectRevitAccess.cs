@@ -32,13 +32,13 @@ namespace REX.ATimberFraming
                 FApplication = new Application();
 
                 REXContext context = new REXContext();
-                REX.Common.REXDirectRevitAccess DirectRevitAccess = new REX.Common.REXDirectRevitAccess();
+                REX.Common.REXDirectRevitAccess revitAccess = new REX.Common.REXDirectRevitAccess();
 
                 context.Control.Mode = REXMode.XtraProgram;
                 context.Control.ControlMode = REXControlMode.Revit;
 
                 // Presetting from Revit
-                DirectRevitAccess.PresetContext(ref commandData, ref message, ref elements, ref context);
+                revitAccess.PresetContext(ref commandData, ref message, ref elements, ref context);
                 context.Control.Parent = null;
                 
                 // Engine selection and startup
