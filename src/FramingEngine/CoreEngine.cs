@@ -1153,46 +1153,46 @@ internal sealed partial class CoreEngine : REXExtensionObject
     /// <summary>
     ///     Determines whether an end of the first assembly meets the second one (T connection).
     /// </summary>
-    private bool IsTConnection(WallAssembly a, WallAssembly r, Point intersection)
+    private bool IsTConnection(WallAssembly first, WallAssembly second, Point intersection)
     {
-        //  L1: r
-        //  L2: a
-        double double_R_MidLineDist = r.Thickness;
+        //  L1: second
+        //  L2: first
+        double double_SecondThickness = second.Thickness;
 
-        Point point_Dir1 = new Point(a.GetStartPoint());
-        Point point_Dir2 = new Point(a.GetEndPoint());
-        Point point_LocalMidDir1 = new Point(r.GetStartPoint());
-        Point point_LocalMidDir2 = new Point(r.GetEndPoint());
+        Point point_FirstStart = new Point(first.GetStartPoint());
+        Point point_FirstEnd = new Point(first.GetEndPoint());
+        Point point_SecondStart = new Point(second.GetStartPoint());
+        Point point_SecondEnd = new Point(second.GetEndPoint());
 
         //  Calculate if one of the previous assembly start or end points are in the middle of the full line (except the extremes of it)
-        point_Dir1.Z = point_Dir2.Z = point_LocalMidDir1.Z = point_LocalMidDir2.Z = 0.0;
-        if (Point.Diff(point_Dir1, point_LocalMidDir1, 0.01) &&
-            Point.Diff(point_Dir1, point_LocalMidDir2, 0.01) &&
-            Point.Diff(point_Dir2, point_LocalMidDir1, 0.01) &&
-            Point.Diff(point_Dir2, point_LocalMidDir2, 0.01))
+        point_FirstStart.Z = point_FirstEnd.Z = point_SecondStart.Z = point_SecondEnd.Z = 0.0;
+        if (Point.Diff(point_FirstStart, point_SecondStart, 0.01) &&
+            Point.Diff(point_FirstStart, point_SecondEnd, 0.01) &&
+            Point.Diff(point_FirstEnd, point_SecondStart, 0.01) &&
+            Point.Diff(point_FirstEnd, point_SecondEnd, 0.01))
         {
             //
-            float float_DistLocalPoint = Point.PointLineDist(point_LocalMidDir1, point_LocalMidDir2, point_Dir1);
+            float float_DistLocalPoint = Point.PointLineDist(point_SecondStart, point_SecondEnd, point_FirstStart);
             //
 
-            Point normal_Dir1 = new Point();
-            Point normal_LocalMidDir1 = new Point(point_LocalMidDir1, point_LocalMidDir2), normal_LocalMidDir2 = new Point(point_LocalMidDir1, point_Dir1);
-            normal_Dir1.CrossProd(ref normal_LocalMidDir1, ref normal_LocalMidDir2);
+            Point vect_Normal = new Point();
+            Point vect_Second = new Point(point_SecondStart, point_SecondEnd), vect_ToFirstStart = new Point(point_SecondStart, point_FirstStart);
+            vect_Normal.CrossProd(ref vect_Second, ref vect_ToFirstStart);
             //
-            intersection.Set(r.GetLocalStartPoint());
-            intersection.Y = System.Math.Sign(normal_Dir1.Z);
+            intersection.Set(second.GetLocalStartPoint());
+            intersection.Y = System.Math.Sign(vect_Normal.Z);
 
-            if (float_DistLocalPoint >= 0f && float_DistLocalPoint <= double_R_MidLineDist)
+            if (float_DistLocalPoint >= 0f && float_DistLocalPoint <= double_SecondThickness)
             {
-                intersection.X += Point.Dist(point_LocalMidDir1, point_Dir1);
+                intersection.X += Point.Dist(point_SecondStart, point_FirstStart);
                 return true;
             }
             
             //
-            float_DistLocalPoint = Point.PointLineDist(point_LocalMidDir1, point_LocalMidDir2, point_Dir2);
-            if (float_DistLocalPoint >= 0f && float_DistLocalPoint <= double_R_MidLineDist)
+            float_DistLocalPoint = Point.PointLineDist(point_SecondStart, point_SecondEnd, point_FirstEnd);
+            if (float_DistLocalPoint >= 0f && float_DistLocalPoint <= double_SecondThickness)
             {
-                intersection.X += Point.Dist(point_LocalMidDir1, point_Dir2);
+                intersection.X += Point.Dist(point_SecondStart, point_FirstEnd);
                 return true;
             }
         }
@@ -1202,21 +1202,21 @@ internal sealed partial class CoreEngine : REXExtensionObject
     /// <summary>
     ///     Determines whether the two assemblies cross each other (X connection).
     /// </summary>
-    private bool IsXConnection(WallAssembly a, WallAssembly r, Point intersection)
+    private bool IsXConnection(WallAssembly first, WallAssembly second, Point intersection)
     {
-        //  L1: r
-        //  L2: a
-        Point point_Dir1 = new Point(a.GetStartPoint());
-        Point point_Dir2 = new Point(a.GetEndPoint());
-        Point point_LocalMidDir1 = new Point(r.GetStartPoint());
-        Point point_LocalMidDir2 = new Point(r.GetEndPoint());
+        //  L1: second
+        //  L2: first
+        Point point_Dir1 = new Point(first.GetStartPoint());
+        Point point_Dir2 = new Point(first.GetEndPoint());
+        Point point_SecondStart = new Point(second.GetStartPoint());
+        Point point_SecondEnd = new Point(second.GetEndPoint());
 
-        point_Dir1.Z = point_Dir2.Z = point_LocalMidDir1.Z = point_LocalMidDir2.Z = 0.0;
+        point_Dir1.Z = point_Dir2.Z = point_SecondStart.Z = point_SecondEnd.Z = 0.0;
 
         XYZ xyz_Start1 = new XYZ(point_Dir1.X, point_Dir1.Y, point_Dir1.Z);
         XYZ xyz_End1 = new XYZ(point_Dir2.X, point_Dir2.Y, point_Dir2.Z);
-        XYZ xyz_Start2 = new XYZ(point_LocalMidDir1.X, point_LocalMidDir1.Y, point_LocalMidDir1.Z);
-        XYZ xyz_End2 = new XYZ(point_LocalMidDir2.X, point_LocalMidDir2.Y, point_LocalMidDir2.Z);
+        XYZ xyz_Start2 = new XYZ(point_SecondStart.X, point_SecondStart.Y, point_SecondStart.Z);
+        XYZ xyz_End2 = new XYZ(point_SecondEnd.X, point_SecondEnd.Y, point_SecondEnd.Z);
 
         XYZ xyz_Inter = new XYZ();
         if (REXGeometryRvt.IsIntersectionLine2D(xyz_Start1, xyz_End1, xyz_Start2, xyz_End2, true, out xyz_Inter))
@@ -1228,9 +1228,9 @@ internal sealed partial class CoreEngine : REXExtensionObject
             point_Dir1.Set(xyz_Inter.X, xyz_Inter.Y, xyz_Inter.Z);
 
             //  Modifibale connection point info
-            intersection.Set(r.GetLocalStartPoint());
+            intersection.Set(second.GetLocalStartPoint());
             //  Adjust connection point...
-            intersection.X += Point.Dist(point_LocalMidDir1, point_Dir1);
+            intersection.X += Point.Dist(point_SecondStart, point_Dir1);
             return true;
         }
         //
