@@ -97,7 +97,7 @@ namespace PolygonOperations
             {
                 if (GetEdges()[b].ContainsPoint(a))
                 {
-                    if (GetEdges()[b].IsStartPoint(a))
+                    if (GetEdges()[b].EqualsEnd(a))
                     {
                         d = b;
                     }
@@ -136,7 +136,7 @@ namespace PolygonOperations
                 }
                 if (GetEdges()[d].ContainsPoint(a))
                 {
-                    if (GetEdges()[d].IsStartPoint(a))
+                    if (GetEdges()[d].EqualsEnd(a))
                     {
                         e = d;
                     }
@@ -331,7 +331,7 @@ namespace PolygonOperations
                     REXxyz i = new REXxyz();
                     if (d.TryIntersectWith(e, out i))
                     {
-                        if (!(e.EqualsStart(i) || e.IsStartPoint(i) || d.EqualsStart(i) || d.IsStartPoint(i)))
+                        if (!(e.EqualsStart(i) || e.EqualsEnd(i) || d.EqualsStart(i) || d.EqualsEnd(i)))
                         {
                             return false;
                         }
@@ -668,7 +668,7 @@ namespace PolygonOperations
                     REXxyz l = new REXxyz();
                     if (h.TryIntersectWith(k, out l))
                     {
-                        bool m = k.IsStartPoint(l);
+                        bool m = k.EqualsEnd(l);
                         bool n = k.EqualsStart(l);
                         REXxyz w = null;
                         int x = 0;
@@ -1101,7 +1101,7 @@ namespace PolygonOperations
                             break;
                         }
                         LineSegment edgeA;
-                        if (a.CurrentEdge().IsStartPoint(p2))
+                        if (a.CurrentEdge().EqualsEnd(p2))
                         {
                             edgeA = a.GetEdgeAt(a.GetCurrentIndex() + 1);
                         }
@@ -1159,7 +1159,7 @@ namespace PolygonOperations
                                         labs.Add(new REXxyz(nextPoint));
                                     }
                                     LineSegment edgeB;
-                                    if (b.CurrentEdge().IsStartPoint(nextPoint))
+                                    if (b.CurrentEdge().EqualsEnd(nextPoint))
                                     {
                                         edgeB = b.GetEdgeAt(b.GetCurrentIndex() + 1);
                                     }

@@ -69,7 +69,7 @@ namespace Geometry.Segments
 
             return -1;
         }
-        public bool IsStartPoint(REXxyz point)
+        public bool EqualsEnd(REXxyz point)
         {
             if (REXGeometry.PointsAreAlmostEqual(GetEnd().getDblArray(), point.getDblArray()))
                 return true;
@@ -92,8 +92,7 @@ namespace Geometry.Segments
         }
         public REXxyz GetDirectionVector()
         {
-            REXxyz vector = new REXxyz(end.x - start.x, end.y - start.y);
-            return vector;
+            return new REXxyz(end.x - start.x, end.y - start.y);
         }
         public REXxyz GetUnitDirection()
         {
@@ -123,9 +122,7 @@ namespace Geometry.Segments
         }
         public bool TryIntersectWith(LineSegment referenceLine, out REXxyz intersectionPoint)
         {
-            bool intersect = TryIntersectLine(referenceLine.GetStart(), referenceLine.GetEnd(), out intersectionPoint);
-
-            return intersect;
+            return TryIntersectLine(referenceLine.GetStart(), referenceLine.GetEnd(), out intersectionPoint);
         }
         public bool CrossesSegment(REXxyz segmentStart, REXxyz segmentEnd)
         {
