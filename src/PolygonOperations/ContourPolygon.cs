@@ -30,9 +30,9 @@ namespace PolygonOperations
             return points;
         }
 
-        public void SetPoints(List<REXxyz> a)
+        public void SetPoints(List<REXxyz> value)
         {
-            points = a;
+            points = value;
         }
 
         public List<LineSegment> GetEdges()
@@ -40,9 +40,9 @@ namespace PolygonOperations
             return edges;
         }
 
-        public void SetEdges(List<LineSegment> a)
+        public void SetEdges(List<LineSegment> value)
         {
-            edges = a;
+            edges = value;
         }
 
         public int GetCurrentIndex()
@@ -55,11 +55,11 @@ namespace PolygonOperations
             return currentIndex;
         }
 
-        public void SetCurrentIndex(int a)
+        public void SetCurrentIndex(int index)
         {
-            if (a > 0 && a < GetEdges().Count)
+            if (index > 0 && index < GetEdges().Count)
             {
-                currentIndex = a;
+                currentIndex = index;
                 return;
             }
             currentIndex = 0;
@@ -89,101 +89,101 @@ namespace PolygonOperations
 
         #endregion current edge methods
 
-        public bool SelectEdgeWithPoint(REXxyz a)
+        public bool SelectEdgeWithPoint(REXxyz point)
         {
-            int b;
-            int d = -1;
-            for (b = 0; b < GetEdges().Count; b++)
+            int i;
+            int endEdge = -1;
+            for (i = 0; i < GetEdges().Count; i++)
             {
-                if (GetEdges()[b].ContainsPoint(a))
+                if (GetEdges()[i].ContainsPoint(point))
                 {
-                    if (GetEdges()[b].EqualsEnd(a))
+                    if (GetEdges()[i].EqualsEnd(point))
                     {
-                        d = b;
+                        endEdge = i;
                     }
                     else
                     {
-                        SetCurrentIndex(b);
+                        SetCurrentIndex(i);
                         return true;
                     }
                 }
             }
-            if (d >= 0)
+            if (endEdge >= 0)
             {
-                SetCurrentIndex(d);
+                SetCurrentIndex(endEdge);
             }
             return false;
         }
 
-        public bool SelectNonAdjacentEdge(REXxyz a, LineSegment b)
+        public bool SelectNonAdjacentEdge(REXxyz point, LineSegment edge)
         {
-            int d;
-            int e = -1;
-            int i = GetEdges().IndexOf(b);
-            for (d = 0; d < GetEdges().Count; d++)
+            int i;
+            int endEdge = -1;
+            int edgeIndex = GetEdges().IndexOf(edge);
+            for (i = 0; i < GetEdges().Count; i++)
             {
-                if (d == i || d == i + 1 || d == i - 1)
+                if (i == edgeIndex || i == edgeIndex + 1 || i == edgeIndex - 1)
                 {
                     continue;
                 }
-                if (i == 0 && d == GetEdges().Count - 1)
+                if (edgeIndex == 0 && i == GetEdges().Count - 1)
                 {
                     continue;
                 }
-                if (d == 0 && i == GetEdges().Count - 1)
+                if (i == 0 && edgeIndex == GetEdges().Count - 1)
                 {
                     continue;
                 }
-                if (GetEdges()[d].ContainsPoint(a))
+                if (GetEdges()[i].ContainsPoint(point))
                 {
-                    if (GetEdges()[d].EqualsEnd(a))
+                    if (GetEdges()[i].EqualsEnd(point))
                     {
-                        e = d;
+                        endEdge = i;
                     }
                     else
                     {
-                        SetCurrentIndex(d);
+                        SetCurrentIndex(i);
                         return true;
                     }
                 }
             }
-            if (e >= 0)
+            if (endEdge >= 0)
             {
-                SetCurrentIndex(e);
+                SetCurrentIndex(endEdge);
             }
             return false;
         }
 
-        public bool SelectEdgeAtVertex(REXxyz a)
+        public bool SelectEdgeAtVertex(REXxyz vertex)
         {
-            for (int b = 0; b < GetEdges().Count; b++)
+            for (int i = 0; i < GetEdges().Count; i++)
             {
-                if (GetEdges()[b].EqualsStart(a))
+                if (GetEdges()[i].EqualsStart(vertex))
                 {
-                    SetCurrentIndex(b);
+                    SetCurrentIndex(i);
                     return true;
                 }
             }
             return false;
         }
 
-        public LineSegment GetEdgeAt(int a)
+        public LineSegment GetEdgeAt(int index)
         {
-            if (a >= GetEdges().Count || a < 0)
+            if (index >= GetEdges().Count || index < 0)
             {
                 return GetEdges()[0];
             }
-            return GetEdges()[a];
+            return GetEdges()[index];
         }
 
         public List<REXxyz> CopyPoints()
         {
-            List<REXxyz> a = new List<REXxyz>();
-            foreach (REXxyz b in GetPoints())
+            List<REXxyz> copy = new List<REXxyz>();
+            foreach (REXxyz p in GetPoints())
             {
-                a.Add(new REXxyz(b));
+                copy.Add(new REXxyz(p));
             }
-            return a;
+            return copy;
         }
 
         public bool IsClockwise()
@@ -193,23 +193,23 @@ namespace PolygonOperations
 
         public double[] ToCoordinateArray()
         {
-            double[] a = new double[GetPoints().Count * 3];
-            int b = 0;
-            foreach (REXxyz d in GetPoints())
+            double[] coords = new double[GetPoints().Count * 3];
+            int k = 0;
+            foreach (REXxyz p in GetPoints())
             {
-                a[b] = d.x;
-                b++;
-                a[b] = d.y;
-                b++;
-                a[b] = 0;
-                b++;
+                coords[k] = p.x;
+                k++;
+                coords[k] = p.y;
+                k++;
+                coords[k] = 0;
+                k++;
             }
-            return a;
+            return coords;
         }
 
         public double ComputeArea()
         {
-            double a;
+            double area;
             double b;
             double d;
             double e;
@@ -218,39 +218,39 @@ namespace PolygonOperations
             double l;
             double m;
             double n;
-            REXGeometry.CalculateParamGeometry(this.ToCoordinateArray(), out a, out b, out d, out i, out e, out k, out l, out m, out n);
-            return a;
+            REXGeometry.CalculateParamGeometry(this.ToCoordinateArray(), out area, out b, out d, out i, out e, out k, out l, out m, out n);
+            return area;
         }
 
-        public bool GetBoundingBox(ref REXxyz a, ref REXxyz b)
+        public bool GetBoundingBox(ref REXxyz min, ref REXxyz max)
         {
             if (this.GetPoints().Count > 0)
             {
-                double i = this.GetPoints()[0].y;
-                double k = this.GetPoints()[0].y;
-                double l = this.GetPoints()[0].x;
-                double m = this.GetPoints()[0].x;
-                foreach (REXxyz n in this.GetPoints())
+                double minY = this.GetPoints()[0].y;
+                double maxY = this.GetPoints()[0].y;
+                double minX = this.GetPoints()[0].x;
+                double maxX = this.GetPoints()[0].x;
+                foreach (REXxyz p in this.GetPoints())
                 {
-                    if (n.y > k)
+                    if (p.y > maxY)
                     {
-                        k = n.y;
+                        maxY = p.y;
                     }
-                    else if (n.y < i)
+                    else if (p.y < minY)
                     {
-                        i = n.y;
+                        minY = p.y;
                     }
-                    if (n.x > m)
+                    if (p.x > maxX)
                     {
-                        m = n.x;
+                        maxX = p.x;
                     }
-                    else if (n.x < l)
+                    else if (p.x < minX)
                     {
-                        l = n.x;
+                        minX = p.x;
                     }
                 }
-                b = new REXxyz(m, k);
-                a = new REXxyz(l, i);
+                max = new REXxyz(maxX, maxY);
+                min = new REXxyz(minX, minY);
                 return true;
             }
             return false;
@@ -258,12 +258,12 @@ namespace PolygonOperations
 
         public int CountIntersections()
         {
-            int a = 0;
-            foreach (LineSegment b in GetEdges())
+            int count = 0;
+            foreach (LineSegment edge in GetEdges())
             {
-                a += b.GetPoints().Count;
+                count += edge.GetPoints().Count;
             }
-            return a;
+            return count;
         }
         #endregion attributes
 
@@ -278,24 +278,24 @@ namespace PolygonOperations
         private void BuildEdges()
         {
             GetEdges().Clear();
-            for (int a = 0; a < GetPoints().Count - 1; a++)
+            for (int i = 0; i < GetPoints().Count - 1; i++)
             {
-                GetEdges().Add(new LineSegment(GetPoints()[a], GetPoints()[a + 1]));
+                GetEdges().Add(new LineSegment(GetPoints()[i], GetPoints()[i + 1]));
             }
             GetEdges().Add(new LineSegment(GetPoints()[GetPoints().Count - 1], GetPoints()[0]));
             ResetCurrentEdge();
         }
 
-        public bool ContainsPoint(REXxyz a)
+        public bool ContainsPoint(REXxyz point)
         {
-            return REXGeometry.InsideObjectXY(this.ToCoordinateArray(), a.getDblArray());
+            return REXGeometry.InsideObjectXY(this.ToCoordinateArray(), point.getDblArray());
         }
 
-        public bool IsOnBoundary(REXxyz a)
+        public bool IsOnBoundary(REXxyz point)
         {
-            foreach (LineSegment b in this.GetEdges())
+            foreach (LineSegment edge in this.GetEdges())
             {
-                if (b.IsPointOnSegment(a))
+                if (edge.IsPointOnSegment(point))
                 {
                     return true;
                 }
@@ -303,40 +303,40 @@ namespace PolygonOperations
             return false;
         }
 
-        public LineSegment FindEdgeContaining(REXxyz a)
+        public LineSegment FindEdgeContaining(REXxyz point)
         {
-            foreach (LineSegment b in this.GetEdges())
+            foreach (LineSegment edge in this.GetEdges())
             {
-                if (b.IsPointOnSegment(a))
+                if (edge.IsPointOnSegment(point))
                 {
-                    return b;
+                    return edge;
                 }
             }
             return null;
         }
 
-        public bool IsInside(ContourPolygon a)
+        public bool IsInside(ContourPolygon other)
         {
-            foreach (REXxyz b in a.GetPoints())
+            foreach (REXxyz p in other.GetPoints())
             {
-                if (!(this.ContainsPoint(b)))
+                if (!(this.ContainsPoint(p)))
                 {
                     return false;
                 }
             }
-            foreach (LineSegment d in this.GetEdges())
+            foreach (LineSegment edge in this.GetEdges())
             {
-                foreach (LineSegment e in a.GetEdges())
+                foreach (LineSegment otherEdge in other.GetEdges())
                 {
-                    REXxyz i = new REXxyz();
-                    if (d.TryIntersectWith(e, out i))
+                    REXxyz crossing = new REXxyz();
+                    if (edge.TryIntersectWith(otherEdge, out crossing))
                     {
-                        if (!(e.EqualsStart(i) || e.EqualsEnd(i) || d.EqualsStart(i) || d.EqualsEnd(i)))
+                        if (!(otherEdge.EqualsStart(crossing) || otherEdge.EqualsEnd(crossing) || edge.EqualsStart(crossing) || edge.EqualsEnd(crossing)))
                         {
                             return false;
                         }
-                        i = e.GetMidpoint();
-                        if (!(this.ContainsPoint(i)))
+                        crossing = otherEdge.GetMidpoint();
+                        if (!(this.ContainsPoint(crossing)))
                         {
                             return false;
                         }
@@ -346,11 +346,11 @@ namespace PolygonOperations
             return true;
         }
 
-        public void AdvanceAllEdges()
+        public void SortEdgePoints()
         {
-            foreach (LineSegment a in GetEdges())
+            foreach (LineSegment edge in GetEdges())
             {
-                a.SortPoints();
+                edge.SortPoints();
             }
         }
 
@@ -358,104 +358,104 @@ namespace PolygonOperations
 
         #region static methods
 
-        static public ModeKind Union(ContourPolygon a, ContourPolygon
-                                                                           b, out List<ContourPolygon> d)
+        static public ModeKind Union(ContourPolygon first, ContourPolygon
+                                                                           second, out List<ContourPolygon> result)
         {
-            d = new List<ContourPolygon>();
+            result = new List<ContourPolygon>();
             try
             {
-                d = ComputeUnion(a, b);
+                result = ComputeUnion(first, second);
             }
-            catch (ExtensionException e)
+            catch (ExtensionException ex)
             {
-                switch (e.Error)
+                switch (ex.Error)
                 {
                     case ModeKind.Primary:
-                        d.Add(b);
+                        result.Add(second);
                         break;
                     case ModeKind.Secondary:
-                        d.Add(a);
+                        result.Add(first);
                         break;
                     case ModeKind.Tertiary:
-                        d.Add(a);
-                        d.Add(b);
+                        result.Add(first);
+                        result.Add(second);
                         break;
                 }
-                return e.Error;
+                return ex.Error;
             }
             return ModeKind.Quinary;
         }
 
-        static public ModeKind Intersection(ContourPolygon a, ContourPolygon b, out
-                                                                    List<ContourPolygon> d)
+        static public ModeKind Intersection(ContourPolygon first, ContourPolygon second, out
+                                                                    List<ContourPolygon> result)
         {
-            d = new List<ContourPolygon>();
+            result = new List<ContourPolygon>();
 
             try
             {
-                d = ComputeIntersection(a, b);
+                result = ComputeIntersection(first, second);
             }
-            catch (ExtensionException e)
+            catch (ExtensionException ex)
             {
-                switch (e.Error)
+                switch (ex.Error)
                 {
                     case ModeKind.Secondary:
-                        d.Add(a);
-                        d.Add(b);
+                        result.Add(first);
+                        result.Add(second);
                         break;
                     case ModeKind.Tertiary:
-                        d.Add(a);
+                        result.Add(first);
                         break;
                 }
-                return e.Error;
+                return ex.Error;
             }
             return ModeKind.Quinary;
         }
 
-        static public ModeKind SymmetricDifference(ContourPolygon a, ContourPolygon
-                                                                            b, out List<ContourPolygon> d)
+        static public ModeKind SymmetricDifference(ContourPolygon first, ContourPolygon
+                                                                            second, out List<ContourPolygon> result)
         {
-            d = new List<ContourPolygon>();
+            result = new List<ContourPolygon>();
             try
             {
-                d = ComputeSymmetricDifference(a, b);
+                result = ComputeSymmetricDifference(first, second);
             }
-            catch (ExtensionException e)
+            catch (ExtensionException ex)
             {
-                switch (e.Error)
+                switch (ex.Error)
                 {
                     case ModeKind.Primary:
-                        d.Add(a);
+                        result.Add(first);
                         break;
                     case ModeKind.Secondary:
-                        d.Add(b);
+                        result.Add(second);
                         break;
                 }
-                return e.Error;
+                return ex.Error;
             }
             return ModeKind.Quinary;
         }
 
-        static public ModeKind Difference(ContourPolygon a, ContourPolygon
-                                                                            b, out List<ContourPolygon> d)
+        static public ModeKind Difference(ContourPolygon first, ContourPolygon
+                                                                            second, out List<ContourPolygon> result)
         {
-            d = new List<ContourPolygon>();
+            result = new List<ContourPolygon>();
             try
             {
-                d = ComputeDifference(a, b);
+                result = ComputeDifference(first, second);
             }
-            catch (ExtensionException e)
+            catch (ExtensionException ex)
             {
-                switch (e.Error)
+                switch (ex.Error)
                 {
                     case ModeKind.Primary:
-                        d.Add(a);
+                        result.Add(first);
                         break;
                     case ModeKind.Secondary:
-                        d.Add(b);
+                        result.Add(second);
                         break;
                 }
-                return e.Error;
+                return ex.Error;
             }
             return ModeKind.Quinary;
         }
@@ -471,7 +471,7 @@ namespace PolygonOperations
                 b.Add(a);
                 return b;
             }
-            a.AdvanceAllEdges();
+            a.SortEdgePoints();
             a.ResetCurrentEdge();
             foreach (REXxyz k in a.GetPoints())
             {
@@ -555,8 +555,8 @@ namespace PolygonOperations
             {
                 throw new ExtensionException(ModeKind.Tertiary);
             }
-            a.AdvanceAllEdges();
-            b.AdvanceAllEdges();
+            a.SortEdgePoints();
+            b.SortEdgePoints();
             a.ResetCurrentEdge();
             b.ResetCurrentEdge();
             List<REXxyz> l = new List<REXxyz>();
@@ -594,8 +594,8 @@ namespace PolygonOperations
                     throw new ExtensionException(ModeKind.Tertiary);
                 }
             }
-            a.AdvanceAllEdges();
-            b.AdvanceAllEdges();
+            a.SortEdgePoints();
+            b.SortEdgePoints();
             a.ResetCurrentEdge();
             b.ResetCurrentEdge();
             List<REXxyz> k = new List<REXxyz>();
@@ -628,8 +628,8 @@ namespace PolygonOperations
             {
                 throw new ExtensionException(ModeKind.Tertiary);
             }
-            a.AdvanceAllEdges();
-            b.AdvanceAllEdges();
+            a.SortEdgePoints();
+            b.SortEdgePoints();
             a.ResetCurrentEdge();
             b.ResetCurrentEdge();
             List<REXxyz> l = new List<REXxyz>();
@@ -738,81 +738,81 @@ namespace PolygonOperations
             return f;
         }
 
-        static private List<REXxyz> FindSelfIntersections(ContourPolygon a)
+        static private List<REXxyz> FindSelfIntersections(ContourPolygon polygon)
         {
-            List<REXxyz> b = new List<REXxyz>();
-            int d = -1;
-            foreach (LineSegment e in a.GetEdges())
+            List<REXxyz> result = new List<REXxyz>();
+            int index = -1;
+            foreach (LineSegment edge in polygon.GetEdges())
             {
-                int i = -1;
-                d++;
-                foreach (LineSegment k in a.GetEdges())
+                int otherIndex = -1;
+                index++;
+                foreach (LineSegment otherEdge in polygon.GetEdges())
                 {
-                    i++;
-                    if (!ReferenceEquals(e, k) && i != d + 1 && i != d - 1)
+                    otherIndex++;
+                    if (!ReferenceEquals(edge, otherEdge) && otherIndex != index + 1 && otherIndex != index - 1)
                     {
-                        if (d == 0 && i == a.GetEdges().Count - 1)
+                        if (index == 0 && otherIndex == polygon.GetEdges().Count - 1)
                         {
                             continue;
                         }
-                        if (i == 0 && d == a.GetEdges().Count - 1)
+                        if (otherIndex == 0 && index == polygon.GetEdges().Count - 1)
                         {
                             continue;
                         }
-                        REXxyz l = new REXxyz();
-                        if (e.TryIntersectWith(k, out l))
+                        REXxyz crossing = new REXxyz();
+                        if (edge.TryIntersectWith(otherEdge, out crossing))
                         {
-                            e.AddUniquePoint(l);
-                            k.AddUniquePoint(l);
-                            if (!LineSegment.PointExistsIn(l, b))
+                            edge.AddUniquePoint(crossing);
+                            otherEdge.AddUniquePoint(crossing);
+                            if (!LineSegment.PointExistsIn(crossing, result))
                             {
-                                b.Add(new REXxyz(l));
+                                result.Add(new REXxyz(crossing));
                             }
                         }
                     }
                 }
             }
-            return b;
+            return result;
         }
 
-        static private void MatchOrientation(ContourPolygon a, ContourPolygon b)
+        static private void MatchOrientation(ContourPolygon first, ContourPolygon second)
         {
-            if (a.IsClockwise() != b.IsClockwise())
+            if (first.IsClockwise() != second.IsClockwise())
             {
-                b.ReversePoints();
+                second.ReversePoints();
             }
         }
 
-        static private void OpposeOrientation(ContourPolygon a, ContourPolygon b)
+        static private void OpposeOrientation(ContourPolygon first, ContourPolygon second)
         {
-            if (a.IsClockwise() == b.IsClockwise())
+            if (first.IsClockwise() == second.IsClockwise())
             {
-                b.ReversePoints();
+                second.ReversePoints();
             }
         }
 
-        static private List<REXxyz> CollectVertices(ContourPolygon a, ContourPolygon
-                                                                                          b, bool d)
+        static private List<REXxyz> CollectVertices(ContourPolygon polygon, ContourPolygon
+                                                                                          other, bool outside)
         {
             int e = 0;
-            List<REXxyz> f = new List<REXxyz>();
-            foreach (REXxyz g in a.GetPoints())
+            List<REXxyz> result = new List<REXxyz>();
+            foreach (REXxyz p in polygon.GetPoints())
             {
-                bool h = b.ContainsPoint(g);
-                if (!h)
+                bool inside = other.ContainsPoint(p);
+                if (!inside)
                 {
-                    if (d)
+                    if (outside)
                     {
-                        f.Add(new REXxyz(g));
+                        result.Add(new REXxyz(p));
                     }
                 }
-                if (h && !d)
+                if (inside && !outside)
                 {
-                    f.Add(new REXxyz(g));
+                    result.Add(new REXxyz(p));
                 }
                 e++;
             }
-            return f;
+            return result;
         }
 
         static private void TraceOutline(ContourPolygon a, ContourPolygon b, List<REXxyz> d,
@@ -1191,48 +1191,48 @@ namespace PolygonOperations
             }
         }
 
-        static private List<ContourPolygon> SubtractFromAll(List<ContourPolygon> a, ContourPolygon b)
+        static private List<ContourPolygon> SubtractFromAll(List<ContourPolygon> polygons, ContourPolygon cut)
         {
-            List<ContourPolygon> c = new List<ContourPolygon>();
-            List<ContourPolygon> d;
-            foreach (ContourPolygon e in a)
+            List<ContourPolygon> result = new List<ContourPolygon>();
+            List<ContourPolygon> pieces;
+            foreach (ContourPolygon polygon in polygons)
             {
                 try
                 {
-                    d = ComputeIntersection(e, b);
-                    c.AddRange(d);
+                    pieces = ComputeIntersection(polygon, cut);
+                    result.AddRange(pieces);
                 }
-                catch (ExtensionException f)
+                catch (ExtensionException ex)
                 {
-                    switch (f.Error)
+                    switch (ex.Error)
                     {
                         case ModeKind.Secondary:
                         case ModeKind.Tertiary:
-                            c.Add(new ContourPolygon(e.GetPoints()));
+                            result.Add(new ContourPolygon(polygon.GetPoints()));
                             break;
                         case ModeKind.Primary:
                             break;
                     }
                 }
             }
-            return c;
+            return result;
         }
 
-        static private REXxyz FindUnvisitedPoint(List<REXxyz> a, List<REXxyz> b)
+        static private REXxyz FindUnvisitedPoint(List<REXxyz> candidates, List<REXxyz> visited)
         {
-            foreach (REXxyz c in a)
+            foreach (REXxyz p in candidates)
             {
-                if (!LineSegment.PointExistsIn(c, b))
+                if (!LineSegment.PointExistsIn(p, visited))
                 {
-                    return new REXxyz(c);
+                    return new REXxyz(p);
                 }
             }
             return null;
         }
 
-        static public bool OverlapsPolygon(ContourPolygon a, ContourPolygon b)
+        static public bool OverlapsPolygon(ContourPolygon first, ContourPolygon second)
         {
-            return ConvexIntersects(a.GetPoints(), b.GetPoints());
+            return ConvexIntersects(first.GetPoints(), second.GetPoints());
         }
 
         static public bool ConvexIntersects(IList<REXxyz> a, IList<REXxyz> b)
@@ -1387,17 +1387,17 @@ namespace PolygonOperations
             return false;
         }
 
-        static private REXxyz Support(IList<REXxyz> a, IList<REXxyz> b, REXxyz d)
+        static private REXxyz Support(IList<REXxyz> first, IList<REXxyz> second, REXxyz direction)
         {
-            return FarthestPoint(a, d) - FarthestPoint(b, new REXxyz(-d.x, -d.y, -d.z));
+            return FarthestPoint(first, direction) - FarthestPoint(second, new REXxyz(-direction.x, -direction.y, -direction.z));
         }
 
-        static private REXxyz FarthestPoint(IList<REXxyz> a, REXxyz b)
+        static private REXxyz FarthestPoint(IList<REXxyz> points, REXxyz direction)
         {
-            REXxyz maximumPoint = a[0];
-            foreach (REXxyz currentPoint in a)
+            REXxyz maximumPoint = points[0];
+            foreach (REXxyz currentPoint in points)
             {
-                if (maximumPoint.DotProduct(b) < currentPoint.DotProduct(b))
+                if (maximumPoint.DotProduct(direction) < currentPoint.DotProduct(direction))
                 {
                     maximumPoint = currentPoint;
                 }
