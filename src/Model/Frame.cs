@@ -100,8 +100,7 @@ namespace REX.ATimberFraming.Model
 		{
 			get
 			{
-				bool res = ( FaceRef != null ) && ( FaceRef.Count > 2 );
-				return res;
+				return ( FaceRef != null ) && ( FaceRef.Count > 2 );
 			}
 		}
 
@@ -115,8 +114,7 @@ namespace REX.ATimberFraming.Model
 		{
 			get
 			{
-				bool res = ( FaceSec != null ) && ( FaceSec.Count > 2 );
-				return res;
+				return ( FaceSec != null ) && ( FaceSec.Count > 2 );
 			}
 		}
 
@@ -260,7 +258,7 @@ namespace REX.ATimberFraming.Model
 			_Box[ 5 ].Set( p2.X, p2.Y, p1.Z );
 			_Box[ 6 ].Set( p2.X, p2.Y, p2.Z );
 			_Box[ 7 ].Set( p1.X, p2.Y, p2.Z );
-			_SqrtDistance = 1e+10;
+			_SquaredDistance = 1e+10;
 			for ( int i = 0; i < 8; i++ )
 			{
 				if ( _GlobalCoords )
@@ -273,7 +271,7 @@ namespace REX.ATimberFraming.Model
 					_DistanceVector.Set( _Box[ i ] );
 				_DistanceVector.SwapYZ();
 				_DistanceVector.Sub( referencePoint );
-				_SqrtDistance = Math.Min( _SqrtDistance, _DistanceVector.DotProd() );
+				_SquaredDistance = Math.Min( _SquaredDistance, _DistanceVector.DotProd() );
 			}
 			tmp.Set( p1 );
 			_Orientation.Transform( tmp );
@@ -284,20 +282,20 @@ namespace REX.ATimberFraming.Model
 			_DistanceVector.Mul( 0.5 );
 			_DistanceVector.SwapYZ();
 			_DistanceVector.Sub( referencePoint );
-			_SqrtDistance = Math.Min( _SqrtDistance, _DistanceVector.DotProd() );
+			_SquaredDistance = Math.Min( _SquaredDistance, _DistanceVector.DotProd() );
 		}
 
 		/// <summary>
-		/// Compares the XZ.
+		/// Orders by distance to the reference point, farther first.
 		/// </summary>
 		/// <param name="s1">The S1.</param>
 		/// <param name="s2">The S2.</param>
 		/// <returns>An integer value that represents the comparison result.</returns>
-		public static int CompareXZ( Frame s1, Frame s2 )
+		public static int CompareFarToNear( Frame s1, Frame s2 )
 		{
-			if ( s1._SqrtDistance < s2._SqrtDistance )
+			if ( s1._SquaredDistance < s2._SquaredDistance )
 				return 1;
-			if ( s1._SqrtDistance > s2._SqrtDistance )
+			if ( s1._SquaredDistance > s2._SquaredDistance )
 				return -1;
 			return 0;
 		}
@@ -351,9 +349,9 @@ namespace REX.ATimberFraming.Model
 		/// </summary>
 		/// <param name="rayStart">The start point of the ray.</param>
 		/// <param name="rayDir">The direction of the ray.</param>
-		/// <param name="testRay">The test point.</param>
+		/// <param name="hitPoint">Receives the hit point.</param>
 		/// <returns>The intersection value or <c>1e+10</c> if there is no intersection.</returns>
-		public virtual double TestRay( Point rayStart, Point rayDir, Point testRay )
+		public virtual double TestRay( Point rayStart, Point rayDir, Point hitPoint )
 		{
 			if ( !_GlobalCoords )
 			{
@@ -365,8 +363,8 @@ namespace REX.ATimberFraming.Model
 				if ( ( a != 0.0 ) && ( b != 0.0 ) )
 				{
 					double k = a / b;
-					testRay.Set( rayStart.X + rayDir.X * k, rayStart.Y + rayDir.Y * k, rayStart.Z + rayDir.Z * k );
-					if ( ( ( _Corners[ 0 ].X < testRay.X ) && ( testRay.X < _Corners[ 2 ].X ) ) && ( ( _Corners[ 0 ].Y < testRay.Y ) && ( testRay.Y < _Corners[ 2 ].Y ) ) )
+					hitPoint.Set( rayStart.X + rayDir.X * k, rayStart.Y + rayDir.Y * k, rayStart.Z + rayDir.Z * k );
+					if ( ( ( _Corners[ 0 ].X < hitPoint.X ) && ( hitPoint.X < _Corners[ 2 ].X ) ) && ( ( _Corners[ 0 ].Y < hitPoint.Y ) && ( hitPoint.Y < _Corners[ 2 ].Y ) ) )
 						return k;
 					return 1e+10;
 				}
@@ -387,8 +385,8 @@ namespace REX.ATimberFraming.Model
 				if ( ( nom0 != 0.0 ) && ( den0 != 0.0 ) )
 				{
 					double k = nom0 / den0;
-					testRay.Set( rayStart.X + rayDir.X * k, rayStart.Y + rayDir.Y * k, rayStart.Z + rayDir.Z * k );
-					_Corners[ 1 ].Set( _Corners[ 0 ], testRay );
+					hitPoint.Set( rayStart.X + rayDir.X * k, rayStart.Y + rayDir.Y * k, rayStart.Z + rayDir.Z * k );
+					_Corners[ 1 ].Set( _Corners[ 0 ], hitPoint );
 					_Corners[ 1 ].SwapYZ();
 					tmp1.Set( _Orientation.GetM( 0 ), _Orientation.GetM( 1 ), _Orientation.GetM( 2 ) );
 					double nom1 = _Corners[ 1 ].DotProd( tmp1 );
@@ -484,9 +482,9 @@ namespace REX.ATimberFraming.Model
 		protected Point _EndMidPoint = new Point( );
 
 		/// <summary>
-		/// The sqrt of the distance.
+		/// The squared distance to the reference point.
 		/// </summary>
-		protected double _SqrtDistance = 0.0;
+		protected double _SquaredDistance = 0.0;
 
 		/// <summary>
 		/// Corner buffers used for hit testing.

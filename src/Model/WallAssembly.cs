@@ -689,7 +689,7 @@ namespace REX.ATimberFraming.Model
         /// <summary>Far to near.</summary>
         public static int CompareByDistance(WallAssembly a, WallAssembly b)
         {
-            return CompareXZ(a, b);
+            return CompareFarToNear(a, b);
         }
 
         private IEnumerable<Frame> _Children()

@@ -116,7 +116,7 @@ namespace REX.ATimberFraming.Tests
             far.Position.Set(5, 0, 0);
             near.SetReferencePoint(new Point(-1, 0, 0));
             far.SetReferencePoint(new Point(-1, 0, 0));
-            Assert.Equal(1, Frame.CompareXZ(near, far));
+            Assert.Equal(1, Frame.CompareFarToNear(near, far));
         }
 
         /// <summary>
