@@ -115,14 +115,14 @@ namespace REX.ATimberFraming.Model
 			
 			// next apply AlphaCoeff
 			// we have to modify colors for soluble Modulated color
-			m_GlassBrickPen.Color = Color.FromArgb((int)(255 * _AlphaCoeff * 0.5), (int)linecolor.R, (int)linecolor.G, (int)linecolor.B);
-			color = Color.FromArgb((int)(255 * _AlphaCoeff * 0.5), (int)color.R, (int)color.G, (int)color.B);
+			m_GlassBrickPen.Color = Color.FromArgb((int)(255 * _AlphaCoeff * 0.5), linecolor.R, linecolor.G, linecolor.B);
+			color = Color.FromArgb((int)(255 * _AlphaCoeff * 0.5), color.R, color.G, color.B);
 		
 
 			_ReducedDim.Set(Dimension); // without BorderRadius
 			List<Point> pos = null;
 
-            int c = (int)this.FaceRef.Count;
+            int c = this.FaceRef.Count;
             if (_GlobalCoords)
             {
                 pos = new List<Point>(FaceRef);

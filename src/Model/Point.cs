@@ -190,7 +190,7 @@ namespace REX.ATimberFraming.Model
 		
 		public void Normalize()
 		{
-			Mul((double)(1.0 / Math.Sqrt(DotProd())));
+			Mul(1.0 / Math.Sqrt(DotProd()));
 		}
 		
 		public void Add(Point p)
@@ -360,14 +360,12 @@ namespace REX.ATimberFraming.Model
 				
 		public static double Dist(double x1, double y1, double x2, double y2)
 		{
-			double dist = Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
-			return dist;
+			return Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
 		}
 
-		public static double DistSqrt(double x1, double y1, double x2, double y2)
+		public static double DistSquared(double x1, double y1, double x2, double y2)
 		{
-			double distSqrt = (x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1);
-			return distSqrt;
+			return (x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1);
 		}
 
 		#endregion

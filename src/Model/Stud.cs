@@ -69,12 +69,12 @@ namespace REX.ATimberFraming.Model
 
         public static int CripleOverOpeningMask
         {
-            get { return 65536; }
+            get { return (int)StudType.IntermediateOpeningTop; }
         }
 
         public static int CripleBeneathOpeningMask
         {
-            get { return 262144; }
+            get { return (int)StudType.IntermediateOpeningBottom; }
         }
 
         public bool IsVertical
@@ -212,11 +212,11 @@ namespace REX.ATimberFraming.Model
 			
 			// next apply AlphaCoeff
 			m_StudPen.Color = linecolor;
-			m_StudPen.Color = Color.FromArgb((int)(255 * _AlphaCoeff), (int)m_StudPen.Color.R, (int)m_StudPen.Color.G, (int)m_StudPen.Color.B);		
+			m_StudPen.Color = Color.FromArgb((int)(255 * _AlphaCoeff), m_StudPen.Color.R, m_StudPen.Color.G, m_StudPen.Color.B);		
 
-			color = Color.FromArgb((int)(255 * _AlphaCoeff), (int)color.R, (int)color.G, (int)color.B);
+			color = Color.FromArgb((int)(255 * _AlphaCoeff), color.R, color.G, color.B);
 
-		    int c = (int)this.FaceRef.Count;
+		    int c = this.FaceRef.Count;
 		    List<Point> pos = null;
 		    if (_GlobalCoords)
 		    {
@@ -321,10 +321,10 @@ namespace REX.ATimberFraming.Model
 		{
 			Data.Write((Int32)Type);
 			
-			Data.Write((double)_StartMidPoint.X);
-			Data.Write((double)_StartMidPoint.Z);
-			Data.Write((double)_EndMidPoint.X);
-			Data.Write((double)_EndMidPoint.Z);
+			Data.Write(_StartMidPoint.X);
+			Data.Write(_StartMidPoint.Z);
+			Data.Write(_EndMidPoint.X);
+			Data.Write(_EndMidPoint.Z);
 			if (!Section.OnSave(ref Data, Version))
 				return false;
 
