@@ -12,7 +12,7 @@ namespace REX.ATimberFraming.Model
         /// <summary>
         /// The color with which the Wall is drawn inside the control.
         /// </summary>
-        protected System.Drawing.Color _WallSolidBrush = System.Drawing.Color.FromArgb(128, 0, 0, 255);
+        protected System.Drawing.Color _WallColor = System.Drawing.Color.FromArgb(128, 0, 0, 255);
         //
         // The ones used by the viewer to draw the object.
         //
@@ -126,17 +126,17 @@ namespace REX.ATimberFraming.Model
 
         private Stud _addStandardStud(Point p, double h, Section sec, Material mat, StudType type, double offset)
         {
-            var studId = Owner.AddStud();
+            var stud = Owner.AddStud();
             //
-            studId.Position.Set(p.X + (offset + _Eps), p.Y, p.Z);
-            studId.Dimension.Set(sec.Width, sec.Height, h);
-            studId.From  = StudFrom.FromWall;
-            studId.Type  = type;
-            studId.Section  = new Section(sec);
-            studId.Material = mat;
-            Owner._addExportInformation(ref studId);
+            stud.Position.Set(p.X + (offset + _Eps), p.Y, p.Z);
+            stud.Dimension.Set(sec.Width, sec.Height, h);
+            stud.From  = StudFrom.FromWall;
+            stud.Type  = type;
+            stud.Section  = new Section(sec);
+            stud.Material = mat;
+            Owner._addExportInformation(ref stud);
             //
-            return studId;
+            return stud;
         }
 
         #endregion 
@@ -416,7 +416,7 @@ namespace REX.ATimberFraming.Model
             _ViewerPos.Y = -0.05;
             _ViewerDim.Y = +0.10;
             //
-            System.Drawing.Color finalColor = _WallSolidBrush;
+            System.Drawing.Color finalColor = _WallColor;
             View.Renderer.Modulate(finalColor, _ModulateColor, ref finalColor);
             View.Renderer.Add(finalColor, _Modulate, ref finalColor);
             //
