@@ -1235,25 +1235,25 @@ namespace PolygonOperations
             return ConvexIntersects(first.GetPoints(), second.GetPoints());
         }
 
-        static public bool ConvexIntersects(IList<REXxyz> a, IList<REXxyz> b)
+        static public bool ConvexIntersects(IList<REXxyz> first, IList<REXxyz> second)
         {
-            REXxyz d = a[0] - b[0];
-            REXxyz e = Support(a, b, d);
-            REXxyz i = new REXxyz(-e.x, -e.y, -e.z);
-            var k = new List<REXxyz>();
-            k.Add(e);
-            int l = a.Count + b.Count;
+            REXxyz start = first[0] - second[0];
+            REXxyz point = Support(first, second, start);
+            REXxyz direction = new REXxyz(-point.x, -point.y, -point.z);
+            var simplex = new List<REXxyz>();
+            simplex.Add(point);
+            int maxSteps = first.Count + second.Count;
 
-            for (int m = 0; m < l; m++)
+            for (int step = 0; step < maxSteps; step++)
             {
-                var n = Support(a, b, i);
-                if (REXGeometry.DotProduct(n, i) < 0)
+                var support = Support(first, second, direction);
+                if (REXGeometry.DotProduct(support, direction) < 0)
                 {
                     return false;
                 }
 
-                k.Add(n);
-                if (UpdateSimplex(k, ref i))
+                simplex.Add(support);
+                if (UpdateSimplex(simplex, ref direction))
                 {
                     return true;
                 }
