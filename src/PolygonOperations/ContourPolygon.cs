@@ -653,10 +653,10 @@ namespace PolygonOperations
             return d;
         }
 
-        static private List<REXxyz> FindIntersectionPoints(ContourPolygon a, ContourPolygon b, ListKind d,
-                                              List<REXxyz> e)
+        static private List<REXxyz> FindIntersectionPoints(ContourPolygon a, ContourPolygon b, ListKind kind,
+                                              List<REXxyz> startPoints)
         {
-            List<REXxyz> f = new List<REXxyz>();
+            List<REXxyz> result = new List<REXxyz>();
             int g = -1;
             foreach (LineSegment h in a.GetEdges())
             {
@@ -672,17 +672,17 @@ namespace PolygonOperations
                         bool n = k.EqualsStart(l);
                         REXxyz w = null;
                         int x = 0;
-                        REXxyz y;
+                        REXxyz probe;
                         if (!m)
                         {
-                            y = k.GetPointOffsetFrom(GetOffsetDistance(), l);
+                            probe = k.GetPointOffsetFrom(GetOffsetDistance(), l);
                         }
                         else
                         {
-                            y = k.GetPointOffsetFrom(-GetOffsetDistance(), l);
+                            probe = k.GetPointOffsetFrom(-GetOffsetDistance(), l);
                         }
-                        bool z = a.ContainsPoint(y);
-                        bool other = !z;
+                        bool probeInside = a.ContainsPoint(probe);
+                        bool other = !probeInside;
                         if (n || m)
                         {
                             if (i < b.GetEdges().Count)
@@ -711,23 +711,23 @@ namespace PolygonOperations
                                 }
                             }
                         }
-                        if (other != z)
+                        if (other != probeInside)
                         {
                             h.AddUniquePoint(l);
                             k.AddUniquePoint(l);
-                            if (!LineSegment.PointExistsIn(l, f))
+                            if (!LineSegment.PointExistsIn(l, result))
                             {
-                                f.Add(new REXxyz(l));
+                                result.Add(new REXxyz(l));
                             }
-                            if (!LineSegment.PointExistsIn(l, e))
+                            if (!LineSegment.PointExistsIn(l, startPoints))
                             {
-                                if ((z && (d == ListKind.Secondary ||
-                                           d == ListKind.Tertiary)) ||
-                                    (!z && d == ListKind.Primary))
+                                if ((probeInside && (kind == ListKind.Secondary ||
+                                           kind == ListKind.Tertiary)) ||
+                                    (!probeInside && kind == ListKind.Primary))
                                 {
-                                    if (!a.IsOnBoundary(y) && !m)
+                                    if (!a.IsOnBoundary(probe) && !m)
                                     {
-                                        e.Add(new REXxyz(l));
+                                        startPoints.Add(new REXxyz(l));
                                     }
                                 }
                             }
@@ -735,7 +735,7 @@ namespace PolygonOperations
                     }
                 }
             }
-            return f;
+            return result;
         }
 
         static private List<REXxyz> FindSelfIntersections(ContourPolygon polygon)
