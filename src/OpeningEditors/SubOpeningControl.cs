@@ -22,16 +22,16 @@ namespace OpeningEditors
         public SubOpeningControl(REXExtension Ext)
             : base(Ext)
         {
-            this.MeasureString = this.MeasureString + this.GetHashCode();
-            this.MainString = this.MainString + this.GetHashCode();
+            this.HeightKey = this.HeightKey + this.GetHashCode();
+            this.LengthKey = this.LengthKey + this.GetHashCode();
             this.PositionX = this.PositionX + this.GetHashCode();
             this.PositionZ = this.PositionZ + this.GetHashCode();
 
             this.InitializeComponent();
 
             this.Dock = DockStyle.Fill;
-            this.GetWallExtension().DFM.AddUnitObject(this.rexEditBoxHeight, this.MeasureString, EUnitType.Dimensions_StructureDim, 1);
-            this.GetWallExtension().DFM.AddUnitObject(this.rexEditBoxLength, this.MainString, EUnitType.Dimensions_StructureDim, 1);
+            this.GetWallExtension().DFM.AddUnitObject(this.rexEditBoxHeight, this.HeightKey, EUnitType.Dimensions_StructureDim, 1);
+            this.GetWallExtension().DFM.AddUnitObject(this.rexEditBoxLength, this.LengthKey, EUnitType.Dimensions_StructureDim, 1);
             this.GetWallExtension().DFM.AddUnitObject(this.rexEditBoxPositionX, this.PositionX, EUnitType.Dimensions_StructureDim, 1);
             this.GetWallExtension().DFM.AddUnitObject(this.rexEditBoxPositionY, this.PositionZ, EUnitType.Dimensions_StructureDim, 1);
             this.rexEditBoxHeight.ReadOnly = this.rexEditBoxLength.ReadOnly = this.rexEditBoxPositionX.ReadOnly = this.rexEditBoxPositionY.ReadOnly = true;
@@ -69,11 +69,11 @@ namespace OpeningEditors
                 }
                 else
                 {
-                    this.SetControllsDependTo(opening);
+                    this.ShowSillTabFor(opening);
 
                     this.comboBoxName.SelectedItem = opening.Name;
-                    this.GetWallExtension().DFM.SetDataBase(MainString, opening.Dimension.X);
-                    this.GetWallExtension().DFM.SetDataBase(MeasureString, opening.Dimension.Z);
+                    this.GetWallExtension().DFM.SetDataBase(LengthKey, opening.Dimension.X);
+                    this.GetWallExtension().DFM.SetDataBase(HeightKey, opening.Dimension.Z);
                     this.GetWallExtension().DFM.SetDataBase(PositionX, opening.Position.X);
                     this.GetWallExtension().DFM.SetDataBase(PositionZ, opening.Position.Z);
                 }
@@ -112,10 +112,10 @@ namespace OpeningEditors
             this.GetWallExtension().GetCoreEngine().SetCurrentOpening(op);
             this.GetWallExtension().GetCoreEngine().SetCurrentWallAssembly(wa);
 
-            this.SetControllsDependTo(op);
+            this.ShowSillTabFor(op);
 
-            this.GetWallExtension().DFM.SetDataBase(MainString, op.Dimension.X);
-            this.GetWallExtension().DFM.SetDataBase(MeasureString, op.Dimension.Z);
+            this.GetWallExtension().DFM.SetDataBase(LengthKey, op.Dimension.X);
+            this.GetWallExtension().DFM.SetDataBase(HeightKey, op.Dimension.Z);
             this.GetWallExtension().DFM.SetDataBase(PositionX, op.Position.X);
             this.GetWallExtension().DFM.SetDataBase(PositionZ, op.Position.Z);
 
@@ -127,7 +127,7 @@ namespace OpeningEditors
             this.GetWallExtension().GetMainDialog().Redraw();
         }
 
-        private void SetControllsDependTo(Opening opening)
+        private void ShowSillTabFor(Opening opening)
         {
             if(opening.Type == OpeningType.Door)
             {
@@ -391,8 +391,8 @@ namespace OpeningEditors
         private REX.Controls.Forms.REXComboBox comboBoxName;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
-        private System.String MeasureString = "Height";
-        private System.String MainString = "Length";
+        private System.String HeightKey = "Height";
+        private System.String LengthKey = "Length";
         private System.String PositionX = "PositionX";
         private System.String PositionZ = "PositionY";
     }
