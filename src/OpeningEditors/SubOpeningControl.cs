@@ -131,12 +131,12 @@ namespace OpeningEditors
         {
             if(opening.Type == OpeningType.Door)
             {
-                this.GetWallExtension().SubComponentTabs.TabControl.TabPages.Remove(this.GetWallExtension().SubComponentTabs.TabPageGrid);
+                this.GetWallExtension().SubComponentTabs.TabControl.TabPages.Remove(this.GetWallExtension().SubComponentTabs.TabPageSill);
             }
             else
             {
-                if (!this.GetWallExtension().SubComponentTabs.TabControl.TabPages.Contains(this.GetWallExtension().SubComponentTabs.TabPageGrid))
-                    this.GetWallExtension().SubComponentTabs.TabControl.TabPages.Add(this.GetWallExtension().SubComponentTabs.TabPageGrid);
+                if (!this.GetWallExtension().SubComponentTabs.TabControl.TabPages.Contains(this.GetWallExtension().SubComponentTabs.TabPageSill))
+                    this.GetWallExtension().SubComponentTabs.TabControl.TabPages.Add(this.GetWallExtension().SubComponentTabs.TabPageSill);
             }
         }
 

@@ -6,7 +6,7 @@ namespace OpeningPage
 {
 	/// <summary>
 	/// "Opening" page: the opening details above tabs with the header, king-stud and sill controls.
-	/// The opening control removes the sill tab (<see cref="TabPageGrid"/>) while a door is current.
+	/// The opening control removes the sill tab (<see cref="TabPageSill"/>) while a door is current.
 	/// </summary>
 	internal class HardwarePanel : REXExtensionControl
 	{
@@ -54,7 +54,7 @@ namespace OpeningPage
 		/// <summary>
 		/// The sill tab (windows only).
 		/// </summary>
-		public TabPage TabPageGrid
+		public TabPage TabPageSill
 		{
 			get { return this.tabPageSill; }
 		}
