@@ -119,7 +119,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				op.HeaderConfigurationIdx = index;
 				_HeaderSectionRecalculation(op);
 			}
-			_UpdateOpeningGroup();
+			_RefreshDialog();
 		}
 
 		void headerComboBoxProfile1_SelectedIndexChanged(object sender, EventArgs e)
@@ -138,7 +138,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				GetExtension().DFM.SetDataBase(unitKeyWidth1, op.HeaderSection.First.rWidth);
 				_HeaderSectionRecalculation(op);
 			}
-			_UpdateOpeningGroup();
+			_RefreshDialog();
 
 		}
 		void headerComboBoxMaterial1_SelectedIndexChanged(object sender, EventArgs e)
@@ -165,7 +165,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				GetExtension().DFM.SetDataBase(unitKeyWidth2, op.HeaderSection.Second.rWidth);
 				_HeaderSectionRecalculation(op);
 			}
-			_UpdateOpeningGroup();
+			_RefreshDialog();
 		}
 		void headerComboBoxMaterial2_SelectedIndexChanged(object sender, EventArgs e)
 		{
@@ -186,7 +186,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				op.HeaderSection.First.IsRotated = checkBoxRotate1.Checked;
 				_HeaderSectionRecalculation(op);
 			}
-			_UpdateOpeningGroup();
+			_RefreshDialog();
 		}
 		void headerCheckBoxRotate2_CheckedChanged(object sender, EventArgs e)
 		{
@@ -198,7 +198,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				op.HeaderSection.Second.IsRotated = checkBoxRotate2.Checked;
 				_HeaderSectionRecalculation(op);
 			}
-			_UpdateOpeningGroup();
+			_RefreshDialog();
 		}
 
 		void headerDFM_ControlUnitObjectOk(IUnitObject Obj)
@@ -262,33 +262,33 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			}
 
 			if (chAll)
-				_UpdateOpeningGroup();
+				_RefreshDialog();
 		}
 		#endregion
 
 		internal void LoadOpeningData()
 		{
 			_Unhook_HeaderEvents();
-			var curOpt = GetExtension().GetCoreEngine().GetCurrentOpening();
-			var fil = curOpt != null && _AreSelectedOpeningsSameType();
+			var opening = GetExtension().GetCoreEngine().GetCurrentOpening();
+			var editable = opening != null && _AreSelectedOpeningsSameType();
 
-			GetExtension().SetEnabledRecursive(this, fil);
-			if (!fil)
+			GetExtension().SetEnabledRecursive(this, editable);
+			if (!editable)
 			{
 				GetExtension().ClearControlsRecursive(this);
 			}
 			else
 			{
-				comboBoxImageConfiguration.SelectedIndex = curOpt.HeaderConfigurationIdx;
-				groupBox2.Visible = curOpt.HeaderConfigurationIdx > 2;
+				comboBoxImageConfiguration.SelectedIndex = opening.HeaderConfigurationIdx;
+				groupBox2.Visible = opening.HeaderConfigurationIdx > 2;
 
-				comboBoxMaterial1.SelectedItem = curOpt.HeaderMaterial1.Name;
-				comboBoxMaterial2.SelectedItem = curOpt.HeaderMaterial2.Name;
+				comboBoxMaterial1.SelectedItem = opening.HeaderMaterial1.Name;
+				comboBoxMaterial2.SelectedItem = opening.HeaderMaterial2.Name;
 
-				checkBoxRotate1.Checked = curOpt.HeaderSection.First.IsRotated;
-				checkBoxRotate2.Checked = curOpt.HeaderSection.Second.IsRotated;
+				checkBoxRotate1.Checked = opening.HeaderSection.First.IsRotated;
+				checkBoxRotate2.Checked = opening.HeaderSection.Second.IsRotated;
 
-				GetExtension().DFM.SetDataBase(unitKeyOffset, curOpt.HeaderOffset);
+				GetExtension().DFM.SetDataBase(unitKeyOffset, opening.HeaderOffset);
 				if (GetExtension().GetCoreEngine().GetUseRexFamilies())
 				{
 					GetExtension().ClearControlsRecursive(comboBoxProfile1);
@@ -303,26 +303,26 @@ namespace REX.ATimberFraming.Resources.Dialogs
 					GetExtension().SetEnabledRecursive(rexEditBoxWidth1, false);
 					GetExtension().SetEnabledRecursive(rexEditBoxHeight2, false);
 					GetExtension().SetEnabledRecursive(rexEditBoxWidth2, false);
-					var section = GetExtension().GetCoreEngine().GetSections()[curOpt.HeaderSection.First.Index];
-					var v_head = curOpt.HeaderSection;
-					var v_rout = new Section(section);
-					v_rout.IsRotated = curOpt.HeaderSection.First.IsRotated;
-					v_head.First = v_rout;
-					comboBoxProfile1.SelectedIndex = curOpt.HeaderSection.First.Index;
-					var section2 = GetExtension().GetCoreEngine().GetSections()[curOpt.HeaderSection.Second.Index];
-					var v_head2 = curOpt.HeaderSection;
+					var section = GetExtension().GetCoreEngine().GetSections()[opening.HeaderSection.First.Index];
+					var headerSection = opening.HeaderSection;
+					var firstSection = new Section(section);
+					firstSection.IsRotated = opening.HeaderSection.First.IsRotated;
+					headerSection.First = firstSection;
+					comboBoxProfile1.SelectedIndex = opening.HeaderSection.First.Index;
+					var section2 = GetExtension().GetCoreEngine().GetSections()[opening.HeaderSection.Second.Index];
+					var headerSection2 = opening.HeaderSection;
 
-					var v_rout2 = new Section(section2);
-					v_rout2.IsRotated = curOpt.HeaderSection.Second.IsRotated;
-					v_head2.Second = v_rout2;
+					var secondSection = new Section(section2);
+					secondSection.IsRotated = opening.HeaderSection.Second.IsRotated;
+					headerSection2.Second = secondSection;
 
-					comboBoxProfile2.SelectedIndex = curOpt.HeaderSection.Second.Index;
+					comboBoxProfile2.SelectedIndex = opening.HeaderSection.Second.Index;
 				}
 
-				GetExtension().DFM.SetDataBase(unitKeyHeight1, curOpt.HeaderSection.First.rHeight);
-				GetExtension().DFM.SetDataBase(unitKeyWidth1, curOpt.HeaderSection.First.rWidth);
-				GetExtension().DFM.SetDataBase(unitKeyHeight2, curOpt.HeaderSection.Second.rHeight);
-				GetExtension().DFM.SetDataBase(unitKeyWidth2, curOpt.HeaderSection.Second.rWidth);
+				GetExtension().DFM.SetDataBase(unitKeyHeight1, opening.HeaderSection.First.rHeight);
+				GetExtension().DFM.SetDataBase(unitKeyWidth1, opening.HeaderSection.First.rWidth);
+				GetExtension().DFM.SetDataBase(unitKeyHeight2, opening.HeaderSection.Second.rHeight);
+				GetExtension().DFM.SetDataBase(unitKeyWidth2, opening.HeaderSection.Second.rWidth);
 			}
 
 			_Hook_HeaderEvents();
@@ -344,14 +344,14 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			return result;
 		}
 
-		void _HeaderSectionRecalculation(Opening a)
+		void _HeaderSectionRecalculation(Opening op)
 		{
-			a.UpdateHeaderSection();
+			op.UpdateHeaderSection();
 
-			a.Owner.Generate();
+			op.Owner.Generate();
 		}
 
-		void _UpdateOpeningGroup()
+		void _RefreshDialog()
 		{
 			GetExtension().GetMainDialog().UpdateHighlights();
 			GetExtension().GetMainDialog().UpdateCamera();
