@@ -82,9 +82,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
       Opening o = ((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening();
       FillConfigurationImages(o);
-      bool aPlaced = o != null && AreSelectedOpeningsSameType();
-      ((StudFramingExtension)ThisExtension).SetEnabledRecursive(this, aPlaced);
-      if(!aPlaced)
+      bool editable = o != null && AreSelectedOpeningsSameType();
+      ((StudFramingExtension)ThisExtension).SetEnabledRecursive(this, editable);
+      if(!editable)
       {
         ((StudFramingExtension)ThisExtension).ClearControlsRecursive(this);
       }
@@ -185,20 +185,20 @@ namespace REX.ATimberFraming.Resources.Dialogs
       RefreshDialog();
     }
 
-    void DFM_ControlUnitObjectOk(REX.Controls.Common.IUnitObject ThisO)
+    void DFM_ControlUnitObjectOk(REX.Controls.Common.IUnitObject unitObject)
     {
       if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null || !Visible)
         return;
 
-      REXEditBox el = ThisO as REXEditBox;
-      if (el == null)
+      REXEditBox editBox = unitObject as REXEditBox;
+      if (editBox == null)
         return;
 
           bool change = false, anyChange = false;
           double val;
           foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
           {
-            if (rexEditBoxHeight == el)
+            if (rexEditBoxHeight == editBox)
             {
               val = ((StudFramingExtension)ThisExtension).DFM.GetDataBase(heightUnitName);
               change = !REXGeometry.IsEqual(val, op.KingSection.rHeight);
@@ -206,7 +206,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 op.KingSection.rHeight = val;
               anyChange |= change;
             }
-            else if (rexEditBoxWidth == el)
+            else if (rexEditBoxWidth == editBox)
             {
               val = ((StudFramingExtension)ThisExtension).DFM.GetDataBase(widthUnitName);
               change = !REXGeometry.IsEqual(val, op.KingSection.rWidth);
@@ -214,7 +214,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 op.KingSection.rWidth = val;
               anyChange |= change;
             }
-            else if(rexEditBoxOffset == el)
+            else if(rexEditBoxOffset == editBox)
             {
               val = ((StudFramingExtension)ThisExtension).DFM.GetDataBase(offsetUnitName);
               change = !REXGeometry.IsEqual(val, op.KingOffset);
