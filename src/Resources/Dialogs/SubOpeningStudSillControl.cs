@@ -114,10 +114,10 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			DetachEvents();
 
 			Opening opening = GetExtension().GetCoreEngine().GetCurrentOpening();
-			bool Connected = opening != null && AreAllWindows();
-			GetExtension().SetEnabledRecursive(this, Connected);
+			bool editable = opening != null && AreAllWindows();
+			GetExtension().SetEnabledRecursive(this, editable);
 
-			if (!Connected)
+			if (!editable)
 			{
 				GetExtension().ClearControlsRecursive(this);
 			}
