@@ -49,7 +49,7 @@ namespace WallAssemblyControls
 
 			// Attach Event Handlers to the Controls
 			_ComboBoxName.SelectedIndexChanged += HandleComboBoxNameChanged;
-			GetExtension().GetMainDialog().GetViewPanel().MouseClick += HandleTreeViewSelectedNodeSelected;
+			GetExtension().GetMainDialog().GetViewPanel().MouseClick += HandleViewPanelMouseClick;
 			GetExtension().GetMainDialog().GetTabControl().SelectedIndexChanged += HandleSelectionModeChanged;
 		}
 
@@ -501,7 +501,7 @@ namespace WallAssemblyControls
 		{
 			this._ComboBoxName.SelectedIndexChanged += HandleComboBoxNameChanged;
 			this._CheckBoxExclude.CheckedChanged += HandleCheckBoxExcludeChanged;
-			GetExtension().GetMainDialog().GetViewPanel().MouseClick += HandleTreeViewSelectedNodeSelected;
+			GetExtension().GetMainDialog().GetViewPanel().MouseClick += HandleViewPanelMouseClick;
 		}
 
 		/// <summary>
@@ -511,7 +511,7 @@ namespace WallAssemblyControls
 		{
 			_ComboBoxName.SelectedIndexChanged -= HandleComboBoxNameChanged;
 			_CheckBoxExclude.CheckedChanged -= HandleCheckBoxExcludeChanged;
-			GetExtension().GetMainDialog().GetViewPanel().MouseClick -= HandleTreeViewSelectedNodeSelected;
+			GetExtension().GetMainDialog().GetViewPanel().MouseClick -= HandleViewPanelMouseClick;
 		}
 
 		/// <summary>
@@ -572,7 +572,7 @@ namespace WallAssemblyControls
 		/// <summary>
 		/// Handles the selction change in the client.
 		/// </summary>
-		private void HandleTreeViewSelectedNodeSelected(Object sender, System.Windows.Forms.MouseEventArgs e)
+		private void HandleViewPanelMouseClick(Object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (!Visible || e.Button != System.Windows.Forms.MouseButtons.Left) return;
 			else
