@@ -18,9 +18,9 @@ namespace Localization
             return CultureHelper.assembly;
         }
 
-        public static void SetAssembly(Assembly a)
+        public static void SetAssembly(Assembly assembly)
         {
-            CultureHelper.assembly = a;
+            CultureHelper.assembly = assembly;
         }
 
         public static CultureManager GetManager()
@@ -28,16 +28,16 @@ namespace Localization
             return CultureHelper.manager;
         }
 
-        public static CultureManager GetManagerById(long a)
+        public static CultureManager GetManagerById(long language)
         {
-            if (a != CultureHelper.managerId)
+            if (language != CultureHelper.managerId)
             {
-                CultureHelper.managerId = a;
-                return CultureHelper.LoadManagerById(a);
+                CultureHelper.managerId = language;
+                return CultureHelper.LoadManagerById(language);
             }
             if (ReferenceEquals(CultureHelper.manager, null))
             {
-                CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), a);
+                CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), language);
                 if (!CultureHelper.manager.Loaded())
                 {
                     CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), 1L);
@@ -46,9 +46,9 @@ namespace Localization
             return CultureHelper.manager;
         }
 
-        public static CultureManager LoadManagerById(long a)
+        public static CultureManager LoadManagerById(long language)
         {
-            CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), a);
+            CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), language);
             if (!CultureHelper.manager.Loaded())
             {
                 CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), 1L);
@@ -56,16 +56,16 @@ namespace Localization
             return CultureHelper.manager;
         }
 
-        public static CultureManager GetManagerByName(string a)
+        public static CultureManager GetManagerByName(string culture)
         {
-            if (a != CultureHelper.managerName || CultureHelper.managerName != Thread.CurrentThread.CurrentUICulture.Name)
+            if (culture != CultureHelper.managerName || CultureHelper.managerName != Thread.CurrentThread.CurrentUICulture.Name)
             {
-                CultureHelper.managerName = a;
-                return CultureHelper.LoadManagerByName(a);
+                CultureHelper.managerName = culture;
+                return CultureHelper.LoadManagerByName(culture);
             }
             if (ReferenceEquals(CultureHelper.manager, null))
             {
-                CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), a);
+                CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), culture);
                 if (!CultureHelper.manager.Loaded())
                 {
                     CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), "en-US");
@@ -74,9 +74,9 @@ namespace Localization
             return CultureHelper.manager;
         }
 
-        public static CultureManager LoadManagerByName(string a)
+        public static CultureManager LoadManagerByName(string culture)
         {
-            CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), a);
+            CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), culture);
             if (!CultureHelper.manager.Loaded())
             {
                 CultureHelper.manager = new CultureManager(CultureHelper.GetAssembly(), "en-US");
@@ -84,12 +84,12 @@ namespace Localization
             return CultureHelper.manager;
         }
 
-        public static void SetCulture(string a)
+        public static void SetCulture(string culture)
         {
             CultureHelper.savedUICulture = Thread.CurrentThread.CurrentUICulture;
             CultureHelper.savedCulture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(a);
-            Thread.CurrentThread.CurrentCulture = new CultureInfo(a);
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
         }
 
         public static void RestoreCulture()
