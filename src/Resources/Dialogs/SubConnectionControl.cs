@@ -50,8 +50,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 		#region Private variables for DFM
 
-			private string _mcHeight1																														= "Height1";
-			private string _mcWidth1																														= "Width1";
+			private string _unitKeyHeight1																														= "Height1";
+			private string _unitKeyWidth1																														= "Width1";
 
 		#endregion
 
@@ -69,8 +69,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			:
 			base(Ext)
 			{
-				_mcHeight1							+= GetHashCode();
-				_mcWidth1          		+= GetHashCode();
+				_unitKeyHeight1							+= GetHashCode();
+				_unitKeyWidth1          		+= GetHashCode();
 
 				InitializeComponent();
 
@@ -86,8 +86,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 				GetExtension().SetEnabledRecursive(this, false);
 
-				ThisExtension.DFM.AddUnitObject(rexEditBoxHeight1, _mcHeight1, Autodesk.REX.Framework.EUnitType.LENGTH, 1);
-				ThisExtension.DFM.AddUnitObject(rexEditBoxWidth1, _mcWidth1, Autodesk.REX.Framework.EUnitType.LENGTH, 1);
+				ThisExtension.DFM.AddUnitObject(rexEditBoxHeight1, _unitKeyHeight1, Autodesk.REX.Framework.EUnitType.LENGTH, 1);
+				ThisExtension.DFM.AddUnitObject(rexEditBoxWidth1, _unitKeyWidth1, Autodesk.REX.Framework.EUnitType.LENGTH, 1);
 
 				comboBoxImageConfiguration.SelectedIndexChanged		+= OnConfigurationChanged;
 				comboBoxProfile1.SelectedIndexChanged 						+= OnProfileChanged;
@@ -97,8 +97,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 				//DFM ovládací prvky
 
-				ThisExtension.DFM.SetBaseMinValue(_mcHeight1, true, 0.001);
-				ThisExtension.DFM.SetBaseMinValue(_mcWidth1, true, 0.001);
+				ThisExtension.DFM.SetBaseMinValue(_unitKeyHeight1, true, 0.001);
+				ThisExtension.DFM.SetBaseMinValue(_unitKeyWidth1, true, 0.001);
 
 				ThisExtension.DFM.ControlUnitObjectOk    += OnUnitObjectOk;
 			}
@@ -643,8 +643,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 					connection.Section = new Model.Section(section);
 					comboBoxProfile1.SelectedIndex = connection.Section.Index;
 				}
-				GetExtension().DFM.SetDataBase(_mcHeight1, connection.Section.rHeight);
-				GetExtension().DFM.SetDataBase(_mcWidth1, connection.Section.rWidth);
+				GetExtension().DFM.SetDataBase(_unitKeyHeight1, connection.Section.rHeight);
+				GetExtension().DFM.SetDataBase(_unitKeyWidth1, connection.Section.rWidth);
 			}
 
 			AttachEvents();
@@ -670,8 +670,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 			connection.Section = new Model.Section(GetExtension().GetCoreEngine().GetSections()[comboBoxProfile1.SelectedIndex]);
 
-			GetExtension().DFM.SetDataBase(_mcHeight1, connection.Section.rHeight);
-			GetExtension().DFM.SetDataBase(_mcWidth1, connection.Section.rWidth);
+			GetExtension().DFM.SetDataBase(_unitKeyHeight1, connection.Section.rHeight);
+			GetExtension().DFM.SetDataBase(_unitKeyWidth1, connection.Section.rWidth);
 
 			Regenerate(wallAssembly);
 		}
@@ -710,14 +710,14 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 			if (rexEditBoxHeight1 == editBox)
 			{
-				value = GetExtension().DFM.GetDataBase(_mcHeight1);
+				value = GetExtension().DFM.GetDataBase(_unitKeyHeight1);
 				changed = !Common.Geometry.REXGeometry.IsEqual(value, connection.Section.rHeight);
 				if (changed)
 					connection.Section.rHeight = value;
 			}
 			else if (rexEditBoxWidth1 == editBox)
 			{
-				value = GetExtension().DFM.GetDataBase(_mcWidth1);
+				value = GetExtension().DFM.GetDataBase(_unitKeyWidth1);
 				changed = !Common.Geometry.REXGeometry.IsEqual(value, connection.Section.rWidth);
 				if (changed)
 					connection.Section.rWidth = value;
