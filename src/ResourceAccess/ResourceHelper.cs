@@ -8,7 +8,7 @@ namespace ResourceAccess
 		//-----------------------------------------------
 		#region Fields
 		//-----------------------------------------------
-		private static Autodesk.Common.AResourcesControl.Manager m_iModelManager;
+		private static Autodesk.Common.AResourcesControl.Manager m_Manager;
 		private static System.Reflection.Assembly appAssembly_;
 		//-----------------------------------------------
 		#endregion
@@ -27,18 +27,18 @@ namespace ResourceAccess
 
         public static Autodesk.Common.AResourcesControl.Manager LoadManager(string modelName, long in_language)
         {
-            if (object.ReferenceEquals(m_iModelManager, null))
+            if (object.ReferenceEquals(m_Manager, null))
             {
                 //---------------------------------
-                m_iModelManager = new Autodesk.Common.AResourcesControl.Manager(GetAssembly(), in_language, modelName);
+                m_Manager = new Autodesk.Common.AResourcesControl.Manager(GetAssembly(), in_language, modelName);
                 //---------------------------------
-                if (m_iModelManager.Loaded() == false)
+                if (m_Manager.Loaded() == false)
                 {
-                    m_iModelManager.Language = 1L;
-                    m_iModelManager.Load();
+                    m_Manager.Language = 1L;
+                    m_Manager.Load();
                 }
             }
-            return m_iModelManager;
+            return m_Manager;
         }
 
         public static System.Reflection.Assembly GetAssembly()
