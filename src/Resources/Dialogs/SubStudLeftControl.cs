@@ -142,7 +142,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// <returns>
         /// void
         /// </returns>
-        private void comboBoxImageConfiguration_SelectedIndexChanged(object a, EventArgs b)
+        private void comboBoxImageConfiguration_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null) return;
             foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWalls())
@@ -160,10 +160,10 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// <returns>
         /// void
         /// </returns>
-        private void comboBoxProfile_SelectedIndexChanged(object a,EventArgs b)
+        private void comboBoxProfile_SelectedIndexChanged(object sender,EventArgs e)
         {
-            int Index = comboBoxProfile.SelectedIndex;
-            if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null || Index < 0 || Index >= GetHost().GetCoreEngine().GetSections().Count) return;
+            int index = comboBoxProfile.SelectedIndex;
+            if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null || index < 0 || index >= GetHost().GetCoreEngine().GetSections().Count) return;
             foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWalls())
             {
                 w.LeftSection = new Section( GetHost().GetCoreEngine().GetSections()[comboBoxProfile.SelectedIndex]);
@@ -182,7 +182,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// <returns>
         /// void
         /// </returns>
-        private void comboBoxMaterial_SelectedIndexChanged(object a,EventArgs b)
+        private void comboBoxMaterial_SelectedIndexChanged(object sender,EventArgs e)
         {
             if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null) return;
             if(comboBoxMaterial.SelectedIndex < 0) return;
@@ -199,7 +199,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// <returns>
         /// void
         /// </returns>
-        private void checkBoxRotate_CheckedChanged(object a,EventArgs b)
+        private void checkBoxRotate_CheckedChanged(object sender,EventArgs e)
         {
             if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null) return;
             foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWalls())
@@ -218,64 +218,64 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// <returns>
         /// void
         /// </returns>
-        private void unitObject_Ok(IUnitObject a)
+        private void unitObject_Ok(IUnitObject unitObject)
         {
             if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null || !this.Visible) return;
-            REXEditBox rEXEditBox = a as REXEditBox;
-            if (rEXEditBox == null)
+            REXEditBox editBox = unitObject as REXEditBox;
+            if (editBox == null)
             {
                 return;
             }
-            bool flag = false;
-            bool flag1 = false;
+            bool changed = false;
+            bool anyChanged = false;
             foreach (WallAssembly wallAssembly in GetHost().GetMainDialog().GetSelectedWalls())
             {
-                if (this.rexEditBoxHeight == rEXEditBox)
+                if (this.rexEditBoxHeight == editBox)
                 {
-                    double dataBase = GetHost().DFM.GetDataBase(this.heightKey);
-                    flag = !REXGeometry.IsEqual(dataBase, wallAssembly.LeftSection.rHeight);
-                    if (flag)
+                    double height = GetHost().DFM.GetDataBase(this.heightKey);
+                    changed = !REXGeometry.IsEqual(height, wallAssembly.LeftSection.rHeight);
+                    if (changed)
                     {
-                        wallAssembly.LeftSection.rHeight = dataBase;
+                        wallAssembly.LeftSection.rHeight = height;
                     }
-                    flag1 = (flag1 ? true : flag);
+                    anyChanged = (anyChanged ? true : changed);
                 }
-                else if (this.rexEditBoxWidth == rEXEditBox)
+                else if (this.rexEditBoxWidth == editBox)
                 {
-                    double num = GetHost().DFM.GetDataBase(this.widthKey);
-                    flag = !REXGeometry.IsEqual(num, wallAssembly.LeftSection.rWidth);
-                    if (flag)
+                    double width = GetHost().DFM.GetDataBase(this.widthKey);
+                    changed = !REXGeometry.IsEqual(width, wallAssembly.LeftSection.rWidth);
+                    if (changed)
                     {
-                        wallAssembly.LeftSection.rWidth = num;
+                        wallAssembly.LeftSection.rWidth = width;
                     }
-                    flag1 = (flag1 ? true : flag);
+                    anyChanged = (anyChanged ? true : changed);
                 }
-                else if (this.rexEditBoxOffset == rEXEditBox)
+                else if (this.rexEditBoxOffset == editBox)
                 {
-                    double num1 = GetHost().DFM.GetDataBase(this.offsetKey);
-                    flag = !REXGeometry.IsEqual(num1, wallAssembly.LeftOffset);
-                    if (flag)
+                    double offset = GetHost().DFM.GetDataBase(this.offsetKey);
+                    changed = !REXGeometry.IsEqual(offset, wallAssembly.LeftOffset);
+                    if (changed)
                     {
-                        wallAssembly.LeftOffset = num1;
+                        wallAssembly.LeftOffset = offset;
                     }
-                    flag1 = (flag1 ? true : flag);
+                    anyChanged = (anyChanged ? true : changed);
                 }
-                if (flag)
+                if (changed)
                 {
                     RegenerateWallAssembly(wallAssembly);
                 }
             }
-            if (flag1)
+            if (anyChanged)
             {
                 RefreshUI();
             }
         }
 
-        private static void RegenerateWallAssembly(WallAssembly a)
+        private static void RegenerateWallAssembly(WallAssembly wallAssembly)
         {
-            a.UpdateTopSection();
-            a.UpdateBottomSection();
-            a.Generate();
+            wallAssembly.UpdateTopSection();
+            wallAssembly.UpdateBottomSection();
+            wallAssembly.Generate();
         }
 
         /// <summary>
@@ -292,21 +292,21 @@ namespace REX.ATimberFraming.Resources.Dialogs
             GetHost().GetMainDialog().Redraw();
         }
 
-        private bool HaveSameConnectionType(WallAssembly a)
+        private bool HaveSameConnectionType(WallAssembly current)
         {
-            bool flag = a != null;
-            if (flag)
+            bool same = current != null;
+            if (same)
             {
                 foreach (WallAssembly wallAssembly in GetHost().GetMainDialog().GetSelectedWalls())
                 {
-                    flag &= wallAssembly.LRConnections[0].Type == a.LRConnections[0].Type;
-                    if (!flag)
+                    same &= wallAssembly.LRConnections[0].Type == current.LRConnections[0].Type;
+                    if (!same)
                     {
                         break;
                     }
                 }
             }
-            return flag;
+            return same;
         }
 
         /// <summary>
@@ -322,16 +322,16 @@ namespace REX.ATimberFraming.Resources.Dialogs
             comboBoxMaterial.Items.AddRange(GetHost().GetCoreEngine().GetMaterialNames().ToArray());
         }
 
-        private void FillConfigurationImages(WallAssembly a)
+        private void FillConfigurationImages(WallAssembly wallAssembly)
         {
             comboBoxImageConfiguration.Items.Clear();
-            if (a == null)
+            if (wallAssembly == null)
             {
                 return;
             }
-            comboBoxImageConfiguration.SetImageList(GetHost().GetDataStore().LeftIcons[a.LRConnections[0].Type]);
-            int num = comboBoxImageConfiguration.GetImageList().Images.Count;
-            for (int i = 0; i < num; i++)
+            comboBoxImageConfiguration.SetImageList(GetHost().GetDataStore().LeftIcons[wallAssembly.LRConnections[0].Type]);
+            int count = comboBoxImageConfiguration.GetImageList().Images.Count;
+            for (int i = 0; i < count; i++)
             {
                 comboBoxImageConfiguration.Items.Add(new ImageComboItem(i));
             }
