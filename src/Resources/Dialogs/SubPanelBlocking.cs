@@ -51,9 +51,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		{
 			DetachEvents();
 			WallAssembly currentAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
-			bool flag =  currentAssembly != null  &&  ! currentAssembly.IsReadOnly;
-			GetExtension().SetEnabledRecursive(this, flag);
-			if (! flag)
+			bool enabled =  currentAssembly != null  &&  ! currentAssembly.IsReadOnly;
+			GetExtension().SetEnabledRecursive(this, enabled);
+			if (! enabled)
 			{
 				GetExtension().ClearControlsRecursive(this);
 			}
@@ -84,7 +84,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		}
 
 		
-		private void OnRotateChanged(object a, EventArgs b)
+		private void OnRotateChanged(object sender, EventArgs e)
 		{
 			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
 			{
@@ -97,14 +97,14 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			}
 			if (checkBoxApplyToAll.Checked)
 			{
-				ApplyToAll(a);
+				ApplyToAll(sender);
 				return;
 			}
 			RefreshDialog();
 		}
 
 		
-		private void OnMaterialChanged(object a, EventArgs b)
+		private void OnMaterialChanged(object sender, EventArgs e)
 		{
 			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
 			{
@@ -118,11 +118,11 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				wallAssembly.IntMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
 			}
-			ApplyToAll(a);
+			ApplyToAll(sender);
 		}
 
 		
-		private void OnProfileChanged(object a, EventArgs b)
+		private void OnProfileChanged(object sender, EventArgs e)
 		{
 			int selectedIndex = comboBoxProfile.SelectedIndex;
 			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null  ||  selectedIndex < 0  ||  selectedIndex >= GetExtension().GetCoreEngine().GetSections().Count)
@@ -141,14 +141,14 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			}
 			if (checkBoxApplyToAll.Checked)
 			{
-				ApplyToAll(a);
+				ApplyToAll(sender);
 				return;
 			}
 			RefreshDialog();
 		}
 
 		
-		private void OnGenerateHIntChanged(object a, EventArgs b)
+		private void OnGenerateHIntChanged(object sender, EventArgs e)
 		{
 			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null)
 			{
@@ -161,14 +161,14 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			}
 			if (checkBoxApplyToAll.Checked)
 			{
-				ApplyToAll(a);
+				ApplyToAll(sender);
 				return;
 			}
 			RefreshDialog();
 		}
 
 		
-		private void ApplyToAll(object a, EventArgs b = null)
+		private void ApplyToAll(object sender, EventArgs e = null)
 		{
 			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null  ||  ! checkBoxApplyToAll.Checked)
 			{
@@ -189,75 +189,74 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		}
 
 		
-		private bool ValidateBlockingHeight(double a, IUnitObject b)
+		private bool ValidateBlockingHeight(double value, IUnitObject unitObject)
 		{
 			WallAssembly currentAssembly = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
 			if (currentAssembly == null)
 			{
 				return false;
 			}
-			double num = (currentAssembly.IntSection.Height + currentAssembly.IntSection.Width) * 2.0;
-			double height = currentAssembly.Height;
-			return  a > num  &&  a <= height;
+			double minHeight = (currentAssembly.IntSection.Height + currentAssembly.IntSection.Width) * 2.0;
+			return  value > minHeight  &&  value <= currentAssembly.Height;
 		}
 
 		
-		private void OnUnitObjectOk(IUnitObject a)
+		private void OnUnitObjectOk(IUnitObject unitObject)
 		{
 			if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null  ||  ! Visible)
 			{
 				return;
 			}
-			REXEditBox rexeditBox = a as REXEditBox;
-			if (rexeditBox == null)
+			REXEditBox editBox = unitObject as REXEditBox;
+			if (editBox == null)
 			{
 				return;
 			}
-			bool flag = false;
-			bool flag2 = false;
+			bool changed = false;
+			bool anyChanged = false;
 			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
 			{
-				if (rexEditBoxHeight == rexeditBox)
+				if (rexEditBoxHeight == editBox)
 				{
 					double dataBase = GetExtension().DFM.GetDataBase(heightKey);
-					flag = !REXGeometry.IsEqual(dataBase, wallAssembly.IntSection.rHeight);
-					if (flag)
+					changed = !REXGeometry.IsEqual(dataBase, wallAssembly.IntSection.rHeight);
+					if (changed)
 					{
 						wallAssembly.IntSection.rHeight = dataBase;
 					}
-					flag2 |= flag;
+					anyChanged |= changed;
 				}
-				else if (rexEditBoxWidth == rexeditBox)
+				else if (rexEditBoxWidth == editBox)
 				{
 					double dataBase = GetExtension().DFM.GetDataBase(widthKey);
-					flag = !REXGeometry.IsEqual(dataBase, wallAssembly.IntSection.rWidth);
-					if (flag)
+					changed = !REXGeometry.IsEqual(dataBase, wallAssembly.IntSection.rWidth);
+					if (changed)
 					{
 						wallAssembly.IntSection.rWidth = dataBase;
 					}
-					flag2 |= flag;
+					anyChanged |= changed;
 				}
-				else if (rexEditBoxBlockingHeight == rexeditBox)
+				else if (rexEditBoxBlockingHeight == editBox)
 				{
 					double dataBase = GetExtension().DFM.GetDataBase(blockingHeightKey);
-					flag = !REXGeometry.IsEqual(dataBase, wallAssembly.PanelHeight);
-					if (flag)
+					changed = !REXGeometry.IsEqual(dataBase, wallAssembly.PanelHeight);
+					if (changed)
 					{
 						wallAssembly.PanelHeight = dataBase;
 					}
-					flag2 |= flag;
+					anyChanged |= changed;
 					wallAssembly.GenerateWallPanels();
 				}
-				if (flag)
+				if (changed)
 				{
 					RegenerateAssembly(wallAssembly);
 				}
 			}
-			if (flag2)
+			if (anyChanged)
 			{
 				if (checkBoxApplyToAll.Checked)
 				{
-					ApplyToAll(a);
+					ApplyToAll(unitObject);
 					return;
 				}
 				RefreshDialog();
@@ -287,9 +286,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		}
 
 		
-		private void RegenerateAssembly(WallAssembly a)
+		private void RegenerateAssembly(WallAssembly wallAssembly)
 		{
-			a.Generate();
+			wallAssembly.Generate();
 		}
 
 		
