@@ -83,12 +83,12 @@ namespace REX.ATimberFraming.Resources.Dialogs
             Model.WallAssembly wall = GetExtension().GetCoreEngine().GetCurrentWallAssembly();
 
             //Set appropriate values for selected WallAssemblies
-            bool topMultipleSelected = (wall != null)
+            bool enabled = (wall != null)
                 ? !wall.IsReadOnly : false;
 
-            GetExtension().SetEnabledRecursive(this, topMultipleSelected);
+            GetExtension().SetEnabledRecursive(this, enabled);
 
-            if (!topMultipleSelected)
+            if (!enabled)
             {
                 GetExtension().ClearControlsRecursive(this);
             }
@@ -119,7 +119,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 wallBottomSectionUpdateGenerate(item);
             }
 
-            updateSectionsAndPanels();
+            refreshMainDialog();
             enableControlsAccordingSelectedItem(comboBoxImageConfiguration.SelectedIndex);
             registerEvents();
         }
@@ -144,7 +144,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
                 wallBottomSectionUpdateGenerate(item);
             }
-            updateSectionsAndPanels();
+            refreshMainDialog();
         }
 
         private void comboBoxMaterial1_SelectedIndexChanged(object sender, EventArgs e)
@@ -175,24 +175,24 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 wallBottomSectionUpdateGenerate(item);
             }
 
-            updateSectionsAndPanels();
+            refreshMainDialog();
         }
 
-        void DFM_ControlUnitObjectOk(IUnitObject item)
+        void DFM_ControlUnitObjectOk(IUnitObject unitObject)
         {
             if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null || !Visible)
             {
                 return;
             }
 
-            REXEditBox edit = item as REXEditBox;
+            REXEditBox edit = unitObject as REXEditBox;
             if (edit == null)
             {
                 return;
             }
 
-            bool usConditionSatisfied = false;
-            bool registerTitleBarUpdate = false;
+            bool changed = false;
+            bool anyChanged = false;
             double value;
 
             foreach (var wall in GetExtension().GetMainDialog().GetSelectedWalls())
@@ -201,53 +201,53 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 {
                     value = GetExtension().DFM.GetDataBase(stHeight);
 
-                    usConditionSatisfied =
+                    changed =
                         !REXGeometry.IsEqual(value, wall.BottomSection.First.rHeight);
 
-                    if (usConditionSatisfied)
+                    if (changed)
                     {
                         wall.BottomSection.First.rHeight = value;
                     }
 
-                    registerTitleBarUpdate |= usConditionSatisfied;
+                    anyChanged |= changed;
                 }
                 else if (rexEditBoxWidth1 == edit)
                 {
                     value = GetExtension().DFM.GetDataBase(stWidth);
 
-                    usConditionSatisfied =
+                    changed =
                         !REXGeometry.IsEqual(value, wall.BottomSection.First.rWidth);
 
-                    if (usConditionSatisfied)
+                    if (changed)
                     {
                         wall.BottomSection.First.rWidth = value;
                     }
 
-                    registerTitleBarUpdate |= usConditionSatisfied;
+                    anyChanged |= changed;
                 }
                 else if (rexEditBoxOffset == edit)
                 {
                     value = GetExtension().DFM.GetDataBase(stOffset);
 
-                    usConditionSatisfied =
+                    changed =
                         !REXGeometry.IsEqual(value, wall.BottomOffset);
 
-                    if (usConditionSatisfied)
+                    if (changed)
                     {
                         wall.BottomOffset = value;
                     }
-                    registerTitleBarUpdate |= usConditionSatisfied;
+                    anyChanged |= changed;
                 }
 
-                if (usConditionSatisfied)
+                if (changed)
                 {
                     wallBottomSectionUpdateGenerate(wall);
                 }
             }
 
-            if (registerTitleBarUpdate)
+            if (anyChanged)
             {
-                updateSectionsAndPanels();
+                refreshMainDialog();
             }
         }
         #endregion
@@ -315,9 +315,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
         }
 
         /// <summary>
-        /// Updates section list, panel list and masses in the main dialog
+        /// Refreshes highlights, camera and drawing of the main dialog
         /// </summary>
-        void updateSectionsAndPanels()
+        void refreshMainDialog()
         {
             GetExtension().GetMainDialog().UpdateHighlights();
             GetExtension().GetMainDialog().UpdateCamera();
