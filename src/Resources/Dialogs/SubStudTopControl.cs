@@ -101,9 +101,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
             this.DetachEvents();
             WallAssembly assembly = this.GetHost().GetCoreEngine().GetCurrentWallAssembly();
             this.FillConfigurations(assembly);
-            bool visible = (assembly != null) && !assembly.IsReadOnly;
-            this.GetHost().SetEnabledRecursive(this, visible);
-            if (!visible)
+            bool enabled = (assembly != null) && !assembly.IsReadOnly;
+            this.GetHost().SetEnabledRecursive(this, enabled);
+            if (!enabled)
             {
                 this.GetHost().ClearControlsRecursive(this);
             }
@@ -230,7 +230,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 {
                     bool changed = false;
                     bool anyChanged = false;
-                    object height1Box = this.rexEditBoxHeight1;
+                    REXEditBox height1Box = this.rexEditBoxHeight1;
                     REXEditBox width1Box = this.rexEditBoxWidth1;
                     REXEditBox height2Box = this.rexEditBoxHeight2;
                     REXEditBox width2Box = this.rexEditBoxWidth2;
@@ -304,19 +304,19 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
         private void UpdateControls(int configurationIdx)
         {
-            bool visible = configurationIdx > 0;
-            this.GetHost().SetEnabledRecursive(this.rexEditBoxOffset, visible);
-            this.GetHost().SetEnabledRecursive(this.comboBoxMaterial1, visible);
-            this.GetHost().SetEnabledRecursive(this.checkBoxRotate1, visible);
-            this.GetHost().SetEnabledRecursive(this.comboBoxProfile1, visible);
-            this.GetHost().SetEnabledRecursive(this.rexEditBoxHeight1, visible);
-            this.GetHost().SetEnabledRecursive(this.rexEditBoxWidth1, visible);
-            this.GetHost().SetEnabledRecursive(this.comboBoxMaterial2, visible);
-            this.GetHost().SetEnabledRecursive(this.checkBoxRotate2, visible);
-            this.GetHost().SetEnabledRecursive(this.comboBoxProfile2, visible);
-            this.GetHost().SetEnabledRecursive(this.rexEditBoxHeight2, visible);
-            this.GetHost().SetEnabledRecursive(this.rexEditBoxWidth2, visible);
-            if (visible)
+            bool enabled = configurationIdx > 0;
+            this.GetHost().SetEnabledRecursive(this.rexEditBoxOffset, enabled);
+            this.GetHost().SetEnabledRecursive(this.comboBoxMaterial1, enabled);
+            this.GetHost().SetEnabledRecursive(this.checkBoxRotate1, enabled);
+            this.GetHost().SetEnabledRecursive(this.comboBoxProfile1, enabled);
+            this.GetHost().SetEnabledRecursive(this.rexEditBoxHeight1, enabled);
+            this.GetHost().SetEnabledRecursive(this.rexEditBoxWidth1, enabled);
+            this.GetHost().SetEnabledRecursive(this.comboBoxMaterial2, enabled);
+            this.GetHost().SetEnabledRecursive(this.checkBoxRotate2, enabled);
+            this.GetHost().SetEnabledRecursive(this.comboBoxProfile2, enabled);
+            this.GetHost().SetEnabledRecursive(this.rexEditBoxHeight2, enabled);
+            this.GetHost().SetEnabledRecursive(this.rexEditBoxWidth2, enabled);
+            if (enabled)
             {
                 WallAssembly assembly = this.GetHost().GetCoreEngine().GetCurrentWallAssembly();
                 if (this.GetHost().GetCoreEngine().GetUseRexFamilies())
