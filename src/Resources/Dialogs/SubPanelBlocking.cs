@@ -34,8 +34,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			GetExtension().DFM.AddUnitObject(rexEditBoxHeight, heightKey, EUnitType.LENGTH, 1);
 			GetExtension().DFM.AddUnitObject(rexEditBoxWidth, widthKey, EUnitType.LENGTH, 1);
 			GetExtension().DFM.AddUnitObject(rexEditBoxBlockingHeight, blockingHeightKey, EUnitType.LENGTH, 1);
-			GetExtension().DFM.SetBaseMinValue(heightKey, true, 0.001);
-			GetExtension().DFM.SetBaseMinValue(widthKey, true, 0.001);
+			GetExtension().DFM.SetBaseMinValue(heightKey, true, Data.MIN_SECTION_HEIGHT);
+			GetExtension().DFM.SetBaseMinValue(widthKey, true, Data.MIN_SECTION_WIDTH);
 			GetExtension().DFM.SetUserValidFunction(rexEditBoxBlockingHeight, ValidateBlockingHeight);
 			AttachEvents();
 		}

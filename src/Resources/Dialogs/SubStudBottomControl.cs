@@ -57,8 +57,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 checkBoxRotate1_CheckedChanged);
 
             //Minimum width and height values
-            GetExtension().DFM.SetBaseMinValue(stHeight, true, 0.001);
-            GetExtension().DFM.SetBaseMinValue(stWidth, true, 0.001);
+            GetExtension().DFM.SetBaseMinValue(stHeight, true, Data.MIN_SECTION_HEIGHT);
+            GetExtension().DFM.SetBaseMinValue(stWidth, true, Data.MIN_SECTION_WIDTH);
             // Zero is acceptable value for offset
             GetExtension().DFM.SetBaseMinValue(stOffset, true, 0.0);
 

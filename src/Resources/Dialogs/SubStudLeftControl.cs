@@ -75,8 +75,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
             comboBoxProfile.SelectedIndexChanged += new EventHandler(this.comboBoxProfile_SelectedIndexChanged);
             comboBoxMaterial.SelectedIndexChanged += new EventHandler(this.comboBoxMaterial_SelectedIndexChanged);
             checkBoxRotate.CheckedChanged += new EventHandler(this.checkBoxRotate_CheckedChanged);
-            GetHost().DFM.SetBaseMinValue(heightKey, true, 0.001);
-            GetHost().DFM.SetBaseMinValue(widthKey, true, 0.001);
+            GetHost().DFM.SetBaseMinValue(heightKey, true, Data.MIN_SECTION_HEIGHT);
+            GetHost().DFM.SetBaseMinValue(widthKey, true, Data.MIN_SECTION_WIDTH);
             GetHost().DFM.SetBaseMinValue(offsetKey, true, 0.0);
             GetHost().DFM.ControlUnitObjectOk += new REXDFM.EventHandlerChange(this.unitObject_Ok);
         }

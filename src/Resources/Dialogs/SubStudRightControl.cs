@@ -61,8 +61,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
             comboBoxMaterial.SelectedIndexChanged += new EventHandler(OnComboBoxMaterialIndexChanged);
             checkBoxRotate1.CheckedChanged += new EventHandler(OnCheckBoxRotateCheckedChanged);
             /*set Min value for some units */
-            GetExtension().DFM.SetBaseMinValue(REXUnitHeight, true, 0.001);
-            GetExtension().DFM.SetBaseMinValue(REXUnitWidth, true, 0.001);
+            GetExtension().DFM.SetBaseMinValue(REXUnitHeight, true, Data.MIN_SECTION_HEIGHT);
+            GetExtension().DFM.SetBaseMinValue(REXUnitWidth, true, Data.MIN_SECTION_WIDTH);
             GetExtension().DFM.SetBaseMinValue(REXUnitOffset, true, 0d);
 
             GetExtension().DFM.ControlUnitObjectOk += new REXDFM.EventHandlerChange(OnControlUnitObjectOk);

@@ -88,10 +88,10 @@ namespace REX.ATimberFraming.Resources.Dialogs
             this.comboBoxMaterial2.SelectedIndexChanged += new EventHandler(this.ComboBoxMaterial2_SelectedIndexChanged);
             this.checkBoxRotate1.CheckedChanged += new EventHandler(this.CheckBoxRotate1_CheckedChanged);
             this.checkBoxRotate2.CheckedChanged += new EventHandler(this.CheckBoxRotate2_CheckedChanged);
-            this.GetHost().DFM.SetBaseMinValue(this.keyHeight1, true, 0.001);
-            this.GetHost().DFM.SetBaseMinValue(this.keyWidth1, true, 0.001);
-            this.GetHost().DFM.SetBaseMinValue(this.keyHeight2, true, 0.001);
-            this.GetHost().DFM.SetBaseMinValue(this.keyWidth2, true, 0.001);
+            this.GetHost().DFM.SetBaseMinValue(this.keyHeight1, true, Data.MIN_SECTION_HEIGHT);
+            this.GetHost().DFM.SetBaseMinValue(this.keyWidth1, true, Data.MIN_SECTION_WIDTH);
+            this.GetHost().DFM.SetBaseMinValue(this.keyHeight2, true, Data.MIN_SECTION_HEIGHT);
+            this.GetHost().DFM.SetBaseMinValue(this.keyWidth2, true, Data.MIN_SECTION_WIDTH);
             this.GetHost().DFM.SetBaseMinValue(this.keyOffset, true, 0.0);
             this.GetHost().DFM.ControlUnitObjectOk += new REXDFM.EventHandlerChange(this.Dfm_ControlUnitObjectOk);
         }
