@@ -103,9 +103,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			radioButtonSpecific.CheckedChanged -= OnSpecificChanged;
 			GetContext().DFM.ControlUnitObjectOk -= OnUnitObjectOk;
 			WallAssembly wallAssembly = GetContext().GetCoreEngine().GetCurrentWallAssembly();
-			bool visible = wallAssembly != null && !wallAssembly.IsReadOnly;
-			GetContext().SetEnabledRecursive(this, visible);
-			if (!visible)
+			bool enabled = wallAssembly != null && !wallAssembly.IsReadOnly;
+			GetContext().SetEnabledRecursive(this, enabled);
+			if (!enabled)
 			{
 				GetContext().ClearControlsRecursive(this);
 			}
@@ -114,16 +114,16 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				checkBoxApplyToAll.Checked = false;
 				GetContext().DFM.SetDataBase(lengthKey, wallAssembly.PanelLength);
 				GetContext().DFM.SetDataBase(offsetKey, wallAssembly.PanelOffset);
-				GetContext().DFM.SetDataDisplay(numIntStudsKey, (double)wallAssembly.NumIntStuds);
+				GetContext().DFM.SetDataDisplay(numIntStudsKey, wallAssembly.NumIntStuds);
 				radioButtonRegular.Checked = !(radioButtonSpecific.Checked = wallAssembly.UserDefinedCripples);
-				visible = AllSelectedHaveOpenings();
-				GetContext().SetEnabledRecursive(groupBoxOpeningDistribution, visible);
-				GetContext().SetEnabledRecursive(rexEditBoxBottom, visible && wallAssembly.UserDefinedCripples);
-				GetContext().SetEnabledRecursive(rexEditBoxTop, visible && wallAssembly.UserDefinedCripples);
-				if (visible && wallAssembly.UserDefinedCripples)
+				enabled = AllSelectedHaveOpenings();
+				GetContext().SetEnabledRecursive(groupBoxOpeningDistribution, enabled);
+				GetContext().SetEnabledRecursive(rexEditBoxBottom, enabled && wallAssembly.UserDefinedCripples);
+				GetContext().SetEnabledRecursive(rexEditBoxTop, enabled && wallAssembly.UserDefinedCripples);
+				if (enabled && wallAssembly.UserDefinedCripples)
 				{
-					GetContext().DFM.SetDataDisplay(crippleOverKey, (double)wallAssembly.NumCripplesOver);
-					GetContext().DFM.SetDataDisplay(crippleBeneathKey, (double)wallAssembly.NumCripplesBeneath);
+					GetContext().DFM.SetDataDisplay(crippleOverKey, wallAssembly.NumCripplesOver);
+					GetContext().DFM.SetDataDisplay(crippleBeneathKey, wallAssembly.NumCripplesBeneath);
 				}
 			}
 			checkBoxApplyToAll.CheckedChanged += OnApplyToAllChanged;
