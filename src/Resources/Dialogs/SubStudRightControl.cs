@@ -225,8 +225,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
             if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() == null || !this.Visible)
                 return;
 
-            REXEditBox r = control as REXEditBox;
-            if (r == null)
+            REXEditBox editBox = control as REXEditBox;
+            if (editBox == null)
                 return;
             bool changed = false;
             bool wallChanged = false;
@@ -235,7 +235,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
             foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
             {
-                if (rexEditBoxHeight == r)
+                if (rexEditBoxHeight == editBox)
                 {
                     value = GetExtension().DFM.GetDataBase(REXUnitHeight);
                     changed = REXGeometry.IsEqual(value, wallAssembly.RightSection.rHeight) == false;
@@ -243,7 +243,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                         wallAssembly.RightSection.rHeight = value;
                     wallChanged |= changed;
                 }
-                else if (rexEditBoxWidth == r)
+                else if (rexEditBoxWidth == editBox)
                 {
                     value = GetExtension().DFM.GetDataBase(REXUnitWidth);
                     changed = REXGeometry.IsEqual(value, wallAssembly.RightSection.rWidth) == false;
@@ -251,7 +251,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                         wallAssembly.RightSection.rWidth = value;
                     wallChanged |= changed;
                 }
-                else if (rexEditBoxOffset == r)
+                else if (rexEditBoxOffset == editBox)
                 {
                     value = GetExtension().DFM.GetDataBase(REXUnitOffset);
                     changed = REXGeometry.IsEqual(value, wallAssembly.RightOffset) == false;
