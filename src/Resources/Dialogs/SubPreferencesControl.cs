@@ -83,7 +83,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		#endregion
 
 		#region INITIALIZER MEMBER (DO NOT TOUCH)
-		internal StudFramingExtension thisCommand
+		internal StudFramingExtension FramingExtension
 		{
 			get
 			{
@@ -94,37 +94,37 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		internal void InitializeSelection()
 		{
 			radioButtonParametric.Checked = true;
-			radioButtonProject.Enabled = this.thisCommand.GetCoreEngine().GetSections().Count > 0 ? true : false;
+			radioButtonProject.Enabled = this.FramingExtension.GetCoreEngine().GetSections().Count > 0 ? true : false;
 			RefreshSelection();
 		}
 
 		internal void RefreshSelection()
 		{
 			radioButtonParametric.CheckedChanged -= new EventHandler(OnParametricModeChanged);
-			radioButtonParametric.Checked = thisCommand.GetCoreEngine().GetUseRexFamilies();
-			radioButtonProject.Checked = !thisCommand.GetCoreEngine().GetUseRexFamilies();
+			radioButtonParametric.Checked = FramingExtension.GetCoreEngine().GetUseRexFamilies();
+			radioButtonProject.Checked = !FramingExtension.GetCoreEngine().GetUseRexFamilies();
             radioButtonParametric.CheckedChanged += new EventHandler(OnParametricModeChanged);
 			UpdateSectionWithPreferences(null);
-			thisCommand.ResetDialogState();
+			FramingExtension.ResetDialogState();
 		}
 
         void OnParametricModeChanged(object sender, EventArgs e)
         {
-			thisCommand.GetCoreEngine().SetUseRexFamilies(radioButtonParametric.Checked);
+			FramingExtension.GetCoreEngine().SetUseRexFamilies(radioButtonParametric.Checked);
 			UpdateSectionWithPreferences(sender);
-			thisCommand.ResetSubControls();
-			thisCommand.ResetDialogState();
+			FramingExtension.ResetSubControls();
+			FramingExtension.ResetDialogState();
 		}
 
         private void UpdateSectionWithPreferences(object sender)
         {
             REX.ATimberFraming.Model.Section section = null; ;
             int defaultIndexSection = -1;
-            List<REX.ATimberFraming.Model.WallLayer> sizelist;
+            List<REX.ATimberFraming.Model.WallLayer> layers;
             double thickness;
-            foreach (REX.ATimberFraming.Model.WallAssembly wall in thisCommand.GetCoreEngine().GetFloor().WallAssemblies)
+            foreach (REX.ATimberFraming.Model.WallAssembly wall in FramingExtension.GetCoreEngine().GetFloor().WallAssemblies)
             {
-                if (thisCommand.GetCoreEngine().GetUseRexFamilies())
+                if (FramingExtension.GetCoreEngine().GetUseRexFamilies())
                 {
                     if (sender == null)
                     {
@@ -140,54 +140,54 @@ namespace REX.ATimberFraming.Resources.Dialogs
                     }
                     else
                     {
-                        if (thisCommand.GetCoreEngine().GetWallAssemblyIds().TryGetValue(wall.TypeName, out defaultIndexSection) && defaultIndexSection >= 0 &&
-                            thisCommand.GetCoreEngine().GetWallLayers().TryGetValue(wall.TypeName, out sizelist) && sizelist.Count > defaultIndexSection)
+                        if (FramingExtension.GetCoreEngine().GetWallAssemblyIds().TryGetValue(wall.TypeName, out defaultIndexSection) && defaultIndexSection >= 0 &&
+                            FramingExtension.GetCoreEngine().GetWallLayers().TryGetValue(wall.TypeName, out layers) && layers.Count > defaultIndexSection)
                         {
-                            thickness = thisCommand.GetCoreEngine().SectionList.ReturnThicknessFromList(sizelist[defaultIndexSection].GetThickness());
+                            thickness = FramingExtension.GetCoreEngine().SectionList.ReturnThicknessFromList(layers[defaultIndexSection].GetThickness());
                             wall.UpdateSectionsSize(thickness);
                         }
                     }
                 }
                 else
                 {
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.IntSection.Index]);
+                    section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[wall.IntSection.Index]);
                     section.IsRotated = wall.IntSection.IsRotated;
                     wall.IntSection = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.LeftSection.Index]);
+                    section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[wall.LeftSection.Index]);
                     section.IsRotated = wall.LeftSection.IsRotated;
                     wall.LeftSection = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.RightSection.Index]);
+                    section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[wall.RightSection.Index]);
                     section.IsRotated = wall.RightSection.IsRotated;
                     wall.RightSection = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.TopSection.First.Index]);
+                    section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[wall.TopSection.First.Index]);
                     section.IsRotated = wall.TopSection.First.IsRotated;
                     wall.TopSection.First = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.TopSection.Second.Index]);
+                    section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[wall.TopSection.Second.Index]);
                     section.IsRotated = wall.TopSection.Second.IsRotated;
                     wall.TopSection.Second = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.BottomSection.First.Index]);
+                    section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[wall.BottomSection.First.Index]);
                     section.IsRotated = wall.BottomSection.First.IsRotated;
                     wall.BottomSection.First = section;
-                    section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[wall.BottomSection.Second.Index]);
+                    section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[wall.BottomSection.Second.Index]);
                     section.IsRotated = wall.BottomSection.Second.IsRotated;
                     wall.BottomSection.Second = section;
                     foreach (REX.ATimberFraming.Model.Opening opening in wall.Openings)
                     {
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.HeaderSection.First.Index]);
+                        section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[opening.HeaderSection.First.Index]);
                         section.IsRotated = opening.HeaderSection.First.IsRotated;
                         opening.HeaderSection.First = section;
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.HeaderSection.Second.Index]);
+                        section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[opening.HeaderSection.Second.Index]);
                         section.IsRotated = opening.HeaderSection.Second.IsRotated;
                         opening.HeaderSection.Second = section;
 
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.SillSection.First.Index]);
+                        section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[opening.SillSection.First.Index]);
                         section.IsRotated = opening.SillSection.First.IsRotated;
                         opening.SillSection.First = section;
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.SillSection.Second.Index]);
+                        section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[opening.SillSection.Second.Index]);
                         section.IsRotated = opening.SillSection.Second.IsRotated;
                         opening.SillSection.Second = section;
 
-                        section = new ATimberFraming.Model.Section(thisCommand.GetCoreEngine().GetSections()[opening.KingSection.Index]);
+                        section = new ATimberFraming.Model.Section(FramingExtension.GetCoreEngine().GetSections()[opening.KingSection.Index]);
                         section.IsRotated = opening.KingSection.IsRotated;
                         opening.KingSection = section;
                         opening.UpdateHeaderSection();
