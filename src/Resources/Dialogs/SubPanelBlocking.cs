@@ -31,9 +31,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			Dock = System.Windows.Forms.DockStyle.Fill;
 			GetExtension().SetEnabledRecursive(this, false);
 			FillLists();
-			GetExtension().DFM.AddUnitObject(rexEditBoxHeight, heightKey, EUnitType.LENGTH, 1);
-			GetExtension().DFM.AddUnitObject(rexEditBoxWidth, widthKey, EUnitType.LENGTH, 1);
-			GetExtension().DFM.AddUnitObject(rexEditBoxBlockingHeight, blockingHeightKey, EUnitType.LENGTH, 1);
+			GetExtension().DFM.AddUnitObject(rexEditBoxHeight, heightKey, EUnitType.Length, 1);
+			GetExtension().DFM.AddUnitObject(rexEditBoxWidth, widthKey, EUnitType.Length, 1);
+			GetExtension().DFM.AddUnitObject(rexEditBoxBlockingHeight, blockingHeightKey, EUnitType.Length, 1);
 			GetExtension().DFM.SetBaseMinValue(heightKey, true, Data.MIN_SECTION_HEIGHT);
 			GetExtension().DFM.SetBaseMinValue(widthKey, true, Data.MIN_SECTION_WIDTH);
 			GetExtension().DFM.SetUserValidFunction(rexEditBoxBlockingHeight, ValidateBlockingHeight);

@@ -51,9 +51,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
             GetExtension().SetEnabledRecursive(this, false);
             /* Add all controls with units to object REXUnitMgr to deal with unit conversions */
-            GetExtension().DFM.AddUnitObject(rexEditBoxHeight, REXUnitHeight, EUnitType.kLength, 1);
-            GetExtension().DFM.AddUnitObject(rexEditBoxWidth, REXUnitWidth, EUnitType.kLength, 1);
-            GetExtension().DFM.AddUnitObject(rexEditBoxOffset, REXUnitOffset, EUnitType.kLength, 1);
+            GetExtension().DFM.AddUnitObject(rexEditBoxHeight, REXUnitHeight, EUnitType.Length, 1);
+            GetExtension().DFM.AddUnitObject(rexEditBoxWidth, REXUnitWidth, EUnitType.Length, 1);
+            GetExtension().DFM.AddUnitObject(rexEditBoxOffset, REXUnitOffset, EUnitType.Length, 1);
 
             /* subscribe to the events */
             comboBoxImageConfiguration.SelectedIndexChanged += new EventHandler(OnComboBoxImageConfigurationIndexChanged);
