@@ -355,10 +355,10 @@ namespace REX.ATimberFraming
                             }
                         }
                     }
-                    GetExtension().GetMainDialog().GetSelectedWalls().Clear();
-                    GetExtension().GetMainDialog().UpdateHighlights();
+                    GetExtension().GetFramingView().GetSelectedWalls().Clear();
+                    GetExtension().GetFramingView().UpdateHighlights();
                     if (GetExtension().GetCoreEngine().GetCurrentWallAssembly() != null)
-                        GetExtension().GetMainDialog().GetSelectedWalls().Add(GetExtension().GetCoreEngine().GetCurrentWallAssembly());
+                        GetExtension().GetFramingView().GetSelectedWalls().Add(GetExtension().GetCoreEngine().GetCurrentWallAssembly());
                     GetExtension().OnSetDialogs();
                     break;
                 default:

@@ -24,8 +24,8 @@ namespace FreePositionPanels
 			this.InitializeComponent();
 			
 			//Set the WallAssembly tab and the Grid tabs now that InitializeComponent has finished.
-			this.rexExtensionPanel_Wall.SetControl( this.GetExtension().GetReportHost(), this, true );
-			this.rexExtensionPanel_Grid.SetControl( this.GetExtension().GetJoinerPanel(), this, true );
+			this.rexExtensionPanel_Wall.SetControl( this.GetExtension().GetWallAssemblyControl(), this, true );
+			this.rexExtensionPanel_Grid.SetControl( this.GetExtension().GetFreePositionControl(), this, true );
 		}	
 		//-----------------------------------------------
 		#endregion						

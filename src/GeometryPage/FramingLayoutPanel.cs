@@ -25,8 +25,8 @@ namespace GeometryPage
 		{
 			this.InitializeComponent();
 
-			this.Host( this.rexExtensionPanel_Wall, this.GetExtension().GetReportHost() );
-			this.Host( this.rexExtensionPanel_Info, this.GetExtension().GetPricingPanel() );
+			this.Host( this.rexExtensionPanel_Wall, this.GetExtension().GetWallAssemblyControl() );
+			this.Host( this.rexExtensionPanel_Info, this.GetExtension().GetInfoControl() );
 			this.Host( this.rexExtensionPanel_Preferences, this.GetExtension().GetPreferencesControl() );
 		}
 		//-----------------------------------------------
@@ -45,7 +45,7 @@ namespace GeometryPage
 		/// </summary>
 		internal void RefreshContent()
 		{
-			this.rexExtensionPanel_Wall.SetControl( this.GetExtension().GetReportHost(), this, true );
+			this.rexExtensionPanel_Wall.SetControl( this.GetExtension().GetWallAssemblyControl(), this, true );
 		}
 		//-----------------------------------------------
 		#endregion

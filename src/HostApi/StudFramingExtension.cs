@@ -60,7 +60,7 @@ namespace HostApi
         {
             base.OnCreateDialogs();
             SetFramingView(new global::TimberFramingView.FramingView(this));
-            GetMainDialog().SetFloor(GetCoreEngine().GetFloor());
+            GetFramingView().SetFloor(GetCoreEngine().GetFloor());
             SetWallAssemblyControl(new global::WallAssemblyControls.SubWallAssemblyControl(this));
             SetInfoControl(new global::WallOpeningInfo.SubInfoControl(this));
             SetPreferencesControl(new REX.ATimberFraming.Resources.Dialogs.SubPreferencesControl(this));
@@ -109,7 +109,7 @@ namespace HostApi
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutGeometryText(), 
                 REX.Common.REXUI.SetupOptions.TabPage, 
                 LayoutPanel, 
-                GetMainDialog(), 
+                GetFramingView(), 
                 global::REX.ATimberFraming.Resources.Other.Images.ListGeom));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
@@ -118,7 +118,7 @@ namespace HostApi
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutStudsAndBlockingText(),
                 REX.Common.REXUI.SetupOptions.TabPage,
                 StudsAndBlockingPanel,
-                GetMainDialog(),
+                GetFramingView(),
                 global::REX.ATimberFraming.Resources.Other.Images.ListPanel));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
@@ -127,7 +127,7 @@ namespace HostApi
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutExternalFramingText(),
                 REX.Common.REXUI.SetupOptions.TabPage,
                 StudDialog,
-                GetMainDialog(),
+                GetFramingView(),
                 global::REX.ATimberFraming.Resources.Other.Images.ListL));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
@@ -136,7 +136,7 @@ namespace HostApi
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutConnectionText(),
                 REX.Common.REXUI.SetupOptions.TabPage,
                 ConnectionLayoutPanel,
-                GetMainDialog(),
+                GetFramingView(),
                 global::REX.ATimberFraming.Resources.Other.Images.ListT));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
@@ -145,7 +145,7 @@ namespace HostApi
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutOpeningText(),
                 REX.Common.REXUI.SetupOptions.TabPage,
                 OpeningLayoutPanel,
-                GetMainDialog(),
+                GetFramingView(),
                 global::REX.ATimberFraming.Resources.Other.Images.ListOpen));
             base.Layout.AddLayout(new REX.Common.REXLayoutItem(
                 REX.Common.REXLayoutItem.LayoutType.Form,
@@ -154,30 +154,30 @@ namespace HostApi
                 REX.ATimberFraming.Resources.Strings.Texts.LayoutFreePositionText(),
                 REX.Common.REXUI.SetupOptions.TabPage,
                 FreePositionLayoutPanel,
-                GetMainDialog(),
+                GetFramingView(),
                 global::REX.ATimberFraming.Resources.Other.Images.ListFree));
         }
         public override void OnSetDialogs() 
         {
             base.OnSetDialogs();
-            GetMainDialog().GetSelectedWalls().Clear();
+            GetFramingView().GetSelectedWalls().Clear();
             GetCoreEngine().SetCurrentWallAssembly(null);
-            GetMainDialog().UpdateHighlights();
+            GetFramingView().UpdateHighlights();
             if (LayoutPanel != null) 
             {
                 LayoutPanel.RefreshContent();
             }
-            if (GetPricingPanel() != null) 
+            if (GetInfoControl() != null) 
             { 
-                GetPricingPanel().UpdateOpeningCount(); 
+                GetInfoControl().UpdateOpeningCount(); 
             }
             if (GetPreferencesControl() != null) 
             {
                 GetPreferencesControl().InitializeSelection();
             }
-            if (GetReportHost() != null) 
+            if (GetWallAssemblyControl() != null) 
             {
-                GetReportHost().RefreshWallAssemblyList();
+                GetWallAssemblyControl().RefreshWallAssemblyList();
             }
         }
         public override void OnSetData()
@@ -346,9 +346,9 @@ namespace HostApi
         }
         public void ResetDialogState()
         {
-            GetMainDialog().UpdateHighlights();
-            GetMainDialog().UpdateCamera();
-            GetMainDialog().Redraw();
+            GetFramingView().UpdateHighlights();
+            GetFramingView().UpdateCamera();
+            GetFramingView().Redraw();
         }
         public void ResetSubControls()
         {
@@ -358,12 +358,12 @@ namespace HostApi
             GetStudTopControl().LoadWallAssembly();
             GetStudLeftControl().LoadSelection();
             GetStudRightControl().LoadSelectedWall();
-            GetDetailsPanel().RefreshView();
-            GetJoinerPanel().Reload();
+            GetOpeningControl().RefreshView();
+            GetFreePositionControl().Reload();
             GetConnectionControl().LoadConnection();
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public global::WallAssemblyControls.SubWallAssemblyControl GetReportHost()
+        public global::WallAssemblyControls.SubWallAssemblyControl GetWallAssemblyControl()
         {
             return wallAssemblyControl;
         }
@@ -373,7 +373,7 @@ namespace HostApi
             wallAssemblyControl = a;
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public global::OpeningEditors.SubOpeningControl GetDetailsPanel()
+        public global::OpeningEditors.SubOpeningControl GetOpeningControl()
         {
             return openingControl;
         }
@@ -383,7 +383,7 @@ namespace HostApi
             openingControl = a;
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public global::WallOpeningInfo.SubInfoControl GetPricingPanel()
+        public global::WallOpeningInfo.SubInfoControl GetInfoControl()
         {
             return infoControl;
         }
@@ -473,7 +473,7 @@ namespace HostApi
             openingStudSillControl = a;
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public global::StudPlacement.FreePositionControl GetJoinerPanel()
+        public global::StudPlacement.FreePositionControl GetFreePositionControl()
         {
             return freePositionControl;
         }
@@ -524,7 +524,7 @@ namespace HostApi
             panelStudsControl = a;
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public global::TimberFramingView.FramingView GetMainDialog()
+        public global::TimberFramingView.FramingView GetFramingView()
         {
             return framingView;
         }

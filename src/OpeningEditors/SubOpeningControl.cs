@@ -101,14 +101,14 @@ namespace OpeningEditors
             if (op == null)
                 return;
 
-            this.GetWallExtension().GetMainDialog().GetSelectedWalls().Clear();
-            this.GetWallExtension().GetMainDialog().GetSelectedOpenings().Clear();
+            this.GetWallExtension().GetFramingView().GetSelectedWalls().Clear();
+            this.GetWallExtension().GetFramingView().GetSelectedOpenings().Clear();
             if (this.GetWallExtension().GetCoreEngine().GetCurrentOpening() != null &&
                 !this.GetWallExtension().GetCoreEngine().GetCurrentOpening().Equals(op))
                 this.GetWallExtension().GetCoreEngine().GetCurrentOpening().IsHovered = false;
 
-            this.GetWallExtension().GetMainDialog().GetSelectedWalls().Add(wa);
-            this.GetWallExtension().GetMainDialog().GetSelectedOpenings().Add(op);
+            this.GetWallExtension().GetFramingView().GetSelectedWalls().Add(wa);
+            this.GetWallExtension().GetFramingView().GetSelectedOpenings().Add(op);
             this.GetWallExtension().GetCoreEngine().SetCurrentOpening(op);
             this.GetWallExtension().GetCoreEngine().SetCurrentWallAssembly(wa);
 
@@ -123,8 +123,8 @@ namespace OpeningEditors
             this.GetWallExtension().GetOpeningHeaderControl().LoadOpeningData();
             this.GetWallExtension().GetOpeningStudSillControl().RefreshFromOpening();
 
-            this.GetWallExtension().GetMainDialog().UpdateHighlights();
-            this.GetWallExtension().GetMainDialog().Redraw();
+            this.GetWallExtension().GetFramingView().UpdateHighlights();
+            this.GetWallExtension().GetFramingView().Redraw();
         }
 
         private void ShowSillTabFor(Opening opening)

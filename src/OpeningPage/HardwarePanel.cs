@@ -31,8 +31,8 @@ namespace OpeningPage
 		{
 			this.InitializeComponent();
 
-			this.rexExtensionPanel_Opening.Height = this.GetExtension().GetDetailsPanel().Height;
-			this.rexExtensionPanel_Opening.SetControl( this.GetExtension().GetDetailsPanel(), this, true );
+			this.rexExtensionPanel_Opening.Height = this.GetExtension().GetOpeningControl().Height;
+			this.rexExtensionPanel_Opening.SetControl( this.GetExtension().GetOpeningControl(), this, true );
 			this.rexExtensionPanel_Header.SetControl( this.GetExtension().GetOpeningHeaderControl(), this, true );
 			this.rexExtensionPanel_KingStuds.SetControl( this.GetExtension().GetOpeningKingStudsControl(), this, true );
 			this.rexExtensionPanel_Sill.SetControl( this.GetExtension().GetOpeningStudSillControl(), this, true );

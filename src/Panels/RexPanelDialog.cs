@@ -28,7 +28,7 @@ namespace Panels
 			: base(Ext)
 		{
 			InitializeComponent();
-			rexExtensionPanel_Wall.SetControl(GetExtensionHost().GetReportHost(), this, true);
+			rexExtensionPanel_Wall.SetControl(GetExtensionHost().GetWallAssemblyControl(), this, true);
 			rexExtensionPanel_Studs.SetControl(GetExtensionHost().GetPanelStudsControl(), this, true);
 			rexExtensionPanel_Blocking.SetControl(GetExtensionHost().GetPanelBlockingControl(), this, true);
 		}

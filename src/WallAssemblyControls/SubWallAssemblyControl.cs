@@ -49,8 +49,8 @@ namespace WallAssemblyControls
 
 			// Attach Event Handlers to the Controls
 			_ComboBoxName.SelectedIndexChanged += HandleComboBoxNameChanged;
-			GetExtension().GetMainDialog().GetViewPanel().MouseClick += HandleViewPanelMouseClick;
-			GetExtension().GetMainDialog().GetTabControl().SelectedIndexChanged += HandleSelectionModeChanged;
+			GetExtension().GetFramingView().GetViewPanel().MouseClick += HandleViewPanelMouseClick;
+			GetExtension().GetFramingView().GetTabControl().SelectedIndexChanged += HandleSelectionModeChanged;
 		}
 
 		protected override void Dispose( bool disposing )
@@ -501,7 +501,7 @@ namespace WallAssemblyControls
 		{
 			this._ComboBoxName.SelectedIndexChanged += HandleComboBoxNameChanged;
 			this._CheckBoxExclude.CheckedChanged += HandleCheckBoxExcludeChanged;
-			GetExtension().GetMainDialog().GetViewPanel().MouseClick += HandleViewPanelMouseClick;
+			GetExtension().GetFramingView().GetViewPanel().MouseClick += HandleViewPanelMouseClick;
 		}
 
 		/// <summary>
@@ -511,7 +511,7 @@ namespace WallAssemblyControls
 		{
 			_ComboBoxName.SelectedIndexChanged -= HandleComboBoxNameChanged;
 			_CheckBoxExclude.CheckedChanged -= HandleCheckBoxExcludeChanged;
-			GetExtension().GetMainDialog().GetViewPanel().MouseClick -= HandleViewPanelMouseClick;
+			GetExtension().GetFramingView().GetViewPanel().MouseClick -= HandleViewPanelMouseClick;
 		}
 
 		/// <summary>
@@ -557,9 +557,9 @@ namespace WallAssemblyControls
 			this.GetExtension().GetCoreEngine().SetCurrentOpening(null);
 
 			// Reset client selection
-			this.GetExtension().GetMainDialog().GetSelectedOpenings().Clear();
-			this.GetExtension().GetMainDialog().GetSelectedWalls().Clear();
-			this.GetExtension().GetMainDialog().GetSelectedWalls().Add(_TargetWallAssembly);
+			this.GetExtension().GetFramingView().GetSelectedOpenings().Clear();
+			this.GetExtension().GetFramingView().GetSelectedWalls().Clear();
+			this.GetExtension().GetFramingView().GetSelectedWalls().Add(_TargetWallAssembly);
 
 			// Recalculate Client
 			this.updateClient();
@@ -599,13 +599,13 @@ namespace WallAssemblyControls
 		/// </summary>
 		private void HandleSelectionModeChanged(Object sender, System.EventArgs e)
 		{
-			this.GetExtension().GetMainDialog().GetSelectedWalls().Clear();
-			this.GetExtension().GetMainDialog().GetSelectedWalls().Add(this.GetExtension().GetCoreEngine().GetCurrentWallAssembly());
+			this.GetExtension().GetFramingView().GetSelectedWalls().Clear();
+			this.GetExtension().GetFramingView().GetSelectedWalls().Add(this.GetExtension().GetCoreEngine().GetCurrentWallAssembly());
 
-			if (0 == this.GetExtension().GetMainDialog().GetTabControl().SelectedIndex)
+			if (0 == this.GetExtension().GetFramingView().GetTabControl().SelectedIndex)
 			{
-				this.GetExtension().GetMainDialog().UpdateHighlights();
-				this.GetExtension().GetMainDialog().Redraw();
+				this.GetExtension().GetFramingView().UpdateHighlights();
+				this.GetExtension().GetFramingView().Redraw();
 			}
 
 			this.LoadSelectedAssembly();
@@ -625,12 +625,12 @@ namespace WallAssemblyControls
 			bool _Checked = _CheckBoxExclude.Checked;
 
 			// Update all wall assemblies in the management object
-			foreach (WallAssembly _HostedWallAssembly in this.GetExtension().GetMainDialog().GetSelectedWalls())
+			foreach (WallAssembly _HostedWallAssembly in this.GetExtension().GetFramingView().GetSelectedWalls())
 				_HostedWallAssembly.IsReadOnly = _Checked;
 
 			// Redraw all
-			this.GetExtension().GetMainDialog().UpdateHighlights();
-			this.GetExtension().GetMainDialog().Redraw();
+			this.GetExtension().GetFramingView().UpdateHighlights();
+			this.GetExtension().GetFramingView().Redraw();
 			this.updateClient();
 		}
 
@@ -665,13 +665,13 @@ namespace WallAssemblyControls
 		/// </param>
 		internal void SyncAssemblyToSelection(WallAssembly WallAssembly)
 		{
-			if ( null != this.GetExtension().GetMainDialog().GetCurrentWall() )
+			if ( null != this.GetExtension().GetFramingView().GetCurrentWall() )
 			{
-				this.GetExtension().GetMainDialog().SetCurrentWall(WallAssembly);
+				this.GetExtension().GetFramingView().SetCurrentWall(WallAssembly);
 				return;
 			}
-			this.GetExtension().GetMainDialog().UpdateHighlights();
-			this.GetExtension().GetMainDialog().Redraw();
+			this.GetExtension().GetFramingView().UpdateHighlights();
+			this.GetExtension().GetFramingView().Redraw();
 		}
 
 		/// <summary>
@@ -679,12 +679,12 @@ namespace WallAssemblyControls
 		/// </summary>
 		private void updateClient()
 		{
-			this.GetExtension().GetDetailsPanel().RefreshView();
+			this.GetExtension().GetOpeningControl().RefreshView();
 			this.GetExtension().GetStudBottomControl().RefreshFromWall();
 			this.GetExtension().GetStudTopControl().LoadWallAssembly();
 			this.GetExtension().GetStudLeftControl().LoadSelection();
 			this.GetExtension().GetStudRightControl().LoadSelectedWall();
-			this.GetExtension().GetJoinerPanel().Reload();
+			this.GetExtension().GetFreePositionControl().Reload();
 			this.GetExtension().GetPanelStudsControl().Reload();
 			this.GetExtension().GetPanelBlockingControl().RefreshControls();
 			this.GetExtension().GetHardwareControl().RefreshContent();

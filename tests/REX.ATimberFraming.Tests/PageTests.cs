@@ -125,7 +125,7 @@ namespace REX.ATimberFraming.Tests
             {
                 var ext = (StudFramingExtension)form.ThisExtension;
                 ComboBox names = Dialog.Find<ComboBox>(Dialog.Page(form, 0, 1), "comboBoxName");
-                ext.ClearControlsRecursive(ext.GetReportHost());
+                ext.ClearControlsRecursive(ext.GetWallAssemblyControl());
                 names.SelectedIndex = 2;
                 Assert.Same(ext.GetCoreEngine().GetFloor().WallAssemblies[2], ext.GetCoreEngine().GetCurrentWallAssembly());
             });
@@ -168,7 +168,7 @@ namespace REX.ATimberFraming.Tests
                 var combo = Dialog.Find<ComboBox>(Dialog.Find<Control>(Dialog.Page(form, 2, 0), "SubStudTopControl"), "comboBoxImageConfiguration");
                 WallAssembly flat = ext.GetCoreEngine().GetFloor().WallAssemblies[0], sloped = ext.GetCoreEngine().GetFloor().WallAssemblies[1];
                 typeof(WallAssembly).GetProperty("IsTopFlat").SetValue(sloped, false);
-                ext.GetMainDialog().GetSelectedWalls().Add(sloped);
+                ext.GetFramingView().GetSelectedWalls().Add(sloped);
                 int before = sloped.TopConfigurationIdx;
                 combo.SelectedIndex = 5;
                 Assert.Equal((5, before), (flat.TopConfigurationIdx, sloped.TopConfigurationIdx));

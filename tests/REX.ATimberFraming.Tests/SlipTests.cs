@@ -143,9 +143,9 @@ namespace REX.ATimberFraming.Tests
                     Assert.False(ShownOnItsPage(Find<GroupBox>(page, "groupBox2")), page.Name + ".groupBox2 is shown");
                 // slip 9: display-only boxes take no edits
                 foreach (string box in new[] { "rexEditBoxHeight", "rexEditBoxLength", "rexEditBoxThickness", "rexEditBoxThicknessCore" })
-                    Assert.True(Find<TextBoxBase>(ext.GetReportHost(), box).ReadOnly, box);
+                    Assert.True(Find<TextBoxBase>(ext.GetWallAssemblyControl(), box).ReadOnly, box);
                 foreach (string box in new[] { "rexEditBoxHeight", "rexEditBoxLength", "rexEditBoxPositionX", "rexEditBoxPositionY" })
-                    Assert.True(Find<TextBoxBase>(ext.GetDetailsPanel(), box).ReadOnly, box);
+                    Assert.True(Find<TextBoxBase>(ext.GetOpeningControl(), box).ReadOnly, box);
             });
         }
 
@@ -163,7 +163,7 @@ namespace REX.ATimberFraming.Tests
         [Fact]
         public void CurrentWallTabWithNoWallsOpens()
         {
-            Open(CurtainRoom(), ext => ext.GetMainDialog().SelectTab(1));
+            Open(CurtainRoom(), ext => ext.GetFramingView().SelectTab(1));
         }
 
         [Fact]
@@ -174,8 +174,8 @@ namespace REX.ATimberFraming.Tests
             {
                 var openings = ext.GetCoreEngine().GetFloor().WallAssemblies.SelectMany(w => w.Openings).ToList();
                 ext.GetCoreEngine().SetCurrentWallAssembly(ext.GetCoreEngine().GetFloor().WallAssemblies.First(w => w.Openings.Count > 0));
-                ext.GetMainDialog().SelectTab(1); // the current wall, seen from the front
-                Panel panel = ext.GetMainDialog().GetViewPanel();
+                ext.GetFramingView().SelectTab(1); // the current wall, seen from the front
+                Panel panel = ext.GetFramingView().GetViewPanel();
                 MethodInfo move = typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
                 for (int y = 0; y < panel.Height && !highlighted; y += 16)
                     for (int x = 0; x < panel.Width && !highlighted; x += 16)
@@ -194,7 +194,7 @@ namespace REX.ATimberFraming.Tests
             Exception failure = null;
             var start = new Thread(() => // on its own thread, so that a hang fails the test instead of stalling the run
             {
-                try { Open(Host.Model(), ext => { ext.GetMainDialog().FindForm().Height = 400; /* lower than at the first show */ ext.GetMainDialog().SelectTab(1); }); }
+                try { Open(Host.Model(), ext => { ext.GetFramingView().FindForm().Height = 400; /* lower than at the first show */ ext.GetFramingView().SelectTab(1); }); }
                 catch (Exception e) { failure = e; }
             }) { IsBackground = true };
             start.Start();

@@ -27,7 +27,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		{
 			this.InitializeComponent();
 
-			this.Host( this.rexExtensionPanel_Wall, this.GetExtension().GetReportHost() );
+			this.Host( this.rexExtensionPanel_Wall, this.GetExtension().GetWallAssemblyControl() );
 			this.Host( this.rexExtensionPanel_Top, this.GetExtension().GetStudTopControl() );
 			this.Host( this.rexExtensionPanel_Bottom, this.GetExtension().GetStudBottomControl() );
 			this.Host( this.rexExtensionPanel_Left, this.GetExtension().GetStudLeftControl() );

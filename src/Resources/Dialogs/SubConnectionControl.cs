@@ -730,9 +730,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		{
 			wallAssembly.Generate();
 
-			GetExtension().GetMainDialog().UpdateHighlights();
-			GetExtension().GetMainDialog().UpdateCamera();
-			GetExtension().GetMainDialog().Redraw();
+			GetExtension().GetFramingView().UpdateHighlights();
+			GetExtension().GetFramingView().UpdateCamera();
+			GetExtension().GetFramingView().Redraw();
 		}
 		private void AttachEvents()
 		{

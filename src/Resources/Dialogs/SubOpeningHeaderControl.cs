@@ -114,7 +114,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				return;
 			int index = comboBoxImageConfiguration.SelectedIndex;
 			groupBox2.Visible = index > 2;
-			foreach (Opening op in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening op in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				op.HeaderConfigurationIdx = index;
 				_HeaderSectionRecalculation(op);
@@ -129,7 +129,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null || index < 0 || index >= GetExtension().GetCoreEngine().GetSections().Count)
 				return;
 
-			foreach (Opening op in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening op in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				op.HeaderSection.First = new Section(GetExtension().GetCoreEngine().GetSections()[comboBoxProfile1.SelectedIndex]);
 				op.HeaderSection.First.IsRotated = checkBoxRotate1.Checked;
@@ -147,7 +147,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null || index < 0 || index >= GetExtension().GetCoreEngine().GetMaterialNames().Count)
 				return;
 
-			foreach (Opening op in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening op in GetExtension().GetFramingView().GetSelectedOpenings())
 				op.HeaderMaterial1 = new Material(comboBoxMaterial1.SelectedItem.ToString());
 		}
 		void headerComboBoxProfile2_SelectedIndexChanged(object sender, EventArgs e)
@@ -157,7 +157,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null || index < 0 || index >= GetExtension().GetCoreEngine().GetSections().Count)
 				return;
 
-			foreach (Opening op in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening op in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				op.HeaderSection.Second = new Section(GetExtension().GetCoreEngine().GetSections()[comboBoxProfile2.SelectedIndex]);
 				op.HeaderSection.Second.IsRotated = checkBoxRotate2.Checked;
@@ -173,7 +173,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null || index < 0 || index >= GetExtension().GetCoreEngine().GetMaterialNames().Count)
 				return;
 
-			foreach (Opening op in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening op in GetExtension().GetFramingView().GetSelectedOpenings())
 				op.HeaderMaterial2 = new Material(comboBoxMaterial2.SelectedItem.ToString());
 		}
 		void headercheckBoxRotate1_CheckedChanged(object sender, EventArgs e)
@@ -181,7 +181,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null)
 				return;
 
-			foreach (Opening op in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening op in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				op.HeaderSection.First.IsRotated = checkBoxRotate1.Checked;
 				_HeaderSectionRecalculation(op);
@@ -193,7 +193,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null)
 				return;
 
-			foreach (Opening op in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening op in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				op.HeaderSection.Second.IsRotated = checkBoxRotate2.Checked;
 				_HeaderSectionRecalculation(op);
@@ -214,7 +214,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			var chAll = false;
 			double d;
 
-			foreach (Opening op in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening op in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				if (rexEditBoxHeight1 == edb)
 				{
@@ -334,7 +334,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (result)
 			{
 				OpeningType type = GetExtension().GetCoreEngine().GetCurrentOpening().Type;
-				foreach (Opening op in GetExtension().GetMainDialog().GetSelectedOpenings())
+				foreach (Opening op in GetExtension().GetFramingView().GetSelectedOpenings())
 				{
 					result &= op.Type == type;
 					if (!result)
@@ -353,9 +353,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 		void _RefreshDialog()
 		{
-			GetExtension().GetMainDialog().UpdateHighlights();
-			GetExtension().GetMainDialog().UpdateCamera();
-			GetExtension().GetMainDialog().Redraw();
+			GetExtension().GetFramingView().UpdateHighlights();
+			GetExtension().GetFramingView().UpdateCamera();
+			GetExtension().GetFramingView().Redraw();
 		}
 
 		void _Unhook_HeaderEvents()

@@ -128,7 +128,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null)
         return; //no opening is selected, yet
 
-      foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
+      foreach (Opening op in ((StudFramingExtension)ThisExtension).GetFramingView().GetSelectedOpenings())
       {
         op.KingConfigurationIdx = comboBoxImageConfiguration.SelectedIndex;
         op.UpdateHeaderAndSillLength();
@@ -144,7 +144,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null || idx < 0 || idx >= ((StudFramingExtension)ThisExtension).GetCoreEngine().GetSections().Count)
         return; //no opening is selected, yet
 
-      foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
+      foreach (Opening op in ((StudFramingExtension)ThisExtension).GetFramingView().GetSelectedOpenings())
       {
             op.KingSection = new Section(((StudFramingExtension)ThisExtension).GetCoreEngine().GetSections()[comboBoxProfile.SelectedIndex]);
             op.KingSection.IsRotated = checkBoxRotate.Checked;
@@ -164,7 +164,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null || idx < 0)
         return; //no opening is selected, yet
 
-      foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
+      foreach (Opening op in ((StudFramingExtension)ThisExtension).GetFramingView().GetSelectedOpenings())
       {
         op.KingMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
       }
@@ -177,7 +177,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       if (((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening() == null)
         return;
 
-      foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
+      foreach (Opening op in ((StudFramingExtension)ThisExtension).GetFramingView().GetSelectedOpenings())
       {
         op.KingSection.IsRotated = checkBoxRotate.Checked;
         RegenerateOpening(op);
@@ -196,7 +196,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
           bool change = false, anyChange = false;
           double val;
-          foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
+          foreach (Opening op in ((StudFramingExtension)ThisExtension).GetFramingView().GetSelectedOpenings())
           {
             if (rexEditBoxHeight == editBox)
             {
@@ -240,7 +240,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       if (ret)
       {
         OpeningType t = ((StudFramingExtension)ThisExtension).GetCoreEngine().GetCurrentOpening().Type;
-        foreach (Opening op in ((StudFramingExtension)ThisExtension).GetMainDialog().GetSelectedOpenings())
+        foreach (Opening op in ((StudFramingExtension)ThisExtension).GetFramingView().GetSelectedOpenings())
         {
           ret &= (op.Type == t);
 
@@ -263,9 +263,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
     private void RefreshDialog()
     {
-        ((StudFramingExtension)ThisExtension).GetMainDialog().UpdateHighlights();
-        ((StudFramingExtension)ThisExtension).GetMainDialog().UpdateCamera();
-        ((StudFramingExtension)ThisExtension).GetMainDialog().Redraw();
+        ((StudFramingExtension)ThisExtension).GetFramingView().UpdateHighlights();
+        ((StudFramingExtension)ThisExtension).GetFramingView().UpdateCamera();
+        ((StudFramingExtension)ThisExtension).GetFramingView().Redraw();
     }
 
     private void AttachEvents()

@@ -157,7 +157,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null)
 				return;
 
-			foreach (Opening opening in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening opening in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				opening.SillConfigurationIdx = (comboBoxImageConfiguration.SelectedIndex);
 				UpdateOpening(opening);
@@ -172,7 +172,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null || index < 0 || index >= GetExtension().GetCoreEngine().GetSections().Count)
 				return;
 
-			foreach (Opening opening in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening opening in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				opening.SillSection.First = new Section(GetExtension().GetCoreEngine().GetSections()[comboBoxProfile1.SelectedIndex]);
 				opening.SillSection.First.IsRotated = checkBoxRotate1.Checked;
@@ -190,7 +190,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null || index < 0 || index >= GetExtension().GetCoreEngine().GetMaterialNames().Count)
 				return;
 
-			foreach (Opening opening in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening opening in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				opening.SillMaterial1 = new Material(comboBoxMaterial1.SelectedItem.ToString());
 			}
@@ -201,7 +201,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			if (GetExtension().GetCoreEngine().GetCurrentOpening() == null)
 				return;
 
-			foreach (Opening opening in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening opening in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				opening.SillSection.First.IsRotated = checkBoxRotate1.Checked;
 				UpdateOpening(opening);
@@ -221,7 +221,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 			bool changed = false;
 			bool anyChanged = false;
-			foreach (Opening opening in GetExtension().GetMainDialog().GetSelectedOpenings())
+			foreach (Opening opening in GetExtension().GetFramingView().GetSelectedOpenings())
 			{
 				if (REXEditBoxHeight1 == editBox)
 				{
@@ -263,7 +263,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			bool allWindows = (GetExtension().GetCoreEngine().GetCurrentOpening() != null && GetExtension().GetCoreEngine().GetCurrentOpening().Type == OpeningType.Window);
 			if (allWindows)
 			{
-				foreach (Opening opening in GetExtension().GetMainDialog().GetSelectedOpenings())
+				foreach (Opening opening in GetExtension().GetFramingView().GetSelectedOpenings())
 					allWindows &= (opening.Type == OpeningType.Window);
 			}
 			return (allWindows);
@@ -277,9 +277,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 		private void RefreshDialog()
 		{
-			GetExtension().GetMainDialog().UpdateHighlights();
-			GetExtension().GetMainDialog().UpdateCamera();
-			GetExtension().GetMainDialog().Redraw();
+			GetExtension().GetFramingView().UpdateHighlights();
+			GetExtension().GetFramingView().UpdateCamera();
+			GetExtension().GetFramingView().Redraw();
 		}
 
 		private void AttachEvents()

@@ -90,7 +90,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+			foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
 			{
 				wallAssembly.IntSection.IsRotated = checkBoxRotate.Checked;
 				RegenerateAssembly(wallAssembly);
@@ -114,7 +114,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+			foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
 			{
 				wallAssembly.IntMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
 			}
@@ -129,7 +129,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+			foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
 			{
 				wallAssembly.IntSection = new Section(GetExtension().GetCoreEngine().GetSections()[comboBoxProfile.SelectedIndex])
 				{
@@ -154,7 +154,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			{
 				return;
 			}
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+			foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
 			{
 				wallAssembly.IntHStudsExist = checkBoxGenerateHInt.Checked;
 				RegenerateAssembly(wallAssembly);
@@ -214,7 +214,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			}
 			bool changed = false;
 			bool anyChanged = false;
-			foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+			foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
 			{
 				if (rexEditBoxHeight == editBox)
 				{
@@ -294,9 +294,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		
 		private void RefreshDialog()
 		{
-			GetExtension().GetMainDialog().UpdateHighlights();
-			GetExtension().GetMainDialog().UpdateCamera();
-			GetExtension().GetMainDialog().Redraw();
+			GetExtension().GetFramingView().UpdateHighlights();
+			GetExtension().GetFramingView().UpdateCamera();
+			GetExtension().GetFramingView().Redraw();
 		}
 
 		

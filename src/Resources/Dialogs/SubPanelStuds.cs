@@ -166,7 +166,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			}
 			bool specific = radioButtonSpecific.Checked;
 			rexEditBoxBottom.Enabled = (rexEditBoxTop.Enabled = specific);
-			foreach (WallAssembly assembly in GetContext().GetMainDialog().GetSelectedWalls())
+			foreach (WallAssembly assembly in GetContext().GetFramingView().GetSelectedWalls())
 			{
 				assembly.UserDefinedCripples = specific;
 				Regenerate(assembly);
@@ -213,7 +213,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			bool changed = false;
 			bool anyChanged = false;
 			double value;
-			foreach (WallAssembly assembly in GetContext().GetMainDialog().GetSelectedWalls())
+			foreach (WallAssembly assembly in GetContext().GetFramingView().GetSelectedWalls())
 			{
 				if (rexEditBoxLength == editBox)
 				{
@@ -287,7 +287,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 		private bool AllSelectedHaveOpenings()
 		{
 			bool result = true;
-			foreach (WallAssembly assembly in GetContext().GetMainDialog().GetSelectedWalls())
+			foreach (WallAssembly assembly in GetContext().GetFramingView().GetSelectedWalls())
 			{
 				result &= assembly.Openings != null && assembly.Openings.Count > 0;
 				if (!result)
@@ -305,9 +305,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 		private void UpdateViews()
 		{
-			GetContext().GetMainDialog().UpdateHighlights();
-			GetContext().GetMainDialog().UpdateCamera();
-			GetContext().GetMainDialog().Redraw();
+			GetContext().GetFramingView().UpdateHighlights();
+			GetContext().GetFramingView().UpdateCamera();
+			GetContext().GetFramingView().Redraw();
 		}
 
 		protected override void Dispose(bool disposing)

@@ -113,7 +113,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             }
 
             unregisterEvents();
-            foreach (var item in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (var item in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 item.BottomConfigurationIdx = comboBoxImageConfiguration.SelectedIndex;
                 wallBottomSectionUpdateGenerate(item);
@@ -133,7 +133,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 return;
             }
 
-            foreach (var item in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (var item in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 item.BottomSection.First =
                     new Model.Section(GetExtension().GetCoreEngine().GetSections()[comboBoxProfile1.SelectedIndex]);
@@ -156,7 +156,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 return;
             }
 
-            foreach (var item in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (var item in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 item.BottomMaterial1 = new Model.Material(comboBoxMaterial1.SelectedItem.ToString());
             }
@@ -169,7 +169,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 return;
             }
 
-            foreach (var item in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (var item in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 item.BottomSection.First.IsRotated = checkBoxRotate1.Checked;
                 wallBottomSectionUpdateGenerate(item);
@@ -195,7 +195,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             bool anyChanged = false;
             double value;
 
-            foreach (var wall in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (var wall in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 if (rexEditBoxHeight1 == edit)
                 {
@@ -319,9 +319,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </summary>
         void refreshMainDialog()
         {
-            GetExtension().GetMainDialog().UpdateHighlights();
-            GetExtension().GetMainDialog().UpdateCamera();
-            GetExtension().GetMainDialog().Redraw();
+            GetExtension().GetFramingView().UpdateHighlights();
+            GetExtension().GetFramingView().UpdateCamera();
+            GetExtension().GetFramingView().Redraw();
         }
         #endregion
 

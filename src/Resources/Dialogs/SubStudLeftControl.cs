@@ -145,7 +145,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         private void comboBoxImageConfiguration_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null) return;
-            foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly w in GetHost().GetFramingView().GetSelectedWalls())
             {
                 w.LRConnections[0].Index = comboBoxImageConfiguration.SelectedIndex;
                 RegenerateWallAssembly(w);
@@ -164,7 +164,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         {
             int index = comboBoxProfile.SelectedIndex;
             if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null || index < 0 || index >= GetHost().GetCoreEngine().GetSections().Count) return;
-            foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly w in GetHost().GetFramingView().GetSelectedWalls())
             {
                 w.LeftSection = new Section( GetHost().GetCoreEngine().GetSections()[comboBoxProfile.SelectedIndex]);
                 w.LeftSection.IsRotated = checkBoxRotate.Checked;
@@ -186,7 +186,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         {
             if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null) return;
             if(comboBoxMaterial.SelectedIndex < 0) return;
-            foreach (WallAssembly w in this.GetHost().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly w in this.GetHost().GetFramingView().GetSelectedWalls())
             {
                 w.LeftMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
             }
@@ -202,7 +202,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         private void checkBoxRotate_CheckedChanged(object sender,EventArgs e)
         {
             if (GetHost().GetCoreEngine().GetCurrentWallAssembly() == null) return;
-            foreach (WallAssembly w in GetHost().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly w in GetHost().GetFramingView().GetSelectedWalls())
             {
                 w.LeftSection.IsRotated = checkBoxRotate.Checked;
                 RegenerateWallAssembly(w);
@@ -228,7 +228,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             }
             bool changed = false;
             bool anyChanged = false;
-            foreach (WallAssembly wallAssembly in GetHost().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly wallAssembly in GetHost().GetFramingView().GetSelectedWalls())
             {
                 if (this.rexEditBoxHeight == editBox)
                 {
@@ -287,9 +287,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </returns>
         private void RefreshUI()
         {
-            GetHost().GetMainDialog().UpdateHighlights();
-            GetHost().GetMainDialog().UpdateCamera();
-            GetHost().GetMainDialog().Redraw();
+            GetHost().GetFramingView().UpdateHighlights();
+            GetHost().GetFramingView().UpdateCamera();
+            GetHost().GetFramingView().Redraw();
         }
 
         private bool HaveSameConnectionType(WallAssembly current)
@@ -297,7 +297,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             bool same = current != null;
             if (same)
             {
-                foreach (WallAssembly wallAssembly in GetHost().GetMainDialog().GetSelectedWalls())
+                foreach (WallAssembly wallAssembly in GetHost().GetFramingView().GetSelectedWalls())
                 {
                     same &= wallAssembly.LRConnections[0].Type == current.LRConnections[0].Type;
                     if (!same)

@@ -149,7 +149,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 return;
 
             // Modify all assemblies
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 wallAssembly.LRConnections[1].Index = comboBoxImageConfiguration.SelectedIndex;
                 UpdateAssembly(wallAssembly);
@@ -168,7 +168,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 return;
 
             // Modify all assemblies
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 wallAssembly.RightSection = new Section(GetExtension().GetCoreEngine().GetSections()[this.comboBoxProfile.SelectedIndex]);
                 wallAssembly.RightSection.IsRotated = checkBoxRotate1.Checked;
@@ -192,7 +192,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 return;
 
             // Modify all assemblies
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 wallAssembly.RightMaterial = new Material(comboBoxMaterial.SelectedItem.ToString());
             }
@@ -208,7 +208,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                 return;
 
             // Modify all assemblies
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 wallAssembly.RightSection.IsRotated = checkBoxRotate1.Checked;
                 UpdateAssembly(wallAssembly);
@@ -233,7 +233,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             double value;
             // Modify all assemblies
 
-            foreach (WallAssembly wallAssembly in GetExtension().GetMainDialog().GetSelectedWalls())
+            foreach (WallAssembly wallAssembly in GetExtension().GetFramingView().GetSelectedWalls())
             {
                 if (rexEditBoxHeight == editBox)
                 {
@@ -315,9 +315,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
         /// </summary>
         private void UpdateWindows()
         {
-            GetExtension().GetMainDialog().UpdateHighlights();
-            GetExtension().GetMainDialog().UpdateCamera();
-            GetExtension().GetMainDialog().Redraw();
+            GetExtension().GetFramingView().UpdateHighlights();
+            GetExtension().GetFramingView().UpdateCamera();
+            GetExtension().GetFramingView().Redraw();
         }
 
         /// <summary>
@@ -328,7 +328,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             bool equal = wallAssembly != null;
             if (equal)
             {
-                foreach (WallAssembly current in GetExtension().GetMainDialog().GetSelectedWalls())
+                foreach (WallAssembly current in GetExtension().GetFramingView().GetSelectedWalls())
                 {
                     equal &= current.LRConnections[1].Type == wallAssembly.LRConnections[1].Type;
                     if (!equal)

@@ -121,7 +121,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             if (this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null)
             {
                 this.DetachEvents();
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
+                foreach (WallAssembly assembly in this.GetHost().GetFramingView().GetSelectedWalls())
                 {
                     if (!assembly.IsTopFlat && (this.comboBoxImageConfiguration.SelectedIndex > 3))
                     {
@@ -142,7 +142,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             int selectedIndex = this.comboBoxProfile1.SelectedIndex;
             if ((this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null) && ((selectedIndex >= 0) && (selectedIndex < this.GetHost().GetCoreEngine().GetSections().Count)))
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
+                foreach (WallAssembly assembly in this.GetHost().GetFramingView().GetSelectedWalls())
                 {
                     assembly.TopSection.First = new Section(this.GetHost().GetCoreEngine().GetSections()[this.comboBoxProfile1.SelectedIndex]);
                     assembly.TopSection.First.IsRotated = this.checkBoxRotate1.Checked;
@@ -159,7 +159,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             int selectedIndex = this.comboBoxMaterial1.SelectedIndex;
             if ((this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null) && ((selectedIndex >= 0) && (selectedIndex < this.GetHost().GetCoreEngine().GetMaterialNames().Count)))
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
+                foreach (WallAssembly assembly in this.GetHost().GetFramingView().GetSelectedWalls())
                 {
                     assembly.TopMaterial1 = new Material(this.comboBoxMaterial1.SelectedItem.ToString());
                 }
@@ -171,7 +171,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             int selectedIndex = this.comboBoxProfile2.SelectedIndex;
             if ((this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null) && ((selectedIndex >= 0) && (selectedIndex < this.GetHost().GetCoreEngine().GetSections().Count)))
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
+                foreach (WallAssembly assembly in this.GetHost().GetFramingView().GetSelectedWalls())
                 {
                     assembly.TopSection.Second = new Section(this.GetHost().GetCoreEngine().GetSections()[this.comboBoxProfile2.SelectedIndex]);
                     assembly.TopSection.Second.IsRotated = this.checkBoxRotate2.Checked;
@@ -188,7 +188,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             int selectedIndex = this.comboBoxMaterial2.SelectedIndex;
             if ((this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null) && ((selectedIndex >= 0) && (selectedIndex < this.GetHost().GetCoreEngine().GetMaterialNames().Count)))
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
+                foreach (WallAssembly assembly in this.GetHost().GetFramingView().GetSelectedWalls())
                 {
                     assembly.TopMaterial2 = new Material(this.comboBoxMaterial2.SelectedItem.ToString());
                 }
@@ -199,7 +199,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         {
             if (this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null)
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
+                foreach (WallAssembly assembly in this.GetHost().GetFramingView().GetSelectedWalls())
                 {
                     assembly.TopSection.First.IsRotated = this.checkBoxRotate1.Checked;
                     Regenerate(assembly);
@@ -212,7 +212,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
         {
             if (this.GetHost().GetCoreEngine().GetCurrentWallAssembly() != null)
             {
-                foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
+                foreach (WallAssembly assembly in this.GetHost().GetFramingView().GetSelectedWalls())
                 {
                     assembly.TopSection.Second.IsRotated = this.checkBoxRotate2.Checked;
                     Regenerate(assembly);
@@ -235,7 +235,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
                     REXEditBox height2Box = this.rexEditBoxHeight2;
                     REXEditBox width2Box = this.rexEditBoxWidth2;
                     REXEditBox offsetBox = this.rexEditBoxOffset;
-                    foreach (WallAssembly assembly in this.GetHost().GetMainDialog().GetSelectedWalls())
+                    foreach (WallAssembly assembly in this.GetHost().GetFramingView().GetSelectedWalls())
                     {
                         double dataBase;
                         REXEditBox current = editBox;
@@ -362,9 +362,9 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
         private void RefreshMainDialog()
         {
-            this.GetHost().GetMainDialog().UpdateHighlights();
-            this.GetHost().GetMainDialog().UpdateCamera();
-            this.GetHost().GetMainDialog().Redraw();
+            this.GetHost().GetFramingView().UpdateHighlights();
+            this.GetHost().GetFramingView().UpdateCamera();
+            this.GetHost().GetFramingView().Redraw();
         }
 
         private void AttachEvents()
