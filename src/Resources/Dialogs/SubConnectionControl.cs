@@ -97,8 +97,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 				//DFM ovládací prvky
 
-				ThisExtension.DFM.SetBaseMinValue(_unitKeyHeight1, true, 0.001);
-				ThisExtension.DFM.SetBaseMinValue(_unitKeyWidth1, true, 0.001);
+				ThisExtension.DFM.SetBaseMinValue(_unitKeyHeight1, true, Data.MIN_SECTION_HEIGHT);
+				ThisExtension.DFM.SetBaseMinValue(_unitKeyWidth1, true, Data.MIN_SECTION_WIDTH);
 
 				ThisExtension.DFM.ControlUnitObjectOk    += OnUnitObjectOk;
 			}

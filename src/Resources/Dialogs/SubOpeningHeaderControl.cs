@@ -94,10 +94,10 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			comboBoxMaterial2.SelectedIndexChanged += new EventHandler(headerComboBoxMaterial2_SelectedIndexChanged);
 			checkBoxRotate1.CheckedChanged += new EventHandler(headercheckBoxRotate1_CheckedChanged);
 			checkBoxRotate2.CheckedChanged += new EventHandler(headerCheckBoxRotate2_CheckedChanged);
-			GetExtension().DFM.SetBaseMinValue(unitKeyHeight1, true, 0.001);
-			GetExtension().DFM.SetBaseMinValue(unitKeyWidth1, true, 0.001);
-			GetExtension().DFM.SetBaseMinValue(unitKeyHeight2, true, 0.001);
-			GetExtension().DFM.SetBaseMinValue(unitKeyWidth2, true, 0.001);
+			GetExtension().DFM.SetBaseMinValue(unitKeyHeight1, true, Data.MIN_SECTION_HEIGHT);
+			GetExtension().DFM.SetBaseMinValue(unitKeyWidth1, true, Data.MIN_SECTION_WIDTH);
+			GetExtension().DFM.SetBaseMinValue(unitKeyHeight2, true, Data.MIN_SECTION_HEIGHT);
+			GetExtension().DFM.SetBaseMinValue(unitKeyWidth2, true, Data.MIN_SECTION_WIDTH);
 			GetExtension().DFM.SetBaseMinValue(unitKeyOffset, true, 0d);
 			GetExtension().DFM.ControlUnitObjectOk += new REXDFM.EventHandlerChange(headerDFM_ControlUnitObjectOk);
 		}

@@ -63,8 +63,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
       comboBoxMaterial.SelectedIndexChanged += new EventHandler(comboBoxMaterial_SelectedIndexChanged);
       checkBoxRotate.CheckedChanged += new EventHandler(checkBoxRotate_CheckedChanged);
 
-      ((StudFramingExtension)ThisExtension).DFM.SetBaseMinValue(heightUnitName, true, 0.001);
-      ((StudFramingExtension)ThisExtension).DFM.SetBaseMinValue(widthUnitName, true, 0.001);
+      ((StudFramingExtension)ThisExtension).DFM.SetBaseMinValue(heightUnitName, true, Data.MIN_SECTION_HEIGHT);
+      ((StudFramingExtension)ThisExtension).DFM.SetBaseMinValue(widthUnitName, true, Data.MIN_SECTION_WIDTH);
       ((StudFramingExtension)ThisExtension).DFM.SetBaseMinValue(offsetUnitName, true, 0.00);
      
 

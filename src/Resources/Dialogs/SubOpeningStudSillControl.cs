@@ -94,8 +94,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 			comboBoxProfile1.SelectedIndexChanged += new System.EventHandler(OnProfileChanged);
 			comboBoxMaterial1.SelectedIndexChanged += new System.EventHandler(OnMaterialChanged);
 			checkBoxRotate1.CheckedChanged += new System.EventHandler(OnRotateChanged);
-			GetExtension().DFM.SetBaseMinValue(m_Height1Id, true, 0.001);
-			GetExtension().DFM.SetBaseMinValue(m_Width1Id, true, 0.001);
+			GetExtension().DFM.SetBaseMinValue(m_Height1Id, true, Data.MIN_SECTION_HEIGHT);
+			GetExtension().DFM.SetBaseMinValue(m_Width1Id, true, Data.MIN_SECTION_WIDTH);
 			GetExtension().DFM.SetBaseMinValue(m_OffsetId, true, 0.0);
 			GetExtension().DFM.ControlUnitObjectOk += new REXDFM.EventHandlerChange(OnUnitObjectOk);
 		}
