@@ -301,11 +301,11 @@ namespace HostApi
             control.Enabled = enabled;
             if (control is REX.Controls.Forms.REXEditBox)
             {
-                ((REX.Controls.Forms.REXEditBox)control).OnDisableAction = REX.Controls.Common.EOnDisable.Gray;
+                ((REX.Controls.Forms.REXEditBox)control).OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
             }
             else if (control is REX.Controls.Forms.REXComboBox)
             {
-                ((REX.Controls.Forms.REXComboBox)control).OnDisableAction = enabled ? REX.Controls.Common.EOnDisable.Gray : REX.Controls.Common.EOnDisable.Clear;
+                ((REX.Controls.Forms.REXComboBox)control).OnDisableAction = enabled ? REX.Controls.Common.EOnDisable.Unchanged : REX.Controls.Common.EOnDisable.Clear;
             }
         }
         public void ClearControlsRecursive(global::System.Windows.Forms.Control control)

@@ -194,7 +194,7 @@ namespace OpeningEditors
             this.comboBoxName.ComplexSpaceSeparator = false;
             this.comboBoxName.ComplexUnitOnEnd = false;
             this.comboBoxName.CorrectValue = Texts.EmptyText();
-            this.comboBoxName.DataType = EControlType.String;
+            this.comboBoxName.DataType = EControlType.Text;
             this.comboBoxName.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxName.DropDownWidthLimit = 400;
@@ -206,12 +206,12 @@ namespace OpeningEditors
             this.comboBoxName.MaxTokens = 0;
             this.comboBoxName.MinTokens = 0;
             this.comboBoxName.Name = "comboBoxName";
-            this.comboBoxName.OnDisableAction = EOnDisable.None;
+            this.comboBoxName.OnDisableAction = EOnDisable.Unchanged;
             this.comboBoxName.OriginalTextOnEnter = false;
             this.comboBoxName.RangeMax = 0;
             this.comboBoxName.RangeMin = 0;
             this.comboBoxName.RememberCorrect = false;
-            this.comboBoxName.RoundingFractional = EFractialRound.Standard;
+            this.comboBoxName.RoundingFractional = EFractialRound.Round;
             this.comboBoxName.RoundingIncrement = 1E-08;
             this.comboBoxName.Separator = ".";
             this.comboBoxName.TextBoxMode = false;
@@ -235,12 +235,12 @@ namespace OpeningEditors
             this.rexEditBoxPositionY.MaxTokens = 0;
             this.rexEditBoxPositionY.MinTokens = 0;
             this.rexEditBoxPositionY.Name = "rexEditBoxPositionY";
-            this.rexEditBoxPositionY.OnDisableAction = EOnDisable.None;
+            this.rexEditBoxPositionY.OnDisableAction = EOnDisable.Unchanged;
             this.rexEditBoxPositionY.OriginalTextOnEnter = false;
             this.rexEditBoxPositionY.RangeMax = 0;
             this.rexEditBoxPositionY.RangeMin = 0;
             this.rexEditBoxPositionY.RememberCorrect = false;
-            this.rexEditBoxPositionY.RoundingFractional = EFractialRound.Standard;
+            this.rexEditBoxPositionY.RoundingFractional = EFractialRound.Round;
             this.rexEditBoxPositionY.RoundingIncrement = 1E-08;
             this.rexEditBoxPositionY.Separator = ".";
 
@@ -263,12 +263,12 @@ namespace OpeningEditors
             this.rexEditBoxPositionX.MaxTokens = 0;
             this.rexEditBoxPositionX.MinTokens = 0;
             this.rexEditBoxPositionX.Name = "rexEditBoxPositionX";
-            this.rexEditBoxPositionX.OnDisableAction = EOnDisable.None;
+            this.rexEditBoxPositionX.OnDisableAction = EOnDisable.Unchanged;
             this.rexEditBoxPositionX.OriginalTextOnEnter = false;
             this.rexEditBoxPositionX.RangeMax = 0;
             this.rexEditBoxPositionX.RangeMin = 0;
             this.rexEditBoxPositionX.RememberCorrect = false;
-            this.rexEditBoxPositionX.RoundingFractional = EFractialRound.Standard;
+            this.rexEditBoxPositionX.RoundingFractional = EFractialRound.Round;
             this.rexEditBoxPositionX.RoundingIncrement = 1E-08;
             this.rexEditBoxPositionX.Separator = ".";
 
@@ -288,12 +288,12 @@ namespace OpeningEditors
             this.rexEditBoxHeight.MaxTokens = 0;
             this.rexEditBoxHeight.MinTokens = 0;
             this.rexEditBoxHeight.Name = "rexEditBoxHeight";
-            this.rexEditBoxHeight.OnDisableAction = EOnDisable.None;
+            this.rexEditBoxHeight.OnDisableAction = EOnDisable.Unchanged;
             this.rexEditBoxHeight.OriginalTextOnEnter = false;
             this.rexEditBoxHeight.RangeMax = 0;
             this.rexEditBoxHeight.RangeMin = 0;
             this.rexEditBoxHeight.RememberCorrect = false;
-            this.rexEditBoxHeight.RoundingFractional = EFractialRound.Standard;
+            this.rexEditBoxHeight.RoundingFractional = EFractialRound.Round;
             this.rexEditBoxHeight.RoundingIncrement = 1E-08;
             this.rexEditBoxHeight.Separator = ".";
 
@@ -325,12 +325,12 @@ namespace OpeningEditors
             this.rexEditBoxLength.MaxTokens = 0;
             this.rexEditBoxLength.MinTokens = 0;
             this.rexEditBoxLength.Name = "rexEditBoxLength";
-            this.rexEditBoxLength.OnDisableAction = EOnDisable.None;
+            this.rexEditBoxLength.OnDisableAction = EOnDisable.Unchanged;
             this.rexEditBoxLength.OriginalTextOnEnter = false;
             this.rexEditBoxLength.RangeMax = 0;
             this.rexEditBoxLength.RangeMin = 0;
             this.rexEditBoxLength.RememberCorrect = false;
-            this.rexEditBoxLength.RoundingFractional = EFractialRound.Standard;
+            this.rexEditBoxLength.RoundingFractional = EFractialRound.Round;
             this.rexEditBoxLength.RoundingIncrement = 1E-08;
             this.rexEditBoxLength.Separator = ".";
 
@@ -346,7 +346,7 @@ namespace OpeningEditors
             this.rexEditBoxWallName.ComplexSpaceSeparator = false;
             this.rexEditBoxWallName.ComplexUnitOnEnd = false;
             this.rexEditBoxWallName.CorrectValue = Texts.EmptyText();
-            this.rexEditBoxWallName.DataType = EControlType.String;
+            this.rexEditBoxWallName.DataType = EControlType.Text;
             resources.ApplyResources(this.rexEditBoxWallName, "rexEditBoxWallName");
             this.rexEditBoxWallName.EngineeringFormat = true;
             this.rexEditBoxWallName.Epsilon = 0;
@@ -354,12 +354,12 @@ namespace OpeningEditors
             this.rexEditBoxWallName.MaxTokens = 0;
             this.rexEditBoxWallName.MinTokens = 0;
             this.rexEditBoxWallName.Name = "rexEditBoxWallName";
-            this.rexEditBoxWallName.OnDisableAction = EOnDisable.None;
+            this.rexEditBoxWallName.OnDisableAction = EOnDisable.Unchanged;
             this.rexEditBoxWallName.OriginalTextOnEnter = false;
             this.rexEditBoxWallName.RangeMax = 0;
             this.rexEditBoxWallName.RangeMin = 0;
             this.rexEditBoxWallName.RememberCorrect = false;
-            this.rexEditBoxWallName.RoundingFractional = EFractialRound.Standard;
+            this.rexEditBoxWallName.RoundingFractional = EFractialRound.Round;
             this.rexEditBoxWallName.RoundingIncrement = 1E-08;
             this.rexEditBoxWallName.Separator = ".";
 

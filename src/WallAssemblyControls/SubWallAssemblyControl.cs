@@ -41,10 +41,10 @@ namespace WallAssemblyControls
 			Dock = DockStyle.Fill;
 
 			// Set Unit names of the Controls
-			GetExtension().DFM.AddUnitObject( _EditBoxHeight, strHeight, EUnitType.UT_Length, 1 );
-			GetExtension().DFM.AddUnitObject( _EditBoxLength, strLength, EUnitType.UT_Length, 1 );
-			GetExtension().DFM.AddUnitObject( _EditBoxThickness, strThickness, EUnitType.UT_Length, 1 );
-			GetExtension().DFM.AddUnitObject( _EditBoxThicknessCore, strThicknessCore, EUnitType.UT_Length, 1 );
+			GetExtension().DFM.AddUnitObject( _EditBoxHeight, strHeight, EUnitType.Length, 1 );
+			GetExtension().DFM.AddUnitObject( _EditBoxLength, strLength, EUnitType.Length, 1 );
+			GetExtension().DFM.AddUnitObject( _EditBoxThickness, strThickness, EUnitType.Length, 1 );
+			GetExtension().DFM.AddUnitObject( _EditBoxThicknessCore, strThicknessCore, EUnitType.Length, 1 );
 			_EditBoxHeight.ReadOnly = _EditBoxLength.ReadOnly = _EditBoxThickness.ReadOnly = _EditBoxThicknessCore.ReadOnly = true;
 
 			// Attach Event Handlers to the Controls
@@ -151,19 +151,19 @@ namespace WallAssemblyControls
 			this._EditBoxHeight.ComplexSpaceSeparator = false;
 			this._EditBoxHeight.ComplexUnitOnEnd = false;
 			this._EditBoxHeight.CorrectValue = Texts.EmptyText();
-			this._EditBoxHeight.DataType = REX.Controls.Common.EControlType.Length;
+			this._EditBoxHeight.DataType = REX.Controls.Common.EControlType.Double;
 			resources.ApplyResources(this._EditBoxHeight, "rexEditBoxHeight");
 			this._EditBoxHeight.Epsilon = 0D;
 			this._EditBoxHeight.InvalidCharacters = Texts.EmptyText();
 			this._EditBoxHeight.MaxTokens = 0;
 			this._EditBoxHeight.MinTokens = 0;
 			this._EditBoxHeight.Name = "rexEditBoxHeight";
-			this._EditBoxHeight.OnDisableAction = REX.Controls.Common.EOnDisable.SHOWEMPTY;
+			this._EditBoxHeight.OnDisableAction = REX.Controls.Common.EOnDisable.Clear;
 			this._EditBoxHeight.OriginalTextOnEnter = false;
 			this._EditBoxHeight.RangeMax = 0D;
 			this._EditBoxHeight.RangeMin = 0D;
 			this._EditBoxHeight.RememberCorrect = false;
-			this._EditBoxHeight.RoundingFractional = REX.Controls.Common.EFractialRound.BASED;
+			this._EditBoxHeight.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this._EditBoxHeight.RoundingIncrement = 1E-08;
 			this._EditBoxHeight.Separator = ".";
 			// 
@@ -179,19 +179,19 @@ namespace WallAssemblyControls
 			this._EditBoxLength.ComplexSpaceSeparator = false;
 			this._EditBoxLength.ComplexUnitOnEnd = false;
 			this._EditBoxLength.CorrectValue = Texts.EmptyText();
-			this._EditBoxLength.DataType = REX.Controls.Common.EControlType.Length;
+			this._EditBoxLength.DataType = REX.Controls.Common.EControlType.Double;
 			resources.ApplyResources(this._EditBoxLength, "rexEditBoxLength");
 			this._EditBoxLength.Epsilon = 0D;
 			this._EditBoxLength.InvalidCharacters = Texts.EmptyText();
 			this._EditBoxLength.MaxTokens = 0;
 			this._EditBoxLength.MinTokens = 0;
 			this._EditBoxLength.Name = "rexEditBoxLength";
-			this._EditBoxLength.OnDisableAction = REX.Controls.Common.EOnDisable.SHOWEMPTY;
+			this._EditBoxLength.OnDisableAction = REX.Controls.Common.EOnDisable.Clear;
 			this._EditBoxLength.OriginalTextOnEnter = false;
 			this._EditBoxLength.RangeMax = 0D;
 			this._EditBoxLength.RangeMin = 0D;
 			this._EditBoxLength.RememberCorrect = false;
-			this._EditBoxLength.RoundingFractional = REX.Controls.Common.EFractialRound.BASED;
+			this._EditBoxLength.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this._EditBoxLength.RoundingIncrement = 1E-08;
 			this._EditBoxLength.Separator = ".";
 			// 
@@ -242,19 +242,19 @@ namespace WallAssemblyControls
 			this._EditBoxThicknessCore.ComplexSpaceSeparator = false;
 			this._EditBoxThicknessCore.ComplexUnitOnEnd = false;
 			this._EditBoxThicknessCore.CorrectValue = Texts.EmptyText();
-			this._EditBoxThicknessCore.DataType = REX.Controls.Common.EControlType.Length;
+			this._EditBoxThicknessCore.DataType = REX.Controls.Common.EControlType.Double;
 			resources.ApplyResources(this._EditBoxThicknessCore, "rexEditBoxThicknessCore");
 			this._EditBoxThicknessCore.Epsilon = 0D;
 			this._EditBoxThicknessCore.InvalidCharacters = Texts.EmptyText();
 			this._EditBoxThicknessCore.MaxTokens = 0;
 			this._EditBoxThicknessCore.MinTokens = 0;
 			this._EditBoxThicknessCore.Name = "rexEditBoxThicknessCore";
-			this._EditBoxThicknessCore.OnDisableAction = REX.Controls.Common.EOnDisable.SHOWEMPTY;
+			this._EditBoxThicknessCore.OnDisableAction = REX.Controls.Common.EOnDisable.Clear;
 			this._EditBoxThicknessCore.OriginalTextOnEnter = false;
 			this._EditBoxThicknessCore.RangeMax = 0D;
 			this._EditBoxThicknessCore.RangeMin = 0D;
 			this._EditBoxThicknessCore.RememberCorrect = false;
-			this._EditBoxThicknessCore.RoundingFractional = REX.Controls.Common.EFractialRound.BASED;
+			this._EditBoxThicknessCore.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this._EditBoxThicknessCore.RoundingIncrement = 1E-08;
 			this._EditBoxThicknessCore.Separator = ".";
 			// 
@@ -272,7 +272,7 @@ namespace WallAssemblyControls
 			this._ComboBoxName.ComplexSpaceSeparator = false;
 			this._ComboBoxName.ComplexUnitOnEnd = false;
 			this._ComboBoxName.CorrectValue = Texts.EmptyText();
-			this._ComboBoxName.DataType = REX.Controls.Common.EControlType.String;
+			this._ComboBoxName.DataType = REX.Controls.Common.EControlType.Text;
 			this._ComboBoxName.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
 			this._ComboBoxName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this._ComboBoxName.DropDownWidthLimit = 400;
@@ -284,12 +284,12 @@ namespace WallAssemblyControls
 			this._ComboBoxName.MaxTokens = 0;
 			this._ComboBoxName.MinTokens = 0;
 			this._ComboBoxName.Name = "comboBoxName";
-			this._ComboBoxName.OnDisableAction = REX.Controls.Common.EOnDisable.SHOWEMPTY;
+			this._ComboBoxName.OnDisableAction = REX.Controls.Common.EOnDisable.Clear;
 			this._ComboBoxName.OriginalTextOnEnter = false;
 			this._ComboBoxName.RangeMax = 0D;
 			this._ComboBoxName.RangeMin = 0D;
 			this._ComboBoxName.RememberCorrect = false;
-			this._ComboBoxName.RoundingFractional = REX.Controls.Common.EFractialRound.BASED;
+			this._ComboBoxName.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this._ComboBoxName.RoundingIncrement = 1E-08;
 			this._ComboBoxName.Separator = ".";
 			this._ComboBoxName.TextBoxMode = false;
@@ -328,19 +328,19 @@ namespace WallAssemblyControls
 			this._EditBoxFunction.ComplexSpaceSeparator = false;
 			this._EditBoxFunction.ComplexUnitOnEnd = false;
 			this._EditBoxFunction.CorrectValue = Texts.EmptyText();
-			this._EditBoxFunction.DataType = REX.Controls.Common.EControlType.String;
+			this._EditBoxFunction.DataType = REX.Controls.Common.EControlType.Text;
 			resources.ApplyResources(this._EditBoxFunction, "rexEditBoxFunction");
 			this._EditBoxFunction.Epsilon = 0D;
 			this._EditBoxFunction.InvalidCharacters = Texts.EmptyText();
 			this._EditBoxFunction.MaxTokens = 0;
 			this._EditBoxFunction.MinTokens = 0;
 			this._EditBoxFunction.Name = "rexEditBoxFunction";
-			this._EditBoxFunction.OnDisableAction = REX.Controls.Common.EOnDisable.SHOWEMPTY;
+			this._EditBoxFunction.OnDisableAction = REX.Controls.Common.EOnDisable.Clear;
 			this._EditBoxFunction.OriginalTextOnEnter = false;
 			this._EditBoxFunction.RangeMax = 0D;
 			this._EditBoxFunction.RangeMin = 0D;
 			this._EditBoxFunction.RememberCorrect = false;
-			this._EditBoxFunction.RoundingFractional = REX.Controls.Common.EFractialRound.BASED;
+			this._EditBoxFunction.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this._EditBoxFunction.RoundingIncrement = 1E-08;
 			this._EditBoxFunction.Separator = ".";
 			// 
@@ -356,19 +356,19 @@ namespace WallAssemblyControls
 			this._EditBoxLocation.ComplexSpaceSeparator = false;
 			this._EditBoxLocation.ComplexUnitOnEnd = false;
 			this._EditBoxLocation.CorrectValue = Texts.EmptyText();
-			this._EditBoxLocation.DataType = REX.Controls.Common.EControlType.String;
+			this._EditBoxLocation.DataType = REX.Controls.Common.EControlType.Text;
 			resources.ApplyResources(this._EditBoxLocation, "rexEditBoxLocation");
 			this._EditBoxLocation.Epsilon = 0D;
 			this._EditBoxLocation.InvalidCharacters = Texts.EmptyText();
 			this._EditBoxLocation.MaxTokens = 0;
 			this._EditBoxLocation.MinTokens = 0;
 			this._EditBoxLocation.Name = "rexEditBoxLocation";
-			this._EditBoxLocation.OnDisableAction = REX.Controls.Common.EOnDisable.SHOWEMPTY;
+			this._EditBoxLocation.OnDisableAction = REX.Controls.Common.EOnDisable.Clear;
 			this._EditBoxLocation.OriginalTextOnEnter = false;
 			this._EditBoxLocation.RangeMax = 0D;
 			this._EditBoxLocation.RangeMin = 0D;
 			this._EditBoxLocation.RememberCorrect = false;
-			this._EditBoxLocation.RoundingFractional = REX.Controls.Common.EFractialRound.BASED;
+			this._EditBoxLocation.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this._EditBoxLocation.RoundingIncrement = 1E-08;
 			this._EditBoxLocation.Separator = ".";
 			// 
@@ -384,19 +384,19 @@ namespace WallAssemblyControls
 			this._EditBoxThickness.ComplexSpaceSeparator = false;
 			this._EditBoxThickness.ComplexUnitOnEnd = false;
 			this._EditBoxThickness.CorrectValue = Texts.EmptyText();
-			this._EditBoxThickness.DataType = REX.Controls.Common.EControlType.Length;
+			this._EditBoxThickness.DataType = REX.Controls.Common.EControlType.Double;
 			resources.ApplyResources(this._EditBoxThickness, "rexEditBoxThickness");
 			this._EditBoxThickness.Epsilon = 0D;
 			this._EditBoxThickness.InvalidCharacters = Texts.EmptyText();
 			this._EditBoxThickness.MaxTokens = 0;
 			this._EditBoxThickness.MinTokens = 0;
 			this._EditBoxThickness.Name = "rexEditBoxThickness";
-			this._EditBoxThickness.OnDisableAction = REX.Controls.Common.EOnDisable.SHOWEMPTY;
+			this._EditBoxThickness.OnDisableAction = REX.Controls.Common.EOnDisable.Clear;
 			this._EditBoxThickness.OriginalTextOnEnter = false;
 			this._EditBoxThickness.RangeMax = 0D;
 			this._EditBoxThickness.RangeMin = 0D;
 			this._EditBoxThickness.RememberCorrect = false;
-			this._EditBoxThickness.RoundingFractional = REX.Controls.Common.EFractialRound.BASED;
+			this._EditBoxThickness.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this._EditBoxThickness.RoundingIncrement = 1E-08;
 			this._EditBoxThickness.Separator = ".";
 			// 

@@ -136,7 +136,7 @@ namespace WallOpeningInfo
 			this.rexEditBoxNumberOfWallAssemblies.ComplexSpaceSeparator = false;
 			this.rexEditBoxNumberOfWallAssemblies.ComplexUnitOnEnd = false;
 			this.rexEditBoxNumberOfWallAssemblies.CorrectValue = String.Empty;
-			this.rexEditBoxNumberOfWallAssemblies.DataType = REX.Controls.Common.EControlType.Real;
+			this.rexEditBoxNumberOfWallAssemblies.DataType = REX.Controls.Common.EControlType.Double;
 			resources.ApplyResources(this.rexEditBoxNumberOfWallAssemblies, "rexEditBoxNumberOfWallAssemblies");
 			this.rexEditBoxNumberOfWallAssemblies.EngineeringFormat = true;
 			this.rexEditBoxNumberOfWallAssemblies.Epsilon = 0D;
@@ -149,7 +149,7 @@ namespace WallOpeningInfo
 			this.rexEditBoxNumberOfWallAssemblies.RangeMax = 0D;
 			this.rexEditBoxNumberOfWallAssemblies.RangeMin = 0D;
 			this.rexEditBoxNumberOfWallAssemblies.RememberCorrect = false;
-			this.rexEditBoxNumberOfWallAssemblies.RoundingFractional = REX.Controls.Common.EFractialRound.Nearest;
+			this.rexEditBoxNumberOfWallAssemblies.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this.rexEditBoxNumberOfWallAssemblies.RoundingIncrement = 1E-08D;
 			this.rexEditBoxNumberOfWallAssemblies.Separator = ".";
 			// 
@@ -164,7 +164,7 @@ namespace WallOpeningInfo
 			this.rexEditBoxTopOffset.ComplexSpaceSeparator = false;
 			this.rexEditBoxTopOffset.ComplexUnitOnEnd = false;
 			this.rexEditBoxTopOffset.CorrectValue = String.Empty;
-			this.rexEditBoxTopOffset.DataType = REX.Controls.Common.EControlType.Real;
+			this.rexEditBoxTopOffset.DataType = REX.Controls.Common.EControlType.Double;
 			resources.ApplyResources(this.rexEditBoxTopOffset, "rexEditBoxTopOffset");
 			this.rexEditBoxTopOffset.Epsilon = 0D;
 			this.rexEditBoxTopOffset.InvalidCharacters = String.Empty;
@@ -176,7 +176,7 @@ namespace WallOpeningInfo
 			this.rexEditBoxTopOffset.RangeMax = 0D;
 			this.rexEditBoxTopOffset.RangeMin = 0D;
 			this.rexEditBoxTopOffset.RememberCorrect = false;
-			this.rexEditBoxTopOffset.RoundingFractional = REX.Controls.Common.EFractialRound.Nearest;
+			this.rexEditBoxTopOffset.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this.rexEditBoxTopOffset.RoundingIncrement = 1E-08D;
 			this.rexEditBoxTopOffset.Separator = ".";
 			// 
@@ -201,7 +201,7 @@ namespace WallOpeningInfo
 			this.rexEditBoxBaseOffset.ComplexSpaceSeparator = false;
 			this.rexEditBoxBaseOffset.ComplexUnitOnEnd = false;
 			this.rexEditBoxBaseOffset.CorrectValue = String.Empty;
-			this.rexEditBoxBaseOffset.DataType = REX.Controls.Common.EControlType.Real;
+			this.rexEditBoxBaseOffset.DataType = REX.Controls.Common.EControlType.Double;
 			resources.ApplyResources(this.rexEditBoxBaseOffset, "rexEditBoxBaseOffset");
 			this.rexEditBoxBaseOffset.EngineeringFormat = true;
 			this.rexEditBoxBaseOffset.Epsilon = 0D;
@@ -214,7 +214,7 @@ namespace WallOpeningInfo
 			this.rexEditBoxBaseOffset.RangeMax = 0D;
 			this.rexEditBoxBaseOffset.RangeMin = 0D;
 			this.rexEditBoxBaseOffset.RememberCorrect = false;
-			this.rexEditBoxBaseOffset.RoundingFractional = REX.Controls.Common.EFractialRound.Nearest;
+			this.rexEditBoxBaseOffset.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this.rexEditBoxBaseOffset.RoundingIncrement = 1E-08D;
 			this.rexEditBoxBaseOffset.Separator = ".";
 			// 
@@ -234,7 +234,7 @@ namespace WallOpeningInfo
 			this.rexEditBoxNumberOfOpenings.ComplexSpaceSeparator = false;
 			this.rexEditBoxNumberOfOpenings.ComplexUnitOnEnd = false;
 			this.rexEditBoxNumberOfOpenings.CorrectValue = String.Empty;
-			this.rexEditBoxNumberOfOpenings.DataType = REX.Controls.Common.EControlType.Real;
+			this.rexEditBoxNumberOfOpenings.DataType = REX.Controls.Common.EControlType.Double;
 			resources.ApplyResources(this.rexEditBoxNumberOfOpenings, "rexEditBoxNumberOfOpenings");
 			this.rexEditBoxNumberOfOpenings.EngineeringFormat = true;
 			this.rexEditBoxNumberOfOpenings.Epsilon = 0D;
@@ -247,7 +247,7 @@ namespace WallOpeningInfo
 			this.rexEditBoxNumberOfOpenings.RangeMax = 0D;
 			this.rexEditBoxNumberOfOpenings.RangeMin = 0D;
 			this.rexEditBoxNumberOfOpenings.RememberCorrect = false;
-			this.rexEditBoxNumberOfOpenings.RoundingFractional = REX.Controls.Common.EFractialRound.Nearest;
+			this.rexEditBoxNumberOfOpenings.RoundingFractional = REX.Controls.Common.EFractialRound.Round;
 			this.rexEditBoxNumberOfOpenings.RoundingIncrement = 1E-08D;
 			this.rexEditBoxNumberOfOpenings.Separator = ".";
 			// 

@@ -86,8 +86,8 @@ namespace REX.ATimberFraming.Resources.Dialogs
 
 				GetExtension().SetEnabledRecursive(this, false);
 
-				ThisExtension.DFM.AddUnitObject(rexEditBoxHeight1, _unitKeyHeight1, Autodesk.REX.Framework.EUnitType.LENGTH, 1);
-				ThisExtension.DFM.AddUnitObject(rexEditBoxWidth1, _unitKeyWidth1, Autodesk.REX.Framework.EUnitType.LENGTH, 1);
+				ThisExtension.DFM.AddUnitObject(rexEditBoxHeight1, _unitKeyHeight1, Autodesk.REX.Framework.EUnitType.Length, 1);
+				ThisExtension.DFM.AddUnitObject(rexEditBoxWidth1, _unitKeyWidth1, Autodesk.REX.Framework.EUnitType.Length, 1);
 
 				comboBoxImageConfiguration.SelectedIndexChanged		+= OnConfigurationChanged;
 				comboBoxProfile1.SelectedIndexChanged 						+= OnProfileChanged;
@@ -220,7 +220,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.comboBoxMaterial2.ComplexSpaceSeparator = false;
 				this.comboBoxMaterial2.ComplexUnitOnEnd = false;
 				this.comboBoxMaterial2.CorrectValue = Texts.EmptyText();
-				this.comboBoxMaterial2.DataType = REX.Controls.Common.EControlType.STRING;
+				this.comboBoxMaterial2.DataType = REX.Controls.Common.EControlType.Text;
 				this.comboBoxMaterial2.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
 				this.comboBoxMaterial2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 				this.comboBoxMaterial2.DropDownWidthLimit = 400;
@@ -232,7 +232,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.comboBoxMaterial2.MaxTokens = 0;
 				this.comboBoxMaterial2.MinTokens = 0;
 				this.comboBoxMaterial2.Name = "comboBoxMaterial2";
-				this.comboBoxMaterial2.OnDisableAction = REX.Controls.Common.EOnDisable.LEAVE_TEXT;
+				this.comboBoxMaterial2.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
 				this.comboBoxMaterial2.OriginalTextOnEnter = false;
 				this.comboBoxMaterial2.RangeMax = 0D;
 				this.comboBoxMaterial2.RangeMin = 0D;
@@ -253,7 +253,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.comboBoxProfile2.ComplexSpaceSeparator = false;
 				this.comboBoxProfile2.ComplexUnitOnEnd = false;
 				this.comboBoxProfile2.CorrectValue = Texts.EmptyText();
-				this.comboBoxProfile2.DataType = REX.Controls.Common.EControlType.STRING;
+				this.comboBoxProfile2.DataType = REX.Controls.Common.EControlType.Text;
 				this.comboBoxProfile2.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
 				this.comboBoxProfile2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 				this.comboBoxProfile2.DropDownWidthLimit = 400;
@@ -265,7 +265,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.comboBoxProfile2.MaxTokens = 0;
 				this.comboBoxProfile2.MinTokens = 0;
 				this.comboBoxProfile2.Name = "comboBoxProfile2";
-				this.comboBoxProfile2.OnDisableAction = REX.Controls.Common.EOnDisable.LEAVE_TEXT;
+				this.comboBoxProfile2.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
 				this.comboBoxProfile2.OriginalTextOnEnter = false;
 				this.comboBoxProfile2.RangeMax = 0D;
 				this.comboBoxProfile2.RangeMin = 0D;
@@ -307,14 +307,14 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.rexEditBoxHeight2.ComplexSpaceSeparator = false;
 				this.rexEditBoxHeight2.ComplexUnitOnEnd = false;
 				this.rexEditBoxHeight2.CorrectValue = Texts.EmptyText();
-				this.rexEditBoxHeight2.DataType = REX.Controls.Common.EControlType.LENGTH;
+				this.rexEditBoxHeight2.DataType = REX.Controls.Common.EControlType.Double;
 				this.rexEditBoxHeight2.Epsilon = 0D;
 				this.rexEditBoxHeight2.InvalidCharacters = Texts.EmptyText();
 				resources.ApplyResources(this.rexEditBoxHeight2, "rexEditBoxHeight2");
 				this.rexEditBoxHeight2.MaxTokens = 0;
 				this.rexEditBoxHeight2.MinTokens = 0;
 				this.rexEditBoxHeight2.Name = "rexEditBoxHeight2";
-				this.rexEditBoxHeight2.OnDisableAction = REX.Controls.Common.EOnDisable.LEAVE_TEXT;
+				this.rexEditBoxHeight2.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
 				this.rexEditBoxHeight2.OriginalTextOnEnter = false;
 				this.rexEditBoxHeight2.RangeMax = 0D;
 				this.rexEditBoxHeight2.RangeMin = 1E-05D;
@@ -335,14 +335,14 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.rexEditBoxWidth2.ComplexSpaceSeparator = false;
 				this.rexEditBoxWidth2.ComplexUnitOnEnd = false;
 				this.rexEditBoxWidth2.CorrectValue = Texts.EmptyText();
-				this.rexEditBoxWidth2.DataType = REX.Controls.Common.EControlType.LENGTH;
+				this.rexEditBoxWidth2.DataType = REX.Controls.Common.EControlType.Double;
 				this.rexEditBoxWidth2.Epsilon = 0D;
 				this.rexEditBoxWidth2.InvalidCharacters = Texts.EmptyText();
 				resources.ApplyResources(this.rexEditBoxWidth2, "rexEditBoxWidth2");
 				this.rexEditBoxWidth2.MaxTokens = 0;
 				this.rexEditBoxWidth2.MinTokens = 0;
 				this.rexEditBoxWidth2.Name = "rexEditBoxWidth2";
-				this.rexEditBoxWidth2.OnDisableAction = REX.Controls.Common.EOnDisable.LEAVE_TEXT;
+				this.rexEditBoxWidth2.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
 				this.rexEditBoxWidth2.OriginalTextOnEnter = false;
 				this.rexEditBoxWidth2.RangeMax = 0D;
 				this.rexEditBoxWidth2.RangeMin = 1E-05D;
@@ -395,7 +395,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.comboBoxMaterial1.ComplexSpaceSeparator = false;
 				this.comboBoxMaterial1.ComplexUnitOnEnd = false;
 				this.comboBoxMaterial1.CorrectValue = Texts.EmptyText();
-				this.comboBoxMaterial1.DataType = REX.Controls.Common.EControlType.STRING;
+				this.comboBoxMaterial1.DataType = REX.Controls.Common.EControlType.Text;
 				this.comboBoxMaterial1.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
 				this.comboBoxMaterial1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 				this.comboBoxMaterial1.DropDownWidthLimit = 400;
@@ -407,7 +407,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.comboBoxMaterial1.MaxTokens = 0;
 				this.comboBoxMaterial1.MinTokens = 0;
 				this.comboBoxMaterial1.Name = "comboBoxMaterial1";
-				this.comboBoxMaterial1.OnDisableAction = REX.Controls.Common.EOnDisable.LEAVE_TEXT;
+				this.comboBoxMaterial1.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
 				this.comboBoxMaterial1.OriginalTextOnEnter = false;
 				this.comboBoxMaterial1.RangeMax = 0D;
 				this.comboBoxMaterial1.RangeMin = 0D;
@@ -428,7 +428,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.comboBoxProfile1.ComplexSpaceSeparator = false;
 				this.comboBoxProfile1.ComplexUnitOnEnd = false;
 				this.comboBoxProfile1.CorrectValue = Texts.EmptyText();
-				this.comboBoxProfile1.DataType = REX.Controls.Common.EControlType.STRING;
+				this.comboBoxProfile1.DataType = REX.Controls.Common.EControlType.Text;
 				this.comboBoxProfile1.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
 				this.comboBoxProfile1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 				this.comboBoxProfile1.DropDownWidthLimit = 400;
@@ -440,7 +440,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.comboBoxProfile1.MaxTokens = 0;
 				this.comboBoxProfile1.MinTokens = 0;
 				this.comboBoxProfile1.Name = "comboBoxProfile1";
-				this.comboBoxProfile1.OnDisableAction = REX.Controls.Common.EOnDisable.LEAVE_TEXT;
+				this.comboBoxProfile1.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
 				this.comboBoxProfile1.OriginalTextOnEnter = false;
 				this.comboBoxProfile1.RangeMax = 0D;
 				this.comboBoxProfile1.RangeMin = 0D;
@@ -482,14 +482,14 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.rexEditBoxHeight1.ComplexSpaceSeparator = false;
 				this.rexEditBoxHeight1.ComplexUnitOnEnd = false;
 				this.rexEditBoxHeight1.CorrectValue = Texts.EmptyText();
-				this.rexEditBoxHeight1.DataType = REX.Controls.Common.EControlType.LENGTH;
+				this.rexEditBoxHeight1.DataType = REX.Controls.Common.EControlType.Double;
 				this.rexEditBoxHeight1.Epsilon = 0D;
 				this.rexEditBoxHeight1.InvalidCharacters = Texts.EmptyText();
 				resources.ApplyResources(this.rexEditBoxHeight1, "rexEditBoxHeight1");
 				this.rexEditBoxHeight1.MaxTokens = 0;
 				this.rexEditBoxHeight1.MinTokens = 0;
 				this.rexEditBoxHeight1.Name = "rexEditBoxHeight1";
-				this.rexEditBoxHeight1.OnDisableAction = REX.Controls.Common.EOnDisable.LEAVE_TEXT;
+				this.rexEditBoxHeight1.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
 				this.rexEditBoxHeight1.OriginalTextOnEnter = false;
 				this.rexEditBoxHeight1.RangeMax = 0D;
 				this.rexEditBoxHeight1.RangeMin = 1E-05D;
@@ -510,14 +510,14 @@ namespace REX.ATimberFraming.Resources.Dialogs
 				this.rexEditBoxWidth1.ComplexSpaceSeparator = false;
 				this.rexEditBoxWidth1.ComplexUnitOnEnd = false;
 				this.rexEditBoxWidth1.CorrectValue = Texts.EmptyText();
-				this.rexEditBoxWidth1.DataType = REX.Controls.Common.EControlType.LENGTH;
+				this.rexEditBoxWidth1.DataType = REX.Controls.Common.EControlType.Double;
 				this.rexEditBoxWidth1.Epsilon = 0D;
 				this.rexEditBoxWidth1.InvalidCharacters = Texts.EmptyText();
 				resources.ApplyResources(this.rexEditBoxWidth1, "rexEditBoxWidth1");
 				this.rexEditBoxWidth1.MaxTokens = 0;
 				this.rexEditBoxWidth1.MinTokens = 0;
 				this.rexEditBoxWidth1.Name = "rexEditBoxWidth1";
-				this.rexEditBoxWidth1.OnDisableAction = REX.Controls.Common.EOnDisable.LEAVE_TEXT;
+				this.rexEditBoxWidth1.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
 				this.rexEditBoxWidth1.OriginalTextOnEnter = false;
 				this.rexEditBoxWidth1.RangeMax = 0D;
 				this.rexEditBoxWidth1.RangeMin = 1E-05D;

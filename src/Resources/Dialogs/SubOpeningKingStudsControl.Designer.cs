@@ -94,7 +94,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       this.rexEditBoxOffset.MaxTokens = 0;
       this.rexEditBoxOffset.MinTokens = 0;
       this.rexEditBoxOffset.Name = "rexEditBoxOffset";
-      this.rexEditBoxOffset.OnDisableAction = REX.Controls.Common.EOnDisable.Nothing;
+      this.rexEditBoxOffset.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
       this.rexEditBoxOffset.OriginalTextOnEnter = false;
       this.rexEditBoxOffset.RangeMax = 0D;
       this.rexEditBoxOffset.RangeMin = 0D;
@@ -154,7 +154,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       this.comboBoxMaterial.MaxTokens = 0;
       this.comboBoxMaterial.MinTokens = 0;
       this.comboBoxMaterial.Name = "comboBoxMaterial";
-      this.comboBoxMaterial.OnDisableAction = REX.Controls.Common.EOnDisable.Nothing;
+      this.comboBoxMaterial.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
       this.comboBoxMaterial.OriginalTextOnEnter = false;
       this.comboBoxMaterial.RangeMax = 0D;
       this.comboBoxMaterial.RangeMin = 0D;
@@ -185,7 +185,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       this.comboBoxProfile.MaxTokens = 0;
       this.comboBoxProfile.MinTokens = 0;
       this.comboBoxProfile.Name = "comboBoxProfile";
-      this.comboBoxProfile.OnDisableAction = REX.Controls.Common.EOnDisable.Nothing;
+      this.comboBoxProfile.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
       this.comboBoxProfile.OriginalTextOnEnter = false;
       this.comboBoxProfile.RangeMax = 0D;
       this.comboBoxProfile.RangeMin = 0D;
@@ -233,7 +233,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       this.rexEditBoxHeight.MaxTokens = 0;
       this.rexEditBoxHeight.MinTokens = 0;
       this.rexEditBoxHeight.Name = "rexEditBoxHeight";
-      this.rexEditBoxHeight.OnDisableAction = REX.Controls.Common.EOnDisable.Nothing;
+      this.rexEditBoxHeight.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
       this.rexEditBoxHeight.OriginalTextOnEnter = false;
       this.rexEditBoxHeight.RangeMax = 0D;
       this.rexEditBoxHeight.RangeMin = 0D;
@@ -259,7 +259,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
       this.rexEditBoxWidth.MaxTokens = 0;
       this.rexEditBoxWidth.MinTokens = 0;
       this.rexEditBoxWidth.Name = "rexEditBoxWidth";
-      this.rexEditBoxWidth.OnDisableAction = REX.Controls.Common.EOnDisable.Nothing;
+      this.rexEditBoxWidth.OnDisableAction = REX.Controls.Common.EOnDisable.Unchanged;
       this.rexEditBoxWidth.OriginalTextOnEnter = false;
       this.rexEditBoxWidth.RangeMax = 0D;
       this.rexEditBoxWidth.RangeMin = 0D;

@@ -441,7 +441,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             this.rexEditBoxOffset.MaxTokens = 0;
             this.rexEditBoxOffset.MinTokens = 0;
             this.rexEditBoxOffset.Name = "rexEditBoxOffset";
-            this.rexEditBoxOffset.OnDisableAction = EOnDisable.Nothing;
+            this.rexEditBoxOffset.OnDisableAction = EOnDisable.Unchanged;
             this.rexEditBoxOffset.OriginalTextOnEnter = false;
             this.rexEditBoxOffset.RangeMax = 0D;
             this.rexEditBoxOffset.RangeMin = 0D;
@@ -504,7 +504,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             this.comboBoxMaterial.MaxTokens = 0;
             this.comboBoxMaterial.MinTokens = 0;
             this.comboBoxMaterial.Name = "comboBoxMaterial";
-            this.comboBoxMaterial.OnDisableAction = EOnDisable.Nothing;
+            this.comboBoxMaterial.OnDisableAction = EOnDisable.Unchanged;
             this.comboBoxMaterial.OriginalTextOnEnter = false;
             this.comboBoxMaterial.RangeMax = 0D;
             this.comboBoxMaterial.RangeMin = 0D;
@@ -538,7 +538,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             this.comboBoxProfile.MaxTokens = 0;
             this.comboBoxProfile.MinTokens = 0;
             this.comboBoxProfile.Name = "comboBoxProfile";
-            this.comboBoxProfile.OnDisableAction = EOnDisable.Nothing;
+            this.comboBoxProfile.OnDisableAction = EOnDisable.Unchanged;
             this.comboBoxProfile.OriginalTextOnEnter = false;
             this.comboBoxProfile.RangeMax = 0D;
             this.comboBoxProfile.RangeMin = 0D;
@@ -586,7 +586,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             this.rexEditBoxHeight.MaxTokens = 0;
             this.rexEditBoxHeight.MinTokens = 0;
             this.rexEditBoxHeight.Name = "rexEditBoxHeight";
-            this.rexEditBoxHeight.OnDisableAction = EOnDisable.Nothing;
+            this.rexEditBoxHeight.OnDisableAction = EOnDisable.Unchanged;
             this.rexEditBoxHeight.OriginalTextOnEnter = false;
             this.rexEditBoxHeight.RangeMax = 0D;
             this.rexEditBoxHeight.RangeMin = 0D;
@@ -612,7 +612,7 @@ namespace REX.ATimberFraming.Resources.Dialogs
             this.rexEditBoxWidth.MaxTokens = 0;
             this.rexEditBoxWidth.MinTokens = 0;
             this.rexEditBoxWidth.Name = "rexEditBoxWidth";
-            this.rexEditBoxWidth.OnDisableAction = EOnDisable.Nothing;
+            this.rexEditBoxWidth.OnDisableAction = EOnDisable.Unchanged;
             this.rexEditBoxWidth.OriginalTextOnEnter = false;
             this.rexEditBoxWidth.RangeMax = 0D;
             this.rexEditBoxWidth.RangeMin = 0D;
