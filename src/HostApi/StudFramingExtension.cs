@@ -233,7 +233,7 @@ namespace HostApi
             }
             else
             {
-                return REX.ATimberFraming.Resources.Strings.Texts.StringStore.GetString(name);
+                return REX.ATimberFraming.Resources.Strings.Texts.ResourceManager.GetString(name);
             }
         }
         public override bool OnClear(out bool implemented)

@@ -18,7 +18,7 @@ namespace REX.ATimberFraming.Resources.Strings
 		}
 		
 		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-		internal static global::System.Resources.ResourceManager StringStore
+		internal static global::System.Resources.ResourceManager ResourceManager
 		{
 			get
 			{
@@ -46,242 +46,242 @@ namespace REX.ATimberFraming.Resources.Strings
 		
 		internal static string DefaultText()
 		{
-			return StringStore.GetString("Default", resourceCulture);
+			return ResourceManager.GetString("Default", resourceCulture);
 		}
 		
 		internal static string DefaultWallLayer_Name()
 		{
-			return StringStore.GetString("DefaultWallLayer_Name", resourceCulture);
+			return ResourceManager.GetString("DefaultWallLayer_Name", resourceCulture);
 		}
 		
 		internal static string EmptyText()
 		{
-			return StringStore.GetString("Empty", resourceCulture);
+			return ResourceManager.GetString("Empty", resourceCulture);
 		}
 		
 		internal static string LayoutConnectionText()
 		{
-			return StringStore.GetString("Layout_Connection", resourceCulture);
+			return ResourceManager.GetString("Layout_Connection", resourceCulture);
 		}
 		
 		internal static string LayoutExternalFramingText()
 		{
-			return StringStore.GetString("Layout_ExternalFraming", resourceCulture);
+			return ResourceManager.GetString("Layout_ExternalFraming", resourceCulture);
 		}
 		
 		internal static string LayoutFreePositionText()
 		{
-			return StringStore.GetString("Layout_FreePosition", resourceCulture);
+			return ResourceManager.GetString("Layout_FreePosition", resourceCulture);
 		}
 		
 		internal static string LayoutGeometryText()
 		{
-			return StringStore.GetString("Layout_Geometry", resourceCulture);
+			return ResourceManager.GetString("Layout_Geometry", resourceCulture);
 		}
 		
 		internal static string LayoutInfoText()
 		{
-			return StringStore.GetString("Layout_Info", resourceCulture);
+			return ResourceManager.GetString("Layout_Info", resourceCulture);
 		}
 		
 		internal static string LayoutOpeningText()
 		{
-			return StringStore.GetString("Layout_Opening", resourceCulture);
+			return ResourceManager.GetString("Layout_Opening", resourceCulture);
 		}
 		
 		internal static string LayoutProjectText()
 		{
-			return StringStore.GetString("Layout_Project", resourceCulture);
+			return ResourceManager.GetString("Layout_Project", resourceCulture);
 		}
 		
 		internal static string LayoutSheathingText()
 		{
-			return StringStore.GetString("Layout_Sheathing", resourceCulture);
+			return ResourceManager.GetString("Layout_Sheathing", resourceCulture);
 		}
 		
 		internal static string LayoutStudText()
 		{
-			return StringStore.GetString("Layout_Stud", resourceCulture);
+			return ResourceManager.GetString("Layout_Stud", resourceCulture);
 		}
 		
 		internal static string LayoutStudsAndBlockingText()
 		{
-			return StringStore.GetString("Layout_StudsAndBlocking", resourceCulture);
+			return ResourceManager.GetString("Layout_StudsAndBlocking", resourceCulture);
 		}
 		
 		internal static string LayoutWallAssemblyText()
 		{
-			return StringStore.GetString("Layout_WallAssembly", resourceCulture);
+			return ResourceManager.GetString("Layout_WallAssembly", resourceCulture);
 		}
 		
 		internal static string ListDataText()
 		{
-			return StringStore.GetString("LIST_Data", resourceCulture);
+			return ResourceManager.GetString("LIST_Data", resourceCulture);
 		}
 		
 		internal static string ListResultsText()
 		{
-			return StringStore.GetString("LIST_Results", resourceCulture);
+			return ResourceManager.GetString("LIST_Results", resourceCulture);
 		}
 		
 		internal static string LocationBottomLineText()
 		{
-			return StringStore.GetString("Location_BottomLine", resourceCulture);
+			return ResourceManager.GetString("Location_BottomLine", resourceCulture);
 		}
 		
 		internal static string LocationCenterLineText()
 		{
-			return StringStore.GetString("Location_CenterLine", resourceCulture);
+			return ResourceManager.GetString("Location_CenterLine", resourceCulture);
 		}
 		
 		internal static string LocationTopLineText()
 		{
-			return StringStore.GetString("Location_TopLine", resourceCulture);
+			return ResourceManager.GetString("Location_TopLine", resourceCulture);
 		}
 		
 		internal static string MessageBoxCaptionQuestionText()
 		{
-			return StringStore.GetString("MessageBox_CaptionQuestion", resourceCulture);
+			return ResourceManager.GetString("MessageBox_CaptionQuestion", resourceCulture);
 		}
 		
 		internal static string MessageBoxDataUpdatedText()
 		{
-			return StringStore.GetString("MessageBox_DataUpdated", resourceCulture);
+			return ResourceManager.GetString("MessageBox_DataUpdated", resourceCulture);
 		}
 		
 		internal static string MessageBoxErrorQuestionText()
 		{
-			return StringStore.GetString("MessageBox_ErrorQuestion", resourceCulture);
+			return ResourceManager.GetString("MessageBox_ErrorQuestion", resourceCulture);
 		}
 		
 		internal static string MessageBoxIncorrectDataInCellText()
 		{
-			return StringStore.GetString("MessageBox_IncorrectDataInCell", resourceCulture);
+			return ResourceManager.GetString("MessageBox_IncorrectDataInCell", resourceCulture);
 		}
 		
 		internal static string MessageBoxIncorrectDataProfileOrMaterialText()
 		{
-			return StringStore.GetString("MessageBox_IncorrectDataProfileOrMaterial", resourceCulture);
+			return ResourceManager.GetString("MessageBox_IncorrectDataProfileOrMaterial", resourceCulture);
 		}
 		
 		internal static string MessageBoxSelectProfileAndMaterialText()
 		{
-			return StringStore.GetString("MessageBox_SelectProfileAndMaterial", resourceCulture);
+			return ResourceManager.GetString("MessageBox_SelectProfileAndMaterial", resourceCulture);
 		}
 		
 		internal static string NullText()
 		{
-			return StringStore.GetString("Null", resourceCulture);
+			return ResourceManager.GetString("Null", resourceCulture);
 		}
 		
 		internal static string RexModuleDescriptionText()
 		{
-			return StringStore.GetString("REX_ModuleDescription", resourceCulture);
+			return ResourceManager.GetString("REX_ModuleDescription", resourceCulture);
 		}
 		
 		internal static string RexModuleNameText()
 		{
-			return StringStore.GetString("REX_ModuleName", resourceCulture);
+			return ResourceManager.GetString("REX_ModuleName", resourceCulture);
 		}
 		
 		internal static string RexNotSupportedText()
 		{
-			return StringStore.GetString("REX_NotSupported", resourceCulture);
+			return ResourceManager.GetString("REX_NotSupported", resourceCulture);
 		}
 		
 		internal static string RexNotSupportedConnectionTypeText()
 		{
-			return StringStore.GetString("REX_NotSupportedConnectionType", resourceCulture);
+			return ResourceManager.GetString("REX_NotSupportedConnectionType", resourceCulture);
 		}
 		
 		internal static string RexNotSupportedCurtainWallText()
 		{
-			return StringStore.GetString("REX_NotSupportedCurtainWall", resourceCulture);
+			return ResourceManager.GetString("REX_NotSupportedCurtainWall", resourceCulture);
 		}
 		
 		internal static string RexNotSupportedGeometryText()
 		{
-			return StringStore.GetString("REX_NotSuppotredGeometry", resourceCulture);
+			return ResourceManager.GetString("REX_NotSuppotredGeometry", resourceCulture);
 		}
 		
 		internal static string RexNoWallsText()
 		{
-			return StringStore.GetString("REX_NoWalls", resourceCulture);
+			return ResourceManager.GetString("REX_NoWalls", resourceCulture);
 		}
 		
 		internal static string RexVersionInfoText()
 		{
-			return StringStore.GetString("REX_VersionInfo", resourceCulture);
+			return ResourceManager.GetString("REX_VersionInfo", resourceCulture);
 		}
 		
 		internal static string RexFamilyErrorText()
 		{
-			return StringStore.GetString("REX_FamilyError", resourceCulture);
+			return ResourceManager.GetString("REX_FamilyError", resourceCulture);
 		}
 		
 		internal static string ConnectionLabel()
 		{
-			return StringStore.GetString("Text_Connection", resourceCulture);
+			return ResourceManager.GetString("Text_Connection", resourceCulture);
 		}
 		
 		internal static string DoorLabel()
 		{
-			return StringStore.GetString("Text_Door", resourceCulture);
+			return ResourceManager.GetString("Text_Door", resourceCulture);
 		}
 		
 		internal static string HoleLabel()
 		{
-			return StringStore.GetString("Text_Hole", resourceCulture);
+			return ResourceManager.GetString("Text_Hole", resourceCulture);
 		}
 		
 		internal static string LayersAndPropLabel()
 		{
-			return StringStore.GetString("Text_LayersAndProp", resourceCulture);
+			return ResourceManager.GetString("Text_LayersAndProp", resourceCulture);
 		}
 		
 		internal static string MaterialLabel()
 		{
-			return StringStore.GetString("Text_Material", resourceCulture);
+			return ResourceManager.GetString("Text_Material", resourceCulture);
 		}
 		
 		internal static string OpeningLabel()
 		{
-			return StringStore.GetString("Text_Opening", resourceCulture);
+			return ResourceManager.GetString("Text_Opening", resourceCulture);
 		}
 		
 		internal static string ThicknessLabel()
 		{
-			return StringStore.GetString("Text_Thickness", resourceCulture);
+			return ResourceManager.GetString("Text_Thickness", resourceCulture);
 		}
 		
 		internal static string WallLabel()
 		{
-			return StringStore.GetString("Text_Wall", resourceCulture);
+			return ResourceManager.GetString("Text_Wall", resourceCulture);
 		}
 		
 		internal static string WindowLabel()
 		{
-			return StringStore.GetString("Text_Window", resourceCulture);
+			return ResourceManager.GetString("Text_Window", resourceCulture);
 		}
 		
 		internal static string WoodLabel()
 		{
-			return StringStore.GetString("Text_Wood", resourceCulture);
+			return ResourceManager.GetString("Text_Wood", resourceCulture);
 		}
 		
 		internal static string WallAssemblyExternalText()
 		{
-			return StringStore.GetString("WA_External", resourceCulture);
+			return ResourceManager.GetString("WA_External", resourceCulture);
 		}
 		
 		internal static string WallAssemblyInternalText()
 		{
-			return StringStore.GetString("WA_Internal", resourceCulture);
+			return ResourceManager.GetString("WA_Internal", resourceCulture);
 		}
 		
 		internal static string WallAssemblyNoneText()
 		{
-			return StringStore.GetString("WA_None", resourceCulture);
+			return ResourceManager.GetString("WA_None", resourceCulture);
 		}
 	}
 }
