@@ -171,10 +171,10 @@ namespace REX.ATimberFraming.Model
                 //
                 // NONE, LShort, LLong and CORNER are covered.
                 //
-                int[] C;
-                int[] M;
-                int[] L_Idx;
-                int[] R_Idx;
+                int[] plateCounts;
+                int[] cornerCounts;
+                int[] leftLCounts;
+                int[] rightLCounts;
                 ConnectionType ctype = Owner.LRConnections[0].Type;
                 switch (ctype)
                 {
@@ -182,31 +182,31 @@ namespace REX.ATimberFraming.Model
                     case ConnectionType.LLong:
                     case ConnectionType.V:
                     {
-                        C = new int[]{1,2,3,1,1,1,0,0,0};
-                        L_Idx = new int[]{0,0,0,0,1,1,0,1,1};
-                        R_Idx = new int[]{0,0,0,1,0,1,1,0,1};
-                        M = new int[]{0,0,0,0,0,0,1,1,1};
+                        plateCounts = new int[]{1,2,3,1,1,1,0,0,0};
+                        leftLCounts = new int[]{0,0,0,0,1,1,0,1,1};
+                        rightLCounts = new int[]{0,0,0,1,0,1,1,0,1};
+                        cornerCounts = new int[]{0,0,0,0,0,0,1,1,1};
                         break;
                     }
                     case ConnectionType.None:
                     default:
                     {
-                        C = new int[]{1,2,3,1,1,1,0};
-                        L_Idx = new int[]{0,0,0,1,1,0,1};
-                        R_Idx = new int[]{0,0,0,1,0,1,1};
-                        M = new int[7];
+                        plateCounts = new int[]{1,2,3,1,1,1,0};
+                        leftLCounts = new int[]{0,0,0,1,1,0,1};
+                        rightLCounts = new int[]{0,0,0,1,0,1,1};
+                        cornerCounts = new int[7];
                         break;
                     }
                 }                
                 //
-                if (L_Idx[LeftConfigurationIdx] + R_Idx[LeftConfigurationIdx] < 2)
+                if (leftLCounts[LeftConfigurationIdx] + rightLCounts[LeftConfigurationIdx] < 2)
                 {
                     halfDiff = 0.5 * System.Math.Abs(tmp.Height - tmp.Width);
                 }
                 //
                 // Adds the full Plates Ts first.
                 // Builds the left configuration.
-                for(int i = 0; i < C[LeftConfigurationIdx]; i++)
+                for(int i = 0; i < plateCounts[LeftConfigurationIdx]; i++)
                 {
                     _addStandardStud(p, H, Owner.LeftSection, Owner.LeftMaterial, StudType.Left, Owner.LeftOffset);
                     p.X += Owner.LeftSection.Width;
@@ -214,12 +214,12 @@ namespace REX.ATimberFraming.Model
                 //
                 // Adds the L shapes.
                 p.Y = -halfDiff;
-                for(int i = 0; i < L_Idx[LeftConfigurationIdx]; i++)
+                for(int i = 0; i < leftLCounts[LeftConfigurationIdx]; i++)
                 {
                     _addStandardStud(p, H, tmp, Owner.LeftMaterial, StudType.Left, Owner.LeftOffset);
                 }
                 p.Y = halfDiff;
-                for(int i = 0; i < R_Idx[LeftConfigurationIdx]; i++)
+                for(int i = 0; i < rightLCounts[LeftConfigurationIdx]; i++)
                 {
                     _addStandardStud(p, H, tmp, Owner.LeftMaterial, StudType.Left, Owner.LeftOffset);
                 }
@@ -227,7 +227,7 @@ namespace REX.ATimberFraming.Model
                 // Adds the corners.
                 p.X += Owner.LeftSection.Height;
                 p.Y = 0.00;
-                for(int i = 0; i < M[LeftConfigurationIdx]; i++)
+                for(int i = 0; i < cornerCounts[LeftConfigurationIdx]; i++)
                 {
                     _addStandardStud(p, H, Owner.LeftSection, Owner.LeftMaterial, StudType.Left, Owner.LeftOffset);
                     p.X += Owner.LeftSection.Width;
@@ -259,10 +259,10 @@ namespace REX.ATimberFraming.Model
                 //
                 // NONE, LShort, LLong and CORNER are covered.
                 //
-                int[] C;
-                int[] M;
-                int[] L_Idx;
-                int[] R_Idx;
+                int[] plateCounts;
+                int[] cornerCounts;
+                int[] leftLCounts;
+                int[] rightLCounts;
                 ConnectionType ctype = Owner.LRConnections[1].Type;
                 switch (ctype)
                 {
@@ -270,31 +270,31 @@ namespace REX.ATimberFraming.Model
                     case ConnectionType.LLong:
                     case ConnectionType.V:
                     {
-                        C = new int[]{1,2,3,1,1,1,0,0,0};
-                        L_Idx = new int[]{0,0,0,1,0,1,1,0,1};
-                        R_Idx = new int[]{0,0,0,0,1,1,0,1,1};
-                        M = new int[]{0,0,0,0,0,0,1,1,1};
+                        plateCounts = new int[]{1,2,3,1,1,1,0,0,0};
+                        leftLCounts = new int[]{0,0,0,1,0,1,1,0,1};
+                        rightLCounts = new int[]{0,0,0,0,1,1,0,1,1};
+                        cornerCounts = new int[]{0,0,0,0,0,0,1,1,1};
                         break;
                     }
                     case ConnectionType.None:
                     default:
                     {
-                        C = new int[]{1,2,3,1,1,1,0};
-                        L_Idx = new int[]{0,0,0,1,1,0,1};
-                        R_Idx = new int[]{0,0,0,1,0,1,1};
-                        M = new int[7];
+                        plateCounts = new int[]{1,2,3,1,1,1,0};
+                        leftLCounts = new int[]{0,0,0,1,1,0,1};
+                        rightLCounts = new int[]{0,0,0,1,0,1,1};
+                        cornerCounts = new int[7];
                         break;
                     }
                 }                
                 //
-                if (L_Idx[RightConfigurationIdx] + R_Idx[RightConfigurationIdx] < 2)
+                if (leftLCounts[RightConfigurationIdx] + rightLCounts[RightConfigurationIdx] < 2)
                 {
                     halfDiff = 0.5 * System.Math.Abs(tmp.Height - tmp.Width);
                 }
                 //
                 // Adds the full plates first.
                 // Builds the right configuration.
-                for(int i = 0; i < C[RightConfigurationIdx]; i++)
+                for(int i = 0; i < plateCounts[RightConfigurationIdx]; i++)
                 {
                     p.X -= Owner.RightSection.Width;
                     _addStandardStud(p, H, Owner.RightSection, Owner.RightMaterial, StudType.Right, -Owner.RightOffset);
@@ -303,19 +303,19 @@ namespace REX.ATimberFraming.Model
                 // Adds the L Shapes.
                 p.X -= Owner.RightSection.Height;
                 p.Y = -halfDiff;
-                for(int i = 0; i < L_Idx[RightConfigurationIdx]; i++)
+                for(int i = 0; i < leftLCounts[RightConfigurationIdx]; i++)
                 {
                     _addStandardStud(p, H, tmp, Owner.RightMaterial, StudType.Right, -Owner.RightOffset);
                 }
                 p.Y = halfDiff;
-                for(int i = 0; i < R_Idx[RightConfigurationIdx]; i++)
+                for(int i = 0; i < rightLCounts[RightConfigurationIdx]; i++)
                 {
                     _addStandardStud(p, H, tmp, Owner.RightMaterial, StudType.Right, -Owner.RightOffset);
                 }
                 //
                 // Adds the corners.
                 p.Y = 0.00;
-                for(int i = 0; i < M[RightConfigurationIdx]; i++)
+                for(int i = 0; i < cornerCounts[RightConfigurationIdx]; i++)
                 {
                     p.X -= Owner.RightSection.Width;
                     _addStandardStud(p, H, Owner.RightSection, Owner.RightMaterial, StudType.Right, -Owner.RightOffset);
@@ -421,21 +421,21 @@ namespace REX.ATimberFraming.Model
             View.Renderer.Add(finalColor, _Modulate, ref finalColor);
             //
             int count = FaceRef.Count;
-            List<Point> _FaceRef = null;
+            List<Point> facePoints = null;
             if (_GlobalCoords)
             {
-                _FaceRef = new List<Point>(FaceRef);
+                facePoints = new List<Point>(FaceRef);
             }
             else
             {
-                _FaceRef = new List<Point>(count);
+                facePoints = new List<Point>(count);
                 for(int i = 0; i < count; i++)
                 {
-                    _FaceRef.Add(new Point(FaceRef[i].X, FaceRef[i].Z, FaceRef[i].Y));
+                    facePoints.Add(new Point(FaceRef[i].X, FaceRef[i].Z, FaceRef[i].Y));
                 }
             }
             //
-            vwr.DrawBox(System.Drawing.Pens.Blue, finalColor, _GlobalCoords, _FaceRef);
+            vwr.DrawBox(System.Drawing.Pens.Blue, finalColor, _GlobalCoords, facePoints);
             return true;
         }
 
