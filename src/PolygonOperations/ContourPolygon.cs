@@ -460,88 +460,88 @@ namespace PolygonOperations
             return ModeKind.Quinary;
         }
 
-        static public List<ContourPolygon> Decompose(ContourPolygon a)
+        static public List<ContourPolygon> Decompose(ContourPolygon polygon)
         {
-            List<ContourPolygon> b = new List<ContourPolygon>();
-            List<REXxyz> d = FindSelfIntersections(a);
-            List<REXxyz> e = new List<REXxyz>();
-            List<REXxyz> i = new List<REXxyz>();
-            if (d.Count == 0)
+            List<ContourPolygon> result = new List<ContourPolygon>();
+            List<REXxyz> crossings = FindSelfIntersections(polygon);
+            List<REXxyz> startPoints = new List<REXxyz>();
+            List<REXxyz> visited = new List<REXxyz>();
+            if (crossings.Count == 0)
             {
-                b.Add(a);
-                return b;
+                result.Add(polygon);
+                return result;
             }
-            a.SortEdgePoints();
-            a.ResetCurrentEdge();
-            foreach (REXxyz k in a.GetPoints())
+            polygon.SortEdgePoints();
+            polygon.ResetCurrentEdge();
+            foreach (REXxyz vertex in polygon.GetPoints())
             {
-                if (!LineSegment.PointExistsIn(k, d))
+                if (!LineSegment.PointExistsIn(vertex, crossings))
                 {
-                    e.Add(new REXxyz(k));
+                    startPoints.Add(new REXxyz(vertex));
                 }
             }
             for (;;)
             {
-                int m = -1;
-                REXxyz p = FindUnvisitedPoint(e, i); //obtain a point not yet visited.
-                if (p == null)
+                int position = -1;
+                REXxyz mainPoint = FindUnvisitedPoint(startPoints, visited); //obtain a point not yet visited.
+                if (mainPoint == null)
                 {
                     break;
                 }
-                List<REXxyz> q = new List<REXxyz>();
-                a.SelectEdgeAtVertex(p);
-                q.Add(new REXxyz(p));
-                i.Add(new REXxyz(p));
-                double[] w = p.getDblArray(); //obtain coords of the main point
+                List<REXxyz> outline = new List<REXxyz>();
+                polygon.SelectEdgeAtVertex(mainPoint);
+                outline.Add(new REXxyz(mainPoint));
+                visited.Add(new REXxyz(mainPoint));
+                double[] mainPointCoords = mainPoint.getDblArray(); //obtain coords of the main point
 
                 for (;;)
                 {
-                    if (a.CurrentEdge().GetPoints().Count - 1 <= m)
+                    if (polygon.CurrentEdge().GetPoints().Count - 1 <= position)
                     {
-                        if (REXGeometry.PointsAreAlmostEqual(a.CurrentEdge().GetEnd().getDblArray(), w))
+                        if (REXGeometry.PointsAreAlmostEqual(polygon.CurrentEdge().GetEnd().getDblArray(), mainPointCoords))
                         {
                             break;
                         }
-                        if (!LineSegment.PointExistsIn(a.CurrentEdge().GetEnd(), q))
+                        if (!LineSegment.PointExistsIn(polygon.CurrentEdge().GetEnd(), outline))
                         {
-                            i.Add(new REXxyz(a.CurrentEdge().GetEnd()));
-                            q.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            visited.Add(new REXxyz(polygon.CurrentEdge().GetEnd()));
+                            outline.Add(new REXxyz(polygon.CurrentEdge().GetEnd()));
                         }
-                        a.AdvanceCurrentEdge();
-                        m = -1;
+                        polygon.AdvanceCurrentEdge();
+                        position = -1;
                     }
                     else
                     {
-                        REXxyz x = a.CurrentEdge().GetPoints()[m + 1];
-                        a.SelectNonAdjacentEdge(x, a.CurrentEdge());
-                        m = a.CurrentEdge().IndexOfPoint(x);
-                        if (!LineSegment.PointExistsIn(x, q))
+                        REXxyz nextPoint = polygon.CurrentEdge().GetPoints()[position + 1];
+                        polygon.SelectNonAdjacentEdge(nextPoint, polygon.CurrentEdge());
+                        position = polygon.CurrentEdge().IndexOfPoint(nextPoint);
+                        if (!LineSegment.PointExistsIn(nextPoint, outline))
                         {
-                            q.Add(new REXxyz(x));
-                            i.Add(new REXxyz(x));
+                            outline.Add(new REXxyz(nextPoint));
+                            visited.Add(new REXxyz(nextPoint));
                         }
                     }
                 }
 
-                if (q.Count > 2)
+                if (outline.Count > 2)
                 {
-                    b.Add(new ContourPolygon(q));
+                    result.Add(new ContourPolygon(outline));
                 }
             }
-            return b;
+            return result;
         }
 
         static private List<ContourPolygon> ComputeUnion(ContourPolygon a, ContourPolygon b)
         {
             MatchOrientation(a, b);
-            List<REXxyz> d = new List<REXxyz>();
-            List<REXxyz> e = new List<REXxyz>();
-            List<REXxyz> i = new List<REXxyz>();
-            e = CollectVertices(a, b, true); //vertices of a outside b
-            i = CollectVertices(b, a, true); //vertices of b outside a
+            List<REXxyz> startPoints = new List<REXxyz>();
+            List<REXxyz> outsideA = new List<REXxyz>();
+            List<REXxyz> outsideB = new List<REXxyz>();
+            outsideA = CollectVertices(a, b, true); //vertices of a outside b
+            outsideB = CollectVertices(b, a, true); //vertices of b outside a
             a.BuildEdges();
             b.BuildEdges();
-            List<REXxyz> k = FindIntersectionPoints(a, b, ListKind.Primary, d);
+            List<REXxyz> crossings = FindIntersectionPoints(a, b, ListKind.Primary, startPoints);
             //throw exception if some polyline is inside another.
             if (a.IsInside(b))
             {
@@ -551,7 +551,7 @@ namespace PolygonOperations
             {
                 throw new ExtensionException(ModeKind.Primary);
             }
-            if (k.Count == 0)
+            if (crossings.Count == 0)
             {
                 throw new ExtensionException(ModeKind.Tertiary);
             }
@@ -559,27 +559,27 @@ namespace PolygonOperations
             b.SortEdgePoints();
             a.ResetCurrentEdge();
             b.ResetCurrentEdge();
-            List<REXxyz> l = new List<REXxyz>();
-            ContourPolygon m = a;
-            ContourPolygon p = b;
-            List<ContourPolygon> q = new List<ContourPolygon>();
-            TraceOutline(m, p, l, e, q);
-            TraceOutline(p, m, l, i, q);
-            return q;
+            List<REXxyz> visited = new List<REXxyz>();
+            ContourPolygon polygonA = a;
+            ContourPolygon polygonB = b;
+            List<ContourPolygon> result = new List<ContourPolygon>();
+            TraceOutline(polygonA, polygonB, visited, outsideA, result);
+            TraceOutline(polygonB, polygonA, visited, outsideB, result);
+            return result;
         }
 
         static private List<ContourPolygon> ComputeIntersection(ContourPolygon a, ContourPolygon b)
         {
             OpposeOrientation(a, b);
-            List<REXxyz> d = new List<REXxyz>();
-            List<REXxyz> e = new List<REXxyz>();
-            e = CollectVertices(a, b, true);
+            List<REXxyz> startPoints = new List<REXxyz>();
+            List<REXxyz> outsideA = new List<REXxyz>();
+            outsideA = CollectVertices(a, b, true);
             a.BuildEdges();
             b.BuildEdges();
-            List<REXxyz> i = FindIntersectionPoints(a, b, ListKind.Secondary, d);
+            List<REXxyz> crossings = FindIntersectionPoints(a, b, ListKind.Secondary, startPoints);
             //throw exception if some polyline is inside another.
             //discover what figure is contained in another
-            if (i.Count == 0)
+            if (crossings.Count == 0)
             {
                 if (a.IsInside(b))
                 {
@@ -598,13 +598,13 @@ namespace PolygonOperations
             b.SortEdgePoints();
             a.ResetCurrentEdge();
             b.ResetCurrentEdge();
-            List<REXxyz> k = new List<REXxyz>();
-            ContourPolygon l = a;
-            ContourPolygon m = b;
-            List<ContourPolygon> p = new List<ContourPolygon>();
-            TraceInside(l, m, k, d, p);
-            TraceOutline(l, m, k, e, p);
-            return p;
+            List<REXxyz> visited = new List<REXxyz>();
+            ContourPolygon polygonA = a;
+            ContourPolygon polygonB = b;
+            List<ContourPolygon> result = new List<ContourPolygon>();
+            TraceInside(polygonA, polygonB, visited, startPoints, result);
+            TraceOutline(polygonA, polygonB, visited, outsideA, result);
+            return result;
         }
 
         static private List<ContourPolygon> ComputeSymmetricDifference(ContourPolygon a, ContourPolygon b)
@@ -618,13 +618,13 @@ namespace PolygonOperations
                 throw new ExtensionException(ModeKind.Primary);
             }
             MatchOrientation(a, b); //direction is equalized.
-            List<REXxyz> d = new List<REXxyz>();
-            List<REXxyz> e = new List<REXxyz>();
+            List<REXxyz> startPointsA = new List<REXxyz>();
+            List<REXxyz> startPointsB = new List<REXxyz>();
             a.BuildEdges();
             b.BuildEdges();
-            List<REXxyz> i = FindIntersectionPoints(a, b, ListKind.Tertiary, d);
-            List<REXxyz> k = FindIntersectionPoints(b, a, ListKind.Tertiary, e);
-            if (i.Count == 0 && k.Count == 0)
+            List<REXxyz> crossingsAB = FindIntersectionPoints(a, b, ListKind.Tertiary, startPointsA);
+            List<REXxyz> crossingsBA = FindIntersectionPoints(b, a, ListKind.Tertiary, startPointsB);
+            if (crossingsAB.Count == 0 && crossingsBA.Count == 0)
             {
                 throw new ExtensionException(ModeKind.Tertiary);
             }
@@ -632,13 +632,13 @@ namespace PolygonOperations
             b.SortEdgePoints();
             a.ResetCurrentEdge();
             b.ResetCurrentEdge();
-            List<REXxyz> l = new List<REXxyz>();
-            ContourPolygon m = a; //Difference form with lines outside another.
-            ContourPolygon p = b;
-            List<ContourPolygon> q = new List<ContourPolygon>();
-            TraceOutside(m, p, l, d, q);
-            TraceOutside(p, m, l, e, q);
-            return q;
+            List<REXxyz> visited = new List<REXxyz>();
+            ContourPolygon polygonA = a; //Difference form with lines outside another.
+            ContourPolygon polygonB = b;
+            List<ContourPolygon> result = new List<ContourPolygon>();
+            TraceOutside(polygonA, polygonB, visited, startPointsA, result);
+            TraceOutside(polygonB, polygonA, visited, startPointsB, result);
+            return result;
         }
 
         static private List<ContourPolygon> ComputeDifference(ContourPolygon a, ContourPolygon b)
