@@ -658,54 +658,54 @@ namespace PolygonOperations
         {
             List<REXxyz> result = new List<REXxyz>();
             int g = -1;
-            foreach (LineSegment h in a.GetEdges())
+            foreach (LineSegment edge in a.GetEdges())
             {
                 int i = -1;
                 g++;
-                foreach (LineSegment k in b.GetEdges())
+                foreach (LineSegment otherEdge in b.GetEdges())
                 {
                     i++;
-                    REXxyz l = new REXxyz();
-                    if (h.TryIntersectWith(k, out l))
+                    REXxyz crossing = new REXxyz();
+                    if (edge.TryIntersectWith(otherEdge, out crossing))
                     {
-                        bool m = k.EqualsEnd(l);
-                        bool n = k.EqualsStart(l);
-                        REXxyz w = null;
-                        int x = 0;
+                        bool atEnd = otherEdge.EqualsEnd(crossing);
+                        bool atStart = otherEdge.EqualsStart(crossing);
+                        REXxyz neighbourProbe = null;
+                        int neighbourIndex = 0;
                         REXxyz probe;
-                        if (!m)
+                        if (!atEnd)
                         {
-                            probe = k.GetPointOffsetFrom(GetOffsetDistance(), l);
+                            probe = otherEdge.GetPointOffsetFrom(GetOffsetDistance(), crossing);
                         }
                         else
                         {
-                            probe = k.GetPointOffsetFrom(-GetOffsetDistance(), l);
+                            probe = otherEdge.GetPointOffsetFrom(-GetOffsetDistance(), crossing);
                         }
                         bool probeInside = a.ContainsPoint(probe);
                         bool other = !probeInside;
-                        if (n || m)
+                        if (atStart || atEnd)
                         {
                             if (i < b.GetEdges().Count)
                             {
-                                if (n)
+                                if (atStart)
                                 {
-                                    x = i - 1;
+                                    neighbourIndex = i - 1;
                                 }
                                 else
                                 {
-                                    x = i + 1;
+                                    neighbourIndex = i + 1;
                                 }
-                                if (x >= b.GetEdges().Count)
+                                if (neighbourIndex >= b.GetEdges().Count)
                                 {
-                                    x = 0;
+                                    neighbourIndex = 0;
                                 }
-                                if (x < 0)
+                                if (neighbourIndex < 0)
                                 {
-                                    x = b.GetEdges().Count - 1;
+                                    neighbourIndex = b.GetEdges().Count - 1;
                                 }
-                                w = b.GetEdges()[x].GetPointAtDistance(GetOffsetDistance(), !n);
-                                other = a.ContainsPoint(w);
-                                if (a.IsOnBoundary(w))
+                                neighbourProbe = b.GetEdges()[neighbourIndex].GetPointAtDistance(GetOffsetDistance(), !atStart);
+                                other = a.ContainsPoint(neighbourProbe);
+                                if (a.IsOnBoundary(neighbourProbe))
                                 {
                                     other = false;
                                 }
@@ -713,21 +713,21 @@ namespace PolygonOperations
                         }
                         if (other != probeInside)
                         {
-                            h.AddUniquePoint(l);
-                            k.AddUniquePoint(l);
-                            if (!LineSegment.PointExistsIn(l, result))
+                            edge.AddUniquePoint(crossing);
+                            otherEdge.AddUniquePoint(crossing);
+                            if (!LineSegment.PointExistsIn(crossing, result))
                             {
-                                result.Add(new REXxyz(l));
+                                result.Add(new REXxyz(crossing));
                             }
-                            if (!LineSegment.PointExistsIn(l, startPoints))
+                            if (!LineSegment.PointExistsIn(crossing, startPoints))
                             {
                                 if ((probeInside && (kind == ListKind.Secondary ||
                                            kind == ListKind.Tertiary)) ||
                                     (!probeInside && kind == ListKind.Primary))
                                 {
-                                    if (!a.IsOnBoundary(probe) && !m)
+                                    if (!a.IsOnBoundary(probe) && !atEnd)
                                     {
-                                        startPoints.Add(new REXxyz(l));
+                                        startPoints.Add(new REXxyz(crossing));
                                     }
                                 }
                             }
