@@ -815,37 +815,37 @@ namespace PolygonOperations
             return result;
         }
 
-        static private void TraceOutline(ContourPolygon a, ContourPolygon b, List<REXxyz> d,
-                                      List<REXxyz> e, List<ContourPolygon> f)
+        static private void TraceOutline(ContourPolygon a, ContourPolygon b, List<REXxyz> visited,
+                                      List<REXxyz> startPoints, List<ContourPolygon> result)
         {
-            if (e.Count == 0)
+            if (startPoints.Count == 0)
             {
                 return;
             }
-            int g = 0;
+            int maxSteps = 0;
             try
             {
-                g = e.Count * (a.GetPoints().Count + b.GetPoints().Count + a.CountIntersections() + b.CountIntersections());
+                maxSteps = startPoints.Count * (a.GetPoints().Count + b.GetPoints().Count + a.CountIntersections() + b.CountIntersections());
             }
             catch
             {
-                g = int.MaxValue - 100;
+                maxSteps = int.MaxValue - 100;
             }
-            CountLimiter limiter = new CountLimiter(g);
+            CountLimiter limiter = new CountLimiter(maxSteps);
             while (true)
             {
                 limiter.Increment();
                 int startPosition = -1; //position of the beginning of algorithm
                 int endPosition = -1; //position of the end of algorithm
-                REXxyz p1 = FindUnvisitedPoint(e, d); //obtain a point not yet visited.
+                REXxyz p1 = FindUnvisitedPoint(startPoints, visited); //obtain a point not yet visited.
                 if (p1 == null)
                 {
                     break;
                 }
-                List<REXxyz> labs = new List<REXxyz>();
+                List<REXxyz> outline = new List<REXxyz>();
                 a.SelectEdgeAtVertex(p1);
-                labs.Add(new REXxyz(p1));
-                d.Add(new REXxyz(p1));
+                outline.Add(new REXxyz(p1));
+                visited.Add(new REXxyz(p1));
                 double[] mainPointCoords = p1.getDblArray(); //obtain coordinates of the main point
                 while (true)
                 {
@@ -857,10 +857,10 @@ namespace PolygonOperations
                         {
                             break;
                         }
-                        if (!LineSegment.PointExistsIn(a.CurrentEdge().GetEnd(), labs))
+                        if (!LineSegment.PointExistsIn(a.CurrentEdge().GetEnd(), outline))
                         {
-                            d.Add(new REXxyz(a.CurrentEdge().GetEnd()));
-                            labs.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            visited.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            outline.Add(new REXxyz(a.CurrentEdge().GetEnd()));
                         }
                         a.AdvanceCurrentEdge();
                         startPosition = -1;
@@ -869,10 +869,10 @@ namespace PolygonOperations
                     {
                         REXxyz p2 = a.CurrentEdge().GetPoints()[startPosition + 1];
                         b.SelectEdgeWithPoint(p2);
-                        if (!LineSegment.PointExistsIn(p2, labs))
+                        if (!LineSegment.PointExistsIn(p2, outline))
                         {
-                            labs.Add(new REXxyz(p2));
-                            d.Add(new REXxyz(p2));
+                            outline.Add(new REXxyz(p2));
+                            visited.Add(new REXxyz(p2));
                         }
                         endPosition = b.CurrentEdge().IndexOfPoint(p2);
                         bool countEndedTime = false;
@@ -885,10 +885,10 @@ namespace PolygonOperations
                                 if (!REXGeometry.PointsAreAlmostEqual(b.CurrentEdge().GetEnd().getDblArray(),
                                                                       mainPointCoords))
                                 {
-                                    if (!LineSegment.PointExistsIn(p3, labs))
+                                    if (!LineSegment.PointExistsIn(p3, outline))
                                     {
-                                        d.Add(new REXxyz(p3));
-                                        labs.Add(new REXxyz(p3));
+                                        visited.Add(new REXxyz(p3));
+                                        outline.Add(new REXxyz(p3));
                                     }
                                     a.SelectEdgeWithPoint(p3);
                                     startPosition = a.CurrentEdge().IndexOfPoint(p3);
@@ -905,10 +905,10 @@ namespace PolygonOperations
                                 countEndedTime = true;
                                 break;
                             }
-                            if (!LineSegment.PointExistsIn(b.CurrentEdge().GetEnd(), labs))
+                            if (!LineSegment.PointExistsIn(b.CurrentEdge().GetEnd(), outline))
                             {
-                                labs.Add(new REXxyz(b.CurrentEdge().GetEnd()));
-                                d.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                outline.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                visited.Add(new REXxyz(b.CurrentEdge().GetEnd()));
                             }
                             b.AdvanceCurrentEdge();
                             endPosition = -1;
@@ -919,42 +919,42 @@ namespace PolygonOperations
                         }
                     }
                 }
-                if (labs.Count > 2)
+                if (outline.Count > 2)
                 {
-                    f.Add(new ContourPolygon(labs));
+                    result.Add(new ContourPolygon(outline));
                 }
             }
         }
 
-        static private void TraceInside(ContourPolygon a, ContourPolygon b, List<REXxyz> d,
-                               List<REXxyz> e, List<ContourPolygon> f)
+        static private void TraceInside(ContourPolygon a, ContourPolygon b, List<REXxyz> visited,
+                               List<REXxyz> startPoints, List<ContourPolygon> result)
         {
-            if (e.Count == 0)
+            if (startPoints.Count == 0)
             {
                 return;
             }
 
-            int g = 0;
+            int maxSteps = 0;
             try
             {
-                g = e.Count * (a.GetPoints().Count + b.GetPoints().Count + a.CountIntersections() + b.CountIntersections());
+                maxSteps = startPoints.Count * (a.GetPoints().Count + b.GetPoints().Count + a.CountIntersections() + b.CountIntersections());
             }
             catch
             {
-                g = int.MaxValue - 100;
+                maxSteps = int.MaxValue - 100;
             }
-            CountLimiter limiter = new CountLimiter(g);
+            CountLimiter limiter = new CountLimiter(maxSteps);
             while (true)
             {
                 limiter.Increment();
                 int startPosition = -1; //position of the beginning of algorithm
                 int endPosition = -1;
-                REXxyz p1 = FindUnvisitedPoint(e, d); //obtain a point not yet visited.
+                REXxyz p1 = FindUnvisitedPoint(startPoints, visited); //obtain a point not yet visited.
                 if (p1 == null)
                 {
                     return;
                 }
-                List<REXxyz> labs = new List<REXxyz>();
+                List<REXxyz> outline = new List<REXxyz>();
                 a.SelectEdgeWithPoint(p1);
                 startPosition = a.CurrentEdge().IndexOfPoint(p1);
                 startPosition--;
@@ -962,8 +962,8 @@ namespace PolygonOperations
                 {
                     startPosition = -1;
                 }
-                labs.Add(new REXxyz(p1));
-                d.Add(new REXxyz(p1));
+                outline.Add(new REXxyz(p1));
+                visited.Add(new REXxyz(p1));
                 double[] mainPointCoords = p1.getDblArray(); //obtain coordinates of the main point
                 bool countEndedTime = false;
                 while (true)
@@ -971,10 +971,10 @@ namespace PolygonOperations
                     limiter.Increment();
                     if (a.CurrentEdge().GetPoints().Count - 1 <= startPosition)
                     {
-                        if (!LineSegment.PointExistsIn(a.CurrentEdge().GetEnd(), labs))
+                        if (!LineSegment.PointExistsIn(a.CurrentEdge().GetEnd(), outline))
                         {
-                            d.Add(new REXxyz(a.CurrentEdge().GetEnd()));
-                            labs.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            visited.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            outline.Add(new REXxyz(a.CurrentEdge().GetEnd()));
                         }
                         a.AdvanceCurrentEdge();
                         startPosition = -1;
@@ -982,15 +982,15 @@ namespace PolygonOperations
                     else
                     {
                         REXxyz p2 = a.CurrentEdge().GetPoints()[startPosition + 1];
-                        if (REXGeometry.PointsAreAlmostEqual(p2.getDblArray(), mainPointCoords) && labs.Count != 1)
+                        if (REXGeometry.PointsAreAlmostEqual(p2.getDblArray(), mainPointCoords) && outline.Count != 1)
                         {
                             break;
                         }
                         b.SelectEdgeWithPoint(p2);
-                        if (!LineSegment.PointExistsIn(p2, labs))
+                        if (!LineSegment.PointExistsIn(p2, outline))
                         {
-                            labs.Add(new REXxyz(p2));
-                            d.Add(new REXxyz(p2));
+                            outline.Add(new REXxyz(p2));
+                            visited.Add(new REXxyz(p2));
                         }
                         endPosition = b.CurrentEdge().IndexOfPoint(p2);
                         while (true)
@@ -998,10 +998,10 @@ namespace PolygonOperations
                             limiter.Increment();
                             if (b.CurrentEdge().GetPoints().Count - 1 <= endPosition)
                             {
-                                if (!LineSegment.PointExistsIn(b.CurrentEdge().GetEnd(), labs))
+                                if (!LineSegment.PointExistsIn(b.CurrentEdge().GetEnd(), outline))
                                 {
-                                    labs.Add(new REXxyz(b.CurrentEdge().GetEnd()));
-                                    d.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                    outline.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                    visited.Add(new REXxyz(b.CurrentEdge().GetEnd()));
                                 }
                                 b.AdvanceCurrentEdge();
                                 endPosition = -1;
@@ -1014,10 +1014,10 @@ namespace PolygonOperations
                         REXxyz p3 = b.CurrentEdge().GetPoints()[endPosition + 1];
                         if (!REXGeometry.PointsAreAlmostEqual(p3.getDblArray(), mainPointCoords))
                         {
-                            if (!LineSegment.PointExistsIn(p3, labs))
+                            if (!LineSegment.PointExistsIn(p3, outline))
                             {
-                                d.Add(new REXxyz(p3));
-                                labs.Add(new REXxyz(p3));
+                                visited.Add(new REXxyz(p3));
+                                outline.Add(new REXxyz(p3));
                             }
                             a.SelectEdgeWithPoint(p3);
                             startPosition = a.CurrentEdge().IndexOfPoint(p3);
@@ -1032,71 +1032,71 @@ namespace PolygonOperations
                         }
                     }
                 }
-                if (labs.Count > 2)
+                if (outline.Count > 2)
                 {
-                    f.Add(new ContourPolygon(labs));
+                    result.Add(new ContourPolygon(outline));
                 }
             }
         }
 
-        static private void TraceOutside(ContourPolygon a, ContourPolygon b, List<REXxyz> d,
-                                      List<REXxyz> e, List<ContourPolygon> f)
+        static private void TraceOutside(ContourPolygon a, ContourPolygon b, List<REXxyz> visited,
+                                      List<REXxyz> startPoints, List<ContourPolygon> result)
         {
-            if (e.Count == 0)
+            if (startPoints.Count == 0)
             {
                 return;
             }
 
-            int g = 0;
+            int maxSteps = 0;
             try
             {
-                g = e.Count * (a.GetPoints().Count + b.GetPoints().Count + a.CountIntersections() + b.CountIntersections());
+                maxSteps = startPoints.Count * (a.GetPoints().Count + b.GetPoints().Count + a.CountIntersections() + b.CountIntersections());
             }
             catch
             {
-                g = int.MaxValue - 100;
+                maxSteps = int.MaxValue - 100;
             }
-            CountLimiter limiter = new CountLimiter(g);
+            CountLimiter limiter = new CountLimiter(maxSteps);
             while (true)
             {
                 limiter.Increment();
-                int posInicio = -1; //position of the beginning of algorithm
-                int posFim = -1;
-                REXxyz p1 = FindUnvisitedPoint(e, d); //obtain a point not yet visited.
+                int startPosition = -1; //position of the beginning of algorithm
+                int endPosition = -1;
+                REXxyz p1 = FindUnvisitedPoint(startPoints, visited); //obtain a point not yet visited.
                 if (p1 == null)
                 {
                     return;
                 }
-                List<REXxyz> labs = new List<REXxyz>();
+                List<REXxyz> outline = new List<REXxyz>();
                 a.SelectEdgeWithPoint(p1);
-                posInicio = a.CurrentEdge().IndexOfPoint(p1);
-                posInicio--;
-                if (posInicio < -1)
+                startPosition = a.CurrentEdge().IndexOfPoint(p1);
+                startPosition--;
+                if (startPosition < -1)
                 {
-                    posInicio = -1;
+                    startPosition = -1;
                 }
-                labs.Add(new REXxyz(p1));
-                d.Add(new REXxyz(p1));
+                outline.Add(new REXxyz(p1));
+                visited.Add(new REXxyz(p1));
                 double[] mainPointCoords = p1.getDblArray(); //obtain coordinates of the main point
                 while (true)
                 {
                     limiter.Increment();
-                    if (a.CurrentEdge().GetPoints().Count - 1 <= posInicio)
+                    if (a.CurrentEdge().GetPoints().Count - 1 <= startPosition)
                     {
                         if (
-                            !LineSegment.LastPointEquals(a.CurrentEdge().GetEnd(), labs) &&
+                            !LineSegment.LastPointEquals(a.CurrentEdge().GetEnd(), outline) &&
                             !REXGeometry.PointsAreAlmostEqual(mainPointCoords, a.CurrentEdge().GetEnd().getDblArray()))
                         {
-                            d.Add(new REXxyz(a.CurrentEdge().GetEnd()));
-                            labs.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            visited.Add(new REXxyz(a.CurrentEdge().GetEnd()));
+                            outline.Add(new REXxyz(a.CurrentEdge().GetEnd()));
                         }
                         a.AdvanceCurrentEdge();
-                        posInicio = -1;
+                        startPosition = -1;
                     }
                     else
                     {
-                        REXxyz p2 = a.CurrentEdge().GetPoints()[posInicio + 1];
-                        if (REXGeometry.PointsAreAlmostEqual(p2.getDblArray(), mainPointCoords) && labs.Count != 1)
+                        REXxyz p2 = a.CurrentEdge().GetPoints()[startPosition + 1];
+                        if (REXGeometry.PointsAreAlmostEqual(p2.getDblArray(), mainPointCoords) && outline.Count != 1)
                         {
                             break;
                         }
@@ -1112,51 +1112,51 @@ namespace PolygonOperations
                         REXxyz p3 = edgeA.GetPointOffsetFrom(GetOffsetDistance(), p2);
                         if (b.ContainsPoint(p3) && !b.IsOnBoundary(p3))
                         {
-                            if (!LineSegment.LastPointEquals(p2, labs))
+                            if (!LineSegment.LastPointEquals(p2, outline))
                             {
-                                labs.Add(new REXxyz(p2));
-                                d.Add(new REXxyz(p2));
+                                outline.Add(new REXxyz(p2));
+                                visited.Add(new REXxyz(p2));
                             }
-                            posInicio++;
+                            startPosition++;
                         }
                         else
                         {
                             b.SelectEdgeWithPoint(p2);
-                            if (!LineSegment.LastPointEquals(p2, labs))
+                            if (!LineSegment.LastPointEquals(p2, outline))
                             {
-                                labs.Add(new REXxyz(p2));
-                                d.Add(new REXxyz(p2));
+                                outline.Add(new REXxyz(p2));
+                                visited.Add(new REXxyz(p2));
                             }
-                            posFim = b.CurrentEdge().IndexOfPoint(p2);
+                            endPosition = b.CurrentEdge().IndexOfPoint(p2);
                             bool finished = false;
                             REXxyz nextPoint;
                             while (true)
                             {
                                 limiter.Increment();
-                                if (b.CurrentEdge().GetPoints().Count - 1 <= posFim)
+                                if (b.CurrentEdge().GetPoints().Count - 1 <= endPosition)
                                 {
                                     if (
-                                        !LineSegment.LastPointEquals(b.CurrentEdge().GetEnd(), labs) &&
+                                        !LineSegment.LastPointEquals(b.CurrentEdge().GetEnd(), outline) &&
                                         !REXGeometry.PointsAreAlmostEqual(mainPointCoords, b.CurrentEdge().GetEnd().getDblArray()))
                                     {
-                                        labs.Add(new REXxyz(b.CurrentEdge().GetEnd()));
-                                        d.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                        outline.Add(new REXxyz(b.CurrentEdge().GetEnd()));
+                                        visited.Add(new REXxyz(b.CurrentEdge().GetEnd()));
                                     }
                                     b.AdvanceCurrentEdge();
-                                    posFim = -1;
+                                    endPosition = -1;
                                 }
                                 else
                                 {
-                                    nextPoint = b.CurrentEdge().GetPoints()[posFim + 1];
+                                    nextPoint = b.CurrentEdge().GetPoints()[endPosition + 1];
                                     if (REXGeometry.PointsAreAlmostEqual(nextPoint.getDblArray(), mainPointCoords))
                                     {
                                         finished = true;
                                         break;
                                     }
-                                    if (!LineSegment.LastPointEquals(nextPoint, labs))
+                                    if (!LineSegment.LastPointEquals(nextPoint, outline))
                                     {
-                                        d.Add(new REXxyz(nextPoint));
-                                        labs.Add(new REXxyz(nextPoint));
+                                        visited.Add(new REXxyz(nextPoint));
+                                        outline.Add(new REXxyz(nextPoint));
                                     }
                                     LineSegment edgeB;
                                     if (b.CurrentEdge().EqualsEnd(nextPoint))
@@ -1172,7 +1172,7 @@ namespace PolygonOperations
                                     {
                                         break;
                                     }
-                                    posFim++;
+                                    endPosition++;
                                 }
                             }
                             if (finished)
@@ -1180,13 +1180,13 @@ namespace PolygonOperations
                                 break;
                             }
                             a.SelectEdgeWithPoint(nextPoint);
-                            posInicio = a.CurrentEdge().IndexOfPoint(nextPoint);
+                            startPosition = a.CurrentEdge().IndexOfPoint(nextPoint);
                         }
                     }
                 }
-                if (labs.Count > 2)
+                if (outline.Count > 2)
                 {
-                    f.Add(new ContourPolygon(labs));
+                    result.Add(new ContourPolygon(outline));
                 }
             }
         }
